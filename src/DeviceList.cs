@@ -116,7 +116,7 @@ namespace netConfig
             GetIP();
             translate.doInit();
             int rport = Convert.ToInt32(search.searchPort);
-            udpclient.RemoteIPEndPoint = new System.Net.IPEndPoint(IPAddress.Parse("255.255.255.255"), rport);
+            udpclient.RemoteIPEndPoint = new System.Net.IPEndPoint(IPAddress.Parse(System.Configuration.ConfigurationManager.AppSettings["deviceAddress"]), rport);
             protocol_info = new string[4];
             protocol_info[0] = "TCP Client";
             protocol_info[1] = "TCP Server";
@@ -161,12 +161,12 @@ namespace netConfig
         public void UdpserverStart()
         {
             // Reads the search port on every call, so a port changed in the search window applies
-            // to the new listener at the next search. The previous xServer1 is not stopped here;
+            // to the new listener and to the frames sent at the next search. The previous xServer1 is not stopped here;
             // the search button calls UdpserverStop1 first.
             Port = Convert.ToInt32(search.searchPort);
             xServer1 = new SubmenuTUdpServer3(Port);
             int rport = Convert.ToInt32(search.searchPort);
-            IPEndPoint RemoteIPEndPoint = new System.Net.IPEndPoint(IPAddress.Parse("255.255.255.255"), rport);
+            udpclient.RemoteIPEndPoint = new System.Net.IPEndPoint(IPAddress.Parse(System.Configuration.ConfigurationManager.AppSettings["deviceAddress"]), rport);
             xServer1.Start();
         }
         public System.Net.IPEndPoint IPEndPoint { get; set; }
@@ -308,12 +308,11 @@ namespace netConfig
         /// </summary>
         private void doAddItem(object itemData)
         {
-            // itemData is ignored; the row is built from the shared myParam. Because _doAddItem
-            // only posts, the row shows myParam as it stands when the UI thread runs this, not
-            // when the reply was posted.
-            netdata_new xdata = myParam._fenreniaData.xdata;
+            // The row is built from itemData, the copy that _doAddItem posted, so each report
+            // gives its own module's row even when the next report has already reached myParam.
+            netdata_new xdata = ((netdata_ex_new)itemData).xdata;
 
-            string strMac = funs.Byte2Mac(myParam._fenreniaData.xCmd.mac);
+            string strMac = funs.Byte2Mac(((netdata_ex_new)itemData).xCmd.mac);
             _curMac = strMac;
             foreach (ListViewItem lvi1 in listView1.Items)
             {

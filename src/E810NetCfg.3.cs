@@ -136,7 +136,7 @@ namespace netConfig
         {
             E810NetCfg.xServer4 = new SubmenuTUdpServer4(Port);
             Port = Convert.ToInt32(DeviceList.search.searchPort);
-            IPEndPoint iPEndPoint = new IPEndPoint(IPAddress.Parse("255.255.255.255"), Port);
+            IPEndPoint iPEndPoint = new IPEndPoint(IPAddress.Parse(System.Configuration.ConfigurationManager.AppSettings["deviceAddress"]), Port);
             E810NetCfg.xServer4.Start();
         }
         /// <summary>

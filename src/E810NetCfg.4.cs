@@ -28,7 +28,7 @@ namespace netConfig
             string comdData = "AT+SHORTMA1" + "" + "\r\n";
             // The reply is split into up to five parameters in replyParams. Only the first few are
             // read here, so the meaning of each position depends on the command.
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, out comdDataResp, out replyParams, CmdRecv_OnRcv);
+            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
 
             textBox3.AppendText(">" + comdData);
             textBox3.AppendText("<" + comdDataResp);
@@ -70,7 +70,7 @@ namespace netConfig
             string comdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
             string comdData = "AT+SHORTMB1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, out comdDataResp, out replyParams, CmdRecv_OnRcv);
+            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
 
             textBox3.AppendText(">" + comdData);
             textBox3.AppendText("<" + comdDataResp);
@@ -104,7 +104,7 @@ namespace netConfig
             string comdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
             string comdData = "AT+CONMAXA1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, out comdDataResp, out replyParams, CmdRecv_OnRcv);
+            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
 
             textBox3.AppendText(">" + comdData);
             textBox3.AppendText("<" + comdDataResp);
@@ -139,7 +139,7 @@ namespace netConfig
             string comdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
             string comdData = "AT+KEPNEWA1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, out comdDataResp, out replyParams, CmdRecv_OnRcv);
+            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
 
             textBox3.AppendText(">" + comdData);
             textBox3.AppendText("<" + comdDataResp);
@@ -185,7 +185,7 @@ namespace netConfig
             string comdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
             string comdData = "AT+UARTCLRA1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, out comdDataResp, out replyParams, CmdRecv_OnRcv);
+            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
 
             textBox3.AppendText(">" + comdData);
             textBox3.AppendText("<" + comdDataResp);
@@ -227,7 +227,7 @@ namespace netConfig
             string comdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
             string comdData = "AT+UARTCLRB1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, out comdDataResp, out replyParams, CmdRecv_OnRcv);
+            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
 
             textBox3.AppendText(">" + comdData);
             textBox3.AppendText("<" + comdDataResp);
@@ -273,7 +273,7 @@ namespace netConfig
             string comdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
             string comdData = "AT+MODBUS" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, out comdDataResp, out replyParams, CmdRecv_OnRcv);
+            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
 
             textBox3.AppendText(">" + comdData);
             textBox3.AppendText("<" + comdDataResp);
@@ -303,7 +303,7 @@ namespace netConfig
             string comdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
             string comdData = "AT+KEPALVB1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, out comdDataResp, out replyParams, CmdRecv_OnRcv);
+            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
 
             textBox3.AppendText(">" + comdData);
             textBox3.AppendText("<" + comdDataResp);
@@ -341,7 +341,7 @@ namespace netConfig
             string comdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
             string comdData = "AT+KEPALVA1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, out comdDataResp, out replyParams, CmdRecv_OnRcv);
+            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
 
             textBox3.AppendText(">" + comdData);
             textBox3.AppendText("<" + comdDataResp);
@@ -385,7 +385,7 @@ namespace netConfig
             string comdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
             string comdData = "AT+SN" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, out comdDataResp, out replyParams, CmdRecv_OnRcv);
+            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
             if (rse == Param.netRequestErr.OK)
             {
                 mycomomAdvancedWidget.dataGridViewCfg2.Rows[3].Cells[4].Value = replyParams[0];
@@ -403,7 +403,7 @@ namespace netConfig
             string comdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
             string comdData = "AT+LANDISC" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, out comdDataResp, out replyParams, CmdRecv_OnRcv);
+            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
             textBox3.AppendText(">" + comdData);
             textBox3.AppendText("<" + comdDataResp);
             if (rse == Param.netRequestErr.OK)
@@ -423,7 +423,7 @@ namespace netConfig
             string comdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
             string comdData = "AT+EBTIOT" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, out comdDataResp, out replyParams, CmdRecv_OnRcv);
+            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
             if (rse == Param.netRequestErr.OK)
             {
                 mycomomAdvancedWidget.dataGridViewCfg2.Rows[1].Cells[4].Value = replyParams[0];
@@ -456,7 +456,7 @@ namespace netConfig
             string comdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
             string comdData = "AT+DNS" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, out comdDataResp, out replyParams, CmdRecv_OnRcv);
+            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
             textBox3.AppendText(">" + comdData);
             textBox3.AppendText("<" + comdDataResp);
             if (rse == Param.netRequestErr.OK)
@@ -481,7 +481,7 @@ namespace netConfig
             string comdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
             string comdData = "AT+REGMODB1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, out comdDataResp, out replyParams, CmdRecv_OnRcv);
+            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
 
             textBox3.AppendText(">" + comdData);
             textBox3.AppendText("<" + comdDataResp);
@@ -531,7 +531,7 @@ namespace netConfig
             string comdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
             string comdData = "AT+REGMODA1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, out comdDataResp, out replyParams, CmdRecv_OnRcv);
+            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
 
             textBox3.AppendText(">" + comdData);
             textBox3.AppendText("<" + comdDataResp);
@@ -582,7 +582,7 @@ namespace netConfig
             string comdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
             string comdData = "AT+HRTDATA1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, out comdDataResp, out replyParams, CmdRecv_OnRcv);
+            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
 
             textBox3.AppendText(">" + comdData);
             textBox3.AppendText("<" + comdDataResp);
@@ -629,7 +629,7 @@ namespace netConfig
             string comdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
             string comdData = "AT+HRTDATB1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, out comdDataResp, out replyParams, CmdRecv_OnRcv);
+            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
 
             textBox3.AppendText(">" + comdData);
             textBox3.AppendText("<" + comdDataResp);
@@ -678,7 +678,7 @@ namespace netConfig
             string comdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
             string comdData = "AT+HRTTIMB1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, out comdDataResp, out replyParams, CmdRecv_OnRcv);
+            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
 
             textBox3.AppendText(">" + comdData);
             textBox3.AppendText("<" + comdDataResp);
@@ -712,7 +712,7 @@ namespace netConfig
             string comdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
             string comdData = "AT+HRTTIMA1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, out comdDataResp, out replyParams, CmdRecv_OnRcv);
+            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
 
             textBox3.AppendText(">" + comdData);
             textBox3.AppendText("<" + comdDataResp);
@@ -746,7 +746,7 @@ namespace netConfig
             string comdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
             string comdData = "AT+HRTMODA1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, out comdDataResp, out replyParams, CmdRecv_OnRcv);
+            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
 
             textBox3.AppendText(">" + comdData);
             textBox3.AppendText("<" + comdDataResp);
@@ -793,7 +793,7 @@ namespace netConfig
             string comdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
             string comdData = "AT+HRTMODB1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, out comdDataResp, out replyParams, CmdRecv_OnRcv);
+            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
 
             textBox3.AppendText(">" + comdData);
             textBox3.AppendText("<" + comdDataResp);

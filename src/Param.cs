@@ -30,13 +30,16 @@ namespace netConfig
         public enum netRequestErr
         {
             DATA_OK = 0,
+            NO_ERR = 0,
+            OK = 0,
             TIME_OUT = 1,
             DATA_ERR = 2,
         };
         public static byte commuType = 0;
         /// <summary>
-        /// The constructor points the shared udp client at the limited broadcast address on the
-        /// search port, so every command reaches all devices on the segment. The local port is
+        /// The constructor points the shared udp client at the device address setting on the
+        /// search port; its default, the limited broadcast address, reaches all devices on the
+        /// segment. The local port is
         /// picked at random from 5000 to 59999 on each construction.
         /// </summary>
         public Param()
@@ -44,7 +47,7 @@ namespace netConfig
             int x;
            // Convert.ToInt32 throws if the search port text is not a number.
            x = Convert.ToInt32(DeviceList.search.searchPort);           
-           udpclient.RemoteIPEndPoint = new IPEndPoint(IPAddress.Parse("255.255.255.255"), x);
+           udpclient.RemoteIPEndPoint = new IPEndPoint(IPAddress.Parse(System.Configuration.ConfigurationManager.AppSettings["deviceAddress"]), x);
            Random r = new Random();
            udpclient.LocalIPEndPiont = new IPEndPoint(IPAddress.Any, r.Next(5000, 60000));
             // Byte arrays inside the settings struct start out null, so each buffer is allocated
