@@ -404,7 +404,7 @@ namespace netConfig
             {
                 index = result.IndexOf("\r\n+");
             }
-            int endIndex = result.IndexOf("\r\n\0");
+            int endIndex = result.IndexOf("\r\n\0", StringComparison.Ordinal);
             // Throws if neither marker was found, because a negative index or length reaches
             // Substring.
             Content = result.Substring(index + 1, endIndex - index + 2);
@@ -451,11 +451,11 @@ namespace netConfig
             string result = System.Text.Encoding.Default.GetString(array).ToString();
 
             int index = result.IndexOf("\r\n+");
-            int endIndex = result.IndexOf("\r\n\0");
+            int endIndex = result.IndexOf("\r\n\0", StringComparison.Ordinal);
             // Some replies end in "=" followed by zero padding instead of CRLF.
             if (-1 == endIndex)
             {
-                endIndex = result.IndexOf("=\0\0");
+                endIndex = result.IndexOf("=\0\0", StringComparison.Ordinal);
             }
             Content = result.Substring(index + 2, endIndex - index);
             string[] strings = Content.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
@@ -507,10 +507,10 @@ namespace netConfig
             {
                 index = result.IndexOf("\r\n+");
             }
-            int endIndex = result.IndexOf("\r\n\0");
+            int endIndex = result.IndexOf("\r\n\0", StringComparison.Ordinal);
             if (-1 == endIndex)
             {
-                endIndex = result.IndexOf("=\0\0");
+                endIndex = result.IndexOf("=\0\0", StringComparison.Ordinal);
             }
             Content = result.Substring(index + 2, endIndex - index);
             string[] strings = Content.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
