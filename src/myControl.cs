@@ -1,0 +1,51 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace netConfig
+{
+    /// <summary>
+    /// Small section marker: a filled triangle drawn around the control's centre. E810NetCfg turns
+    /// each marker once through myTriangle.Rotate; Rotate turns the corners about (0,0), so they are
+    /// kept around the origin here and the drawing is moved to the middle of the control.
+    /// </summary>
+    public class myControl : UserControl
+    {
+        /// <summary>
+        /// Corners in a 12 x 12 box centred on (0,0), pointing right until rotated.
+        /// </summary>
+        public Triangle myTriangle;
+
+        public myControl()
+        {
+            myTriangle = new Triangle(new PointF(-3, -5), new PointF(-3, 5), new PointF(5, 0));
+            InitializeComponent();
+        }
+
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            //
+            // myControl
+            //
+            this.DoubleBuffered = true;
+            this.Name = "myControl";
+            this.Size = new System.Drawing.Size(12, 12);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.myControl_Paint);
+            this.ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// Draws the triangle scaled to the smaller side of the control, so a 12 x 12 marker shows
+        /// it at its own size and a larger one shows it larger.
+        /// </summary>
+        private void myControl_Paint(object sender, PaintEventArgs e)
+        {
+            float scale = Math.Min(this.Width, this.Height) / 12f;
+            e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+            e.Graphics.TranslateTransform(this.Width / 2f, this.Height / 2f);
+            e.Graphics.ScaleTransform(scale, scale);
+            myTriangle.Draw(e.Graphics);
+        }
+    }
+}
