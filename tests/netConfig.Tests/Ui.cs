@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using netConfig;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace netConfig.Tests
+{
+    /// <summary>
+    /// Runs the program as its start does, on a thread of its own, against a stand-in module on a
+    /// port of the test's own. Dialogs that the program opens are answered by the test's handler.
+    /// </summary>
+    public class Ui : IDisposable
+    {
+        private static int nextPort = 21000 + Process.GetCurrentProcess().Id % 1000 * 20;
+        public readonly int Port = Interlocked.Increment(ref nextPort);
+        public ModuleStandIn.ModuleStandIn Module;
+        public HomePage Home;
+        public DeviceList List { get { return HomePage.netform; } }
+        /// <summary>Texts of the message boxes and titles of the dialogs answered so far.</summary>
+        public readonly List<string> Dialogs = new List<string>();
+        private Func<Form, bool> answer = f => false;
+
+        public Ui(bool old = false)
+        {
+            Module = new ModuleStandIn.ModuleStandIn("127.0.0.2", Port, old);
+            Module.Start();
+        }
+
+        /// <summary>
+        /// The body runs on a new thread with no synchronization context, as the program's
+        /// main thread starts; the first step is the program's start (new HomePage).
+        /// </summary>
+        public void Run(Action body)
+        {
+            Exception error = null;
+            Thread thread = new Thread(() =>
+            {
+                try
+                {
+                    DeviceList.firstFlag = 0;
+                    DeviceList.search.searchPort = Port.ToString();
+                    Home = new HomePage();
+                    Home.Show();
+                    System.Windows.Forms.Timer dialogs = new System.Windows.Forms.Timer();
+                    dialogs.Interval = 50;
+                    dialogs.Tick += (s, e) => AnswerDialogs();
+                    dialogs.Start();
+                    body();
+                    dialogs.Stop();
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+                finally
+                {
+                    List.UdpserverStop();
+                    if (DeviceList.xServer1 != null)
+                    {
+                        DeviceList.UdpserverStop1();
+                    }
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (error != null)
+            {
+                ExceptionDispatchInfo.Capture(error).Throw();
+            }
+        }
+
+        /// <summary>Sets how the next dialogs are answered: the handler returns true once done.</summary>
+        public void OnDialog(Func<Form, bool> handler)
+        {
+            answer = handler;
+        }
+
+        private void AnswerDialogs()
+        {
+            List<Form> forms = new List<Form>();
+            foreach (Form form in Application.OpenForms)
+            {
+                forms.Add(form);
+            }
+            foreach (Form form in forms)
+            {
+                if (form.Modal && form.Visible && !answeredForms.Contains(form))
+                {
+                    Dialogs.Add(form.Text + "|" + TextOf(form));
+                    answeredForms.Add(form);
+                    if (!answer(form))
+                    {
+                        form.Close();
+                    }
+                }
+            }
+        }
+
+        private readonly HashSet<Form> answeredForms = new HashSet<Form>();
+
+        private static string TextOf(Control control)
+        {
+            string text = "";
+            foreach (Control c in control.Controls)
+            {
+                text += c.Text + "|" + TextOf(c);
+            }
+            return text;
+        }
+
+        /// <summary>Lets the program's posted work and timers run until done() or the time is up.</summary>
+        public static bool Pump(Func<bool> done, int ms = 3000)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < ms)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Application.DoEvents();
+            return done();
+        }
+
+        /// <summary>Clicks a toolbar button of the device list by its text.</summary>
+        public void Click(string text)
+        {
+            foreach (Control c in List.Controls)
+            {
+                ToolStrip strip = c as ToolStrip;
+                if (strip != null)
+                {
+                    foreach (ToolStripItem item in strip.Items)
+                    {
+                        if (item.Text.Trim() == text)
+                        {
+                            item.PerformClick();
+                            return;
+                        }
+                    }
+                }
+            }
+            throw new ArgumentException("no button " + text);
+        }
+
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        /// <summary>The list's rows, each as its column texts joined by "|".</summary>
+        public List<string> Rows()
+        {
+            List<string> rows = new List<string>();
+            foreach (ListViewItem item in List.listView1.Items)
+            {
+                List<string> cells = new List<string>();
+                foreach (ListViewItem.ListViewSubItem sub in item.SubItems)
+                {
+                    cells.Add(sub.Text);
+                }
+                rows.Add(string.Join("|", cells));
+            }
+            return rows;
+        }
+
+        public void Dispose()
+        {
+            Module.Stop();
+        }
+    }
+}
