@@ -1,4 +1,6 @@
 using System;
+using System.Net;
+using System.Windows.Forms;
 using Xunit;
 
 namespace netConfig.Tests
@@ -20,6 +22,45 @@ namespace netConfig.Tests
                     }, ui.Rows());
                     ui.Click("搜索设备");
                     Assert.Equal(2, ui.Rows().Count);
+                });
+            }
+        }
+
+        [Fact]
+        public void SearchWithNoModuleListsNothing()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Run(() =>
+                {
+                    ui.Module.Stop();
+                    ui.Click("搜索设备");
+                    Assert.Empty(ui.Rows());
+                    // Once the new protocol is in use, a search that nobody answers leaves the list empty too.
+                    ui.Module.Start();
+                    ui.Click("搜索设备");
+                    ui.Module.Stop();
+                    ui.Click("搜索设备");
+                    Assert.Empty(ui.Rows());
+                    Assert.True(ui.List.Enabled);
+                });
+            }
+        }
+
+        [Fact]
+        public void SearchListsOldProtocolModulesFromTheirReports()
+        {
+            using (Ui ui = new Ui(old: true))
+            {
+                ui.Run(() =>
+                {
+                    ui.Click("搜索设备");
+                    Assert.True(Ui.Pump(() => ui.Rows().Count == 2));
+                    Assert.Equal(new[]
+                    {
+                        "1|00-12-34-56-78-01|TCP Client|192.168.1.100|8886|127.0.0.2|8887|NET-TTL-1|V1.2",
+                        "2|00-12-34-56-78-02|TCP Server|192.168.1.100|8886|127.0.0.2|8887|NET-TTL-2|V1.2",
+                    }, ui.Rows());
                 });
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Reflection;
@@ -34,13 +35,31 @@ namespace netConfig.Tests
         }
 
         /// <summary>
-        /// The body runs on a new thread with no synchronization context, as the program's
-        /// main thread starts; the first step is the program's start (new HomePage).
+        /// The body runs on the one thread that all tests share, as all of the program runs on its
+        /// main thread (posts to the UI go to the thread that first made a control); the first
+        /// step is the program's start (new HomePage).
         /// </summary>
         public void Run(Action body)
         {
             Exception error = null;
-            Thread thread = new Thread(() =>
+            lock (work)
+            {
+                if (uiThread == null)
+                {
+                    uiThread = new Thread(() =>
+                    {
+                        while (true)
+                        {
+                            work.Take()();
+                        }
+                    });
+                    uiThread.IsBackground = true;
+                    uiThread.SetApartmentState(ApartmentState.STA);
+                    uiThread.Start();
+                }
+            }
+            ManualResetEvent done = new ManualResetEvent(false);
+            work.Add(() =>
             {
                 try
                 {
@@ -52,30 +71,38 @@ namespace netConfig.Tests
                     dialogs.Interval = 50;
                     dialogs.Tick += (s, e) => AnswerDialogs();
                     dialogs.Start();
-                    body();
-                    dialogs.Stop();
+                    try
+                    {
+                        body();
+                    }
+                    finally
+                    {
+                        dialogs.Stop();
+                        List.UdpserverStop();
+                        if (DeviceList.xServer1 != null)
+                        {
+                            DeviceList.UdpserverStop1();
+                        }
+                        // Disposed here, on its thread: Mono's finalizers of toolbar controls fail
+                        // once drawing has shut down.
+                        Home.Dispose();
+                    }
                 }
                 catch (Exception e)
                 {
                     error = e;
                 }
-                finally
-                {
-                    List.UdpserverStop();
-                    if (DeviceList.xServer1 != null)
-                    {
-                        DeviceList.UdpserverStop1();
-                    }
-                }
+                done.Set();
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
+            done.WaitOne();
             if (error != null)
             {
                 ExceptionDispatchInfo.Capture(error).Throw();
             }
         }
+
+        private static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+        private static Thread uiThread;
 
         /// <summary>Sets how the next dialogs are answered: the handler returns true once done.</summary>
         public void OnDialog(Func<Form, bool> handler)
