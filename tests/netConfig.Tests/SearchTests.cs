@@ -64,5 +64,56 @@ namespace netConfig.Tests
                 });
             }
         }
+
+        [Fact]
+        public void SearchSettingsPickTheModulesPortAndText()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Run(() =>
+                {
+                    ui.Click("搜索设备");
+                    int port = ui.Port + 500;
+                    for (int m = 1; m <= 2; m++)
+                    {
+                        ui.Module.Ask(m, "AT+LANDISC=" + port + ",find.me");
+                        ui.Module.Ask(m, "AT+STORE");
+                        ui.Module.Ask(m, "AT+REBT");
+                    }
+                    ui.Click("内网搜索");
+                    SearchOrder order = DeviceList.search;
+                    Ui.Field<TextBox>(order, "textBox1").Text = port.ToString();
+                    Ui.Field<TextBox>(order, "textBox2").Text = "find.me";
+                    Ui.Field<Button>(order, "button1").PerformClick();
+                    Assert.False(order.Visible);
+                    ui.Click("搜索设备");
+                    Assert.Equal(2, ui.Rows().Count);
+                    Assert.Equal(new IPEndPoint(IPAddress.Parse("127.0.0.2"), port), udpclient.RemoteIPEndPoint);
+
+                    ui.Click("内网搜索");
+                    Ui.Field<TextBox>(order, "textBox2").Text = "not.answered";
+                    Ui.Field<Button>(order, "button1").PerformClick();
+                    ui.Click("搜索设备");
+                    Assert.Empty(ui.Rows());
+                });
+            }
+        }
+
+        [Fact]
+        public void ChosenAdapterSendsFromItsAddress()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Run(() =>
+                {
+                    ToolStripComboBox adapters = Ui.Field<ToolStripComboBox>(ui.List, "toolStripComboBox1");
+                    adapters.Items.Add("127.0.0.1");
+                    adapters.SelectedItem = "127.0.0.1";
+                    Assert.Equal(IPAddress.Loopback, udpclient.LocalIPEndPiont.Address);
+                    ui.Click("搜索设备");
+                    Assert.Equal(2, ui.Rows().Count);
+                });
+            }
+        }
     }
 }

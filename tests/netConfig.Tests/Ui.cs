@@ -65,6 +65,7 @@ namespace netConfig.Tests
                 {
                     DeviceList.firstFlag = 0;
                     DeviceList.search.searchPort = Port.ToString();
+                    DeviceList.search.searchCmd = "www.ixlator.com";
                     Home = new HomePage();
                     Home.Show();
                     System.Windows.Forms.Timer dialogs = new System.Windows.Forms.Timer();
