@@ -46,6 +46,7 @@ namespace netConfig.Tests
                 {
                     DeviceList.firstFlag = 0;
                     DeviceList.search.searchPort = Port.ToString();
+                    PostToThisThread();
                     Home = new HomePage();
                     Home.Show();
                     System.Windows.Forms.Timer dialogs = new System.Windows.Forms.Timer();
@@ -66,6 +67,8 @@ namespace netConfig.Tests
                     {
                         DeviceList.UdpserverStop1();
                     }
+                    // Forms left to the finalizer at unload fail in Mono's drawing code.
+                    Home.Dispose();
                 }
             });
             thread.SetApartmentState(ApartmentState.STA);
@@ -74,6 +77,21 @@ namespace netConfig.Tests
             if (error != null)
             {
                 ExceptionDispatchInfo.Capture(error).Throw();
+            }
+        }
+
+        /// <summary>
+        /// Mono's WindowsFormsSynchronizationContext posts through one control made on the first
+        /// UI thread of the process; each run has a thread of its own, so it gets a control here.
+        /// </summary>
+        private static void PostToThisThread()
+        {
+            FieldInfo invoke = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
+            if (invoke != null)
+            {
+                Control control = new Control();
+                control.CreateControl();
+                invoke.SetValue(null, control);
             }
         }
 
@@ -94,7 +112,7 @@ namespace netConfig.Tests
             {
                 if (form.Modal && form.Visible && !answeredForms.Contains(form))
                 {
-                    Dialogs.Add(form.Text + "|" + TextOf(form));
+                    Dialogs.Add(form.Text + "|" + MessageOf(form) + TextOf(form));
                     answeredForms.Add(form);
                     if (!answer(form))
                     {
@@ -105,6 +123,13 @@ namespace netConfig.Tests
         }
 
         private readonly HashSet<Form> answeredForms = new HashSet<Form>();
+
+        /// <summary>Mono's message box draws its text instead of holding it in a control.</summary>
+        private static string MessageOf(Form form)
+        {
+            FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            return text == null ? "" : text.GetValue(form) + "|";
+        }
 
         private static string TextOf(Control control)
         {
