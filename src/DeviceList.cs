@@ -88,7 +88,7 @@ namespace netConfig
 
         /// <summary>
         /// The MAC currently addressed. Set for each MAC in newDataHandle and from the selected row
-        /// on the new-protocol configure path.
+        /// on the new-protocol configure, restart and MAC change paths.
         /// </summary>
         public static byte[] firstMac = null;
         /// <summary>
@@ -2143,6 +2143,7 @@ namespace netConfig
                 // before the re-search below.
                 if ("new" == (string)ht["newOrOldCmdFlag"])
                 {
+                    firstMac = funs.Mac2Byte(listView1.Items[idx[0]].SubItems[1].Text);
                     settingMacAddr1(new string[] { mac.GetMac() });
                     settingEnsure1(new string[2]);
                     TCmdHead xCmd = new TCmdHead();
@@ -2328,6 +2329,7 @@ namespace netConfig
             }
             if ("new" == (string)ht["newOrOldCmdFlag"])
             {
+                firstMac = funs.Mac2Byte(listView1.SelectedItems[0].SubItems[1].Text);
                 TCmdHead xCmd = new TCmdHead();
 
                 if (xcmdFlag == 0)
