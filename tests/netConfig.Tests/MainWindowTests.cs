@@ -1,0 +1,256 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace netConfig.Tests
+{
+    /// <summary>The device list's jobs on a listed module: restart, MAC change, old-protocol configure, clear.</summary>
+    public class MainWindowTests
+    {
+        private const string Row1 = "1|00-12-34-56-78-01|TCP Client|192.168.1.100|8886|127.0.0.2|8887|NET-TTL-1|V1.2";
+        private const string Row2 = "2|00-12-34-56-78-02|TCP Server|192.168.1.100|8886|127.0.0.2|8887|NET-TTL-2|V1.2";
+
+        private static void Select(Ui ui, int row)
+        {
+            ui.List.listView1.SelectedItems.Clear();
+            ui.List.listView1.Items[row].Selected = true;
+        }
+
+        private static void AssertShown(Ui ui, string message)
+        {
+            Assert.Contains("|" + message + "|", string.Join("\n", ui.Dialogs));
+        }
+
+        /// <summary>Searches old-protocol modules and waits for both rows.</summary>
+        private static void SearchOld(Ui ui)
+        {
+            ui.Click("搜索设备");
+            Assert.True(Ui.Pump(() => ui.Rows().Count == 2));
+        }
+
+        [Fact]
+        public void RestartDropsTheSelectedModulesUnsavedValues()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Run(() =>
+                {
+                    ui.Click("搜索设备");
+                    ui.Click("重启设备");
+                    AssertShown(ui, "请先选择要重启的设备");
+                    Assert.Equal("+OK", ui.Module.Ask(1, "AT+MID=renamed"));
+                    Select(ui, 0);
+                    ui.Click("重启设备");
+                    Assert.Equal("+OK=module1", ui.Module.Ask(1, "AT+MID"));
+                });
+            }
+        }
+
+        [Fact]
+        public void RestartOfAnOldModuleListsTheModulesAgainAfterItsAnswer()
+        {
+            using (Ui ui = new Ui(true))
+            {
+                ui.Run(() =>
+                {
+                    SearchOld(ui);
+                    // What module 2 will report from now on: local port 8888.
+                    ui.Module.Modules[1].OldBlock[9] = 0xB8;
+                    Select(ui, 1);
+                    ui.Click("重启设备");
+                    Assert.True(Ui.Pump(() => ui.Rows().Count == 0));
+                    Assert.True(Ui.Pump(() => ui.Rows().Count == 2));
+                    Assert.Equal(new[] { Row1, Row2.Replace("8887", "8888") }, ui.Rows());
+                });
+            }
+        }
+
+        [Fact]
+        public void MacChangeStoresTheNewMacAndTheSearchShowsIt()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Run(() =>
+                {
+                    ui.Click("搜索设备");
+                    ui.Click("修改MAC地址");
+                    AssertShown(ui, "请先选择要修改MAC地址的设备");
+                    string shown = null;
+                    ui.OnDialog(f =>
+                    {
+                        netForm_Mac mac = (netForm_Mac)f;
+                        shown = mac.GetMac();
+                        mac.setMac("00-12-34-56-78-11");
+                        Ui.Field<Button>(mac, "button1").PerformClick();
+                        return true;
+                    });
+                    Select(ui, 0);
+                    ui.Click("修改MAC地址");
+                    Assert.Equal("00-12-34-56-78-01", shown);
+                    Assert.Equal(new[] { "00-12-34-56-78-11", "00-12-34-56-78-02" }, ui.Rows().ConvertAll(r => r.Split('|')[1]));
+                });
+            }
+        }
+
+        [Fact]
+        public void MacChangeOfAnOldModuleSendsTheNewMacAndCancelSendsNothing()
+        {
+            using (Ui ui = new Ui(true))
+            {
+                ui.Run(() =>
+                {
+                    SearchOld(ui);
+                    bool ok = false;
+                    ui.OnDialog(f =>
+                    {
+                        ((netForm_Mac)f).setMac("00-12-34-56-78-22");
+                        Ui.Field<Button>(f, ok ? "button1" : "button2").PerformClick();
+                        return true;
+                    });
+                    Select(ui, 1);
+                    ui.Click("修改MAC地址");
+                    Assert.Equal(new[] { Row1, Row2 }, ui.Rows());
+                    ok = true;
+                    ui.Click("修改MAC地址");
+                    Assert.True(Ui.Pump(() => ui.Rows().Count == 2));
+                    Assert.Equal(new[] { Row1, Row2.Replace("00-12-34-56-78-02", "00-12-34-56-78-22") }, ui.Rows());
+                });
+            }
+        }
+
+        [Fact]
+        public void ConfigureOfAnOldModuleShowsItsSettingsAndSendsTheEditedOnes()
+        {
+            using (Ui ui = new Ui(true))
+            {
+                ui.Run(() =>
+                {
+                    // Module 1 reports a model past the known ones.
+                    ui.Module.Modules[0].OldBlock[30] = 10;
+                    SearchOld(ui);
+                    ui.Click("配置设备");
+                    AssertShown(ui, "请先选择要配置的设备");
+                    Select(ui, 0);
+                    ui.Click("配置设备");
+                    AssertShown(ui, "不支持该型号的设备");
+
+                    string[] names = { "comboBox1", "textBox1", "textBox2", "textBox3", "textBox4" };
+                    string[] shown = null;
+                    string[] edit = { "UDP Client", "10.0.0.7", "9000", "9001", "57600" };
+                    bool ok = true;
+                    ui.OnDialog(f =>
+                    {
+                        shown = Array.ConvertAll(names, n => Ui.Field<Control>(f, n).Visible ? Ui.Field<Control>(f, n).Text : null);
+                        for (int i = 0; i < names.Length; i++)
+                        {
+                            Ui.Field<Control>(f, names[i]).Text = edit[i];
+                        }
+                        Ui.Field<Button>(f, ok ? "button1" : "button2").PerformClick();
+                        return true;
+                    });
+                    // A double-click on the row does what the button does.
+                    Select(ui, 1);
+                    typeof(Control).GetMethod("OnMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(ui.List.listView1, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 10, 30, 0) });
+                    Assert.Equal(new[] { "TCP Server", "192.168.1.100", "8886", "8887", "9600" }, shown);
+                    string row2 = "2|00-12-34-56-78-02|UDP Client|10.0.0.7|9000|127.0.0.2|9001|NET-TTL-2|V1.2";
+                    Assert.True(Ui.Pump(() => ui.Rows().Contains(row2)));
+
+                    // Cancel sends the values as they were, whatever the fields hold.
+                    edit = new[] { "TCP Client", "10.0.0.8", "1", "2", "300" };
+                    ok = false;
+                    Select(ui, 1);
+                    ui.Click("配置设备");
+                    Assert.Equal(new[] { "UDP Client", "10.0.0.7", "9000", "9001", "57600" }, shown);
+                    Assert.True(Ui.Pump(() => ui.Rows().Count == 0));
+                    Assert.True(Ui.Pump(() => ui.Rows().Count == 2));
+                    Assert.Equal(row2, ui.Rows()[1]);
+                });
+            }
+        }
+
+        [Theory]
+        [InlineData("00-12-34-56-78-9A", true)]
+        [InlineData("00:12:34:56:78:9a", true)]
+        [InlineData("00123456789A", false)]
+        [InlineData("00-12-34-56-78", false)]
+        [InlineData("00-12-34-56-78-9G", false)]
+        [InlineData("", false)]
+        public void MacDialogTakesOnlyAMac(string text, bool taken)
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Run(() =>
+                {
+                    using (netForm_Mac dialog = new netForm_Mac())
+                    {
+                        dialog.setMac(text);
+                        dialog.Show();
+                        Ui.Field<Button>(dialog, "button1").PerformClick();
+                        Assert.Equal(taken ? DialogResult.OK : DialogResult.None, dialog.DialogResult);
+                        Assert.Equal(taken ? 0 : 1, ui.Dialogs.FindAll(d => d.Contains("|Mac地址格式不对|")).Count);
+                    }
+                });
+            }
+        }
+
+        /// <summary>
+        /// The old-protocol settings block after the 8-byte head: the ports stay in network order
+        /// in netdata, and packing it again gives the same bytes.
+        /// </summary>
+        [Theory]
+        [InlineData("00 00 C0A80164 22B6 22B7 C0A80165 FFFFFF00 C0A80101 00 00C20100 01 00 00 01 12", 0, "192.168.1.100", 8886, 8887, 115200, 1, 0x12)]
+        [InlineData("03 00 0A000007 0050 FFFF 0A000002 FF000000 0A000001 01 80250000 02 02 01 0A 21", 3, "10.0.0.7", 80, 65535, 9600, 10, 0x21)]
+        public void OldSettingsBlockIsReadAndWrittenInOneLayout(string hex, int protocol, string target, int objport, int localport, int baud, int version, int eVersion)
+        {
+            byte[] block = funs.HexString2Bytes(hex);
+            byte[] report = new byte[UDPPacketBuffer.BUFFER_SIZE];
+            block.CopyTo(report, 8);
+            netdata data = udpclient.unpack(report);
+            Assert.Equal(protocol, data.protocol);
+            Assert.Equal(target, funs.ByteArrayToIPAddress(data.desc));
+            Assert.Equal(objport, (ushort)System.Net.IPAddress.NetworkToHostOrder((short)data.objport));
+            Assert.Equal(localport, (ushort)System.Net.IPAddress.NetworkToHostOrder((short)data.localport));
+            Assert.Equal((uint)baud, data.baudrate);
+            Assert.Equal(version, data.Version);
+            Assert.Equal(eVersion, data.E_Version);
+            Assert.Equal(block, udpclient.pack(data));
+        }
+
+        /// <summary>The model column counts Version from 1 into the known models; E_Version 0x12 is V1.2.</summary>
+        [Theory]
+        [InlineData(0, 0x12, "- -", "V1.2")]
+        [InlineData(1, 0x10, "NET-TTL-1", "V1.0")]
+        [InlineData(9, 0x21, "NET-ETH-2A", "V2.1")]
+        [InlineData(10, 0x12, "unknown", "V1.2")]
+        public void OldRowShowsModelAndVersion(byte version, byte eVersion, string model, string shown)
+        {
+            using (Ui ui = new Ui(true))
+            {
+                ui.Module.Modules[0].OldBlock[30] = version;
+                ui.Module.Modules[0].OldBlock[31] = eVersion;
+                ui.Run(() =>
+                {
+                    SearchOld(ui);
+                    Assert.Equal(new[] { model, shown }, ui.Rows()[0].Split('|').Skip(7));
+                });
+            }
+        }
+
+        [Fact]
+        public void ClearEmptiesTheList()
+        {
+            using (Ui ui = new Ui(true))
+            {
+                ui.Run(() =>
+                {
+                    SearchOld(ui);
+                    ui.Click("清空设备");
+                    Assert.Empty(ui.Rows());
+                });
+            }
+        }
+    }
+}
