@@ -122,7 +122,7 @@ namespace netConfig.Tests
             {
                 if (form.Modal && form.Visible && !answeredForms.Contains(form))
                 {
-                    Dialogs.Add(form.Text + "|" + TextOf(form));
+                    Dialogs.Add(form.Text + "|" + MessageOf(form) + TextOf(form));
                     answeredForms.Add(form);
                     if (!answer(form))
                     {
@@ -133,6 +133,13 @@ namespace netConfig.Tests
         }
 
         private readonly HashSet<Form> answeredForms = new HashSet<Form>();
+
+        /// <summary>Mono's message box draws its text instead of holding it in a control.</summary>
+        private static string MessageOf(Form form)
+        {
+            FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            return text == null ? "" : text.GetValue(form) + "|";
+        }
 
         private static string TextOf(Control control)
         {
