@@ -161,8 +161,8 @@ namespace netConfig
         public void UdpserverStart()
         {
             // Reads the search port on every call, so a port changed in the search window applies
-            // to the new listener and to the frames sent at the next search. The previous xServer1 is not stopped here;
-            // the search button calls UdpserverStop1 first.
+            // to the new listener and to the frames sent at the next search. The previous xServer1
+            // is not stopped here; the search button calls UdpserverStop1 first.
             Port = Convert.ToInt32(search.searchPort);
             xServer1 = new SubmenuTUdpServer3(Port);
             int rport = Convert.ToInt32(search.searchPort);
