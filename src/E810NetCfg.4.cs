@@ -637,15 +637,15 @@ namespace netConfig
             {
                 socket_b_advanced.dataGridView1.Rows[1].Cells[2].Value = replyParams[0];
                 DeviceList.myParam._fenreniaData.xdata.xdata.HeartbeatB = System.Text.Encoding.Default.GetBytes(replyParams[0]);
-                // Cell 3 is written only when parameter 0 is exactly "HEX" or "ASCII". Otherwise
+                // Cell 3 is written only when parameter 1 is exactly "HEX" or "ASCII". Otherwise
                 // it keeps its earlier text.
-                if ("HEX" == replyParams[0])
+                if ("HEX" == replyParams[1])
                 {
                     DeviceList.myParam._fenreniaData.xdata.xdata.HearFormatB = 1;
 
                     socket_b_advanced.dataGridView1.Rows[1].Cells[3].Value = replyParams[1];
                 }
-                else if ("ASCII" == replyParams[0])
+                else if ("ASCII" == replyParams[1])
                 {
                     DeviceList.myParam._fenreniaData.xdata.xdata.HearFormatB = 0;
 
