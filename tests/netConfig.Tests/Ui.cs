@@ -23,7 +23,10 @@ namespace netConfig.Tests
         public ModuleStandIn.ModuleStandIn Module;
         public HomePage Home;
         public DeviceList List { get { return HomePage.netform; } }
-        /// <summary>Texts of the message boxes and titles of the dialogs answered so far.</summary>
+        /// <summary>
+        /// Texts of the message boxes and titles of the dialogs answered so far: the modal forms and
+        /// the notices that the program shows without blocking (SaveHint, outtime).
+        /// </summary>
         public readonly List<string> Dialogs = new List<string>();
         private Func<Form, bool> answer = f => false;
 
@@ -45,6 +48,7 @@ namespace netConfig.Tests
                 try
                 {
                     DeviceList.firstFlag = 0;
+                    E810NetCfg.writeCmdCnt = 0;
                     DeviceList.search.searchPort = Port.ToString();
                     Home = new HomePage();
                     Home.Show();
@@ -92,9 +96,9 @@ namespace netConfig.Tests
             }
             foreach (Form form in forms)
             {
-                if (form.Modal && form.Visible && !answeredForms.Contains(form))
+                if ((form.Modal || form is SaveHint || form is outtime) && form.Visible && !answeredForms.Contains(form))
                 {
-                    Dialogs.Add(form.Text + "|" + TextOf(form));
+                    Dialogs.Add(form.Text + "|" + TextOf(form) + MessageOf(form));
                     answeredForms.Add(form);
                     if (!answer(form))
                     {
@@ -114,6 +118,13 @@ namespace netConfig.Tests
                 text += c.Text + "|" + TextOf(c);
             }
             return text;
+        }
+
+        /// <summary>Mono's MessageBox draws its text itself instead of holding it in a control.</summary>
+        private static string MessageOf(Form form)
+        {
+            FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            return text == null ? "" : (string)text.GetValue(form);
         }
 
         /// <summary>Lets the program's posted work and timers run until done() or the time is up.</summary>
