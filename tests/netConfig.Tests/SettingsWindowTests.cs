@@ -79,14 +79,14 @@ namespace netConfig.Tests
         /// <summary>
         /// Section: 0 general, 1 serial, 2 socket A, 3 socket B. Module 1 is set first
         /// ("COMMAND=value"); the section's button shows the advanced view with its value rows as
-        /// read ({port}: the search port); the edits ("grid:row:col=value") are sent and the module
-        /// holds the values; socket A's heartbeat row is then locked or not as typeConfig sets it
-        /// for the cloud switch and the protocol; the button switches back.
+        /// read ({port}, {text}: the search port and text); the edits ("grid:row:col=value") are
+        /// sent and the module holds the values; socket A's heartbeat row is then locked or not as
+        /// typeConfig sets it for the cloud switch and the protocol; the button switches back.
         /// </summary>
         [Theory]
-        [InlineData(0, "", "192.168.1.1|192.168.1.254|0|00-12-34-56-78-01|OFF ; ON|module1|{port}|www.ixlator.com|NC20240001",
+        [InlineData(0, "", "192.168.1.1|192.168.1.254|0|00-12-34-56-78-01|OFF ; ON|module1|{port}|{text}|NC20240001",
             "0:1:0=8.8.8.8 0:1:2=600 0:1:3=00-12-34-56-78-99 0:3:1=name1 0:3:2=1093 0:3:0=OFF 0:1:4=ON",
-            "DNS=8.8.8.8,192.168.1.254 TMORST=600 USERMAC=001234567899 MID=name1 LANDISC=1093,www.ixlator.com E=OFF EBTIOT=ON", true)]
+            "DNS=8.8.8.8,192.168.1.254 TMORST=600 USERMAC=001234567899 MID=name1 LANDISC=1093,{text} E=OFF EBTIOT=ON", true)]
         [InlineData(1, "", "NFC|50|512|OFF", "0:1:0=FC 0:1:1=100 0:1:3=ON", "UART1=115200,8,1,NONE,FC UARTPKT1=512,100 MODBUS=ON", false)]
         [InlineData(2, "", "30|网络心跳包|heartbeat|ASCII ; 关闭|register|ASCII ; 0|4|ON|OFF ; 15|3|1",
             "0:1:0=45 0:1:1=串口心跳包 0:1:2=AABB 0:1:3=HEX 1:1:0=每包带MAC 1:1:1=reg 2:1:0=5 2:1:3=ON 3:1:1=9",
@@ -119,14 +119,15 @@ namespace netConfig.Tests
                     }[section];
                     button.PerformClick();
                     Assert.True(w.Contains(view[0]) && !w.Contains(basic));
-                    Assert.Equal(shown.Replace("{port}", ui.Port.ToString()), string.Join(" ; ", view.SelectMany(g => Enumerable.Range(0, g.RowCount).Where(r => r % 2 == 1).Select(r => Values(g, r)))));
+                    shown = shown.Replace("{port}", ui.Port.ToString()).Replace("{text}", ui.Module.Modules[0].Keyword);
+                    Assert.Equal(shown, string.Join(" ; ", view.SelectMany(g => Enumerable.Range(0, g.RowCount).Where(r => r % 2 == 1).Select(r => Values(g, r)))));
                     foreach (string edit in edits.Split(' '))
                     {
                         string[] at = edit.Split(':', '=');
                         Edit(view[int.Parse(at[0])], int.Parse(at[1]), int.Parse(at[2]), at[3]);
                     }
                     Assert.Empty(ui.Dialogs);
-                    string[] values = stored.Split(' ');
+                    string[] values = stored.Replace("{text}", ui.Module.Modules[0].Keyword).Split(' ');
                     Assert.Equal(values.Select(v => v.Substring(v.IndexOf('=') + 1)), Ask(ui, 1, string.Join(" ", values.Select(v => v.Remove(v.IndexOf('='))))));
                     Assert.Equal(heartbeatALocked, a.dataGridView1.Rows[1].Cells[0].ReadOnly);
                     button.PerformClick();
