@@ -70,6 +70,9 @@ namespace netConfig.Tests
                     {
                         DeviceList.UdpserverStop1();
                     }
+                    // Disposed here, on its thread: Mono's finalizer of the toolbar's combo box
+                    // fails, and many of them make the test domain's unload time out.
+                    Home.Dispose();
                 }
             });
             thread.SetApartmentState(ApartmentState.STA);
