@@ -24,7 +24,10 @@ namespace netConfig.Tests
         public ModuleStandIn.ModuleStandIn Module;
         public HomePage Home;
         public DeviceList List { get { return HomePage.netform; } }
-        /// <summary>Texts of the message boxes and titles of the dialogs answered so far.</summary>
+        /// <summary>
+        /// Texts of the message boxes and titles of the dialogs answered so far: the modal forms and
+        /// the notices that the program shows without blocking (SaveHint, outtime).
+        /// </summary>
         public readonly List<string> Dialogs = new List<string>();
         private Func<Form, bool> answer = f => false;
 
@@ -64,6 +67,7 @@ namespace netConfig.Tests
                 try
                 {
                     DeviceList.firstFlag = 0;
+                    E810NetCfg.writeCmdCnt = 0;
                     DeviceList.search.searchPort = Port.ToString();
                     DeviceList.search.searchCmd = "www.ixlator.com";
                     Home = new HomePage();
@@ -120,7 +124,7 @@ namespace netConfig.Tests
             }
             foreach (Form form in forms)
             {
-                if (form.Modal && form.Visible && !answeredForms.Contains(form))
+                if ((form.Modal || form is SaveHint || form is outtime) && form.Visible && !answeredForms.Contains(form))
                 {
                     Dialogs.Add(form.Text + "|" + MessageOf(form) + TextOf(form));
                     answeredForms.Add(form);
