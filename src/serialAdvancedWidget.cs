@@ -71,25 +71,7 @@ namespace netConfig
             row1.Cells.Add(cell8);
             dataGridView.Rows.Add(row1);
 
-            dataGridView.RowHeadersVisible = false;
-            dataGridView.ColumnHeadersVisible = false;
-            dataGridView.ScrollBars = ScrollBars.None;
-            row0.Height = 25;
-            row1.Height = 25;
-            for (int i = 0; i < dataGridView.ColumnCount; i++)
-            {
-                dataGridView.Columns[i].Width = dataGridView.Width / dataGridView.ColumnCount;
-                dataGridView.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;
-                for (int j = 0; j < dataGridView.RowCount; j++)
-                {
-                    dataGridView.Rows[j].Frozen = true;
-                    if (j % 2 == 0)
-                    {
-                        dataGridView.Rows[j].ReadOnly = true;
-                    }
-                }
-                dataGridView.Columns[i].Frozen = true;
-            }
+            socket_A_advanced.setTableStyle(dataGridView);
         }
 
         /// <summary>
@@ -150,31 +132,6 @@ namespace netConfig
             }
         }
 
-        //点击下拉菜单
-        private void dataGridView3_CellClick(object sender, DataGridViewCellEventArgs e)
-        {
-            if (e.RowIndex == 1 && (e.ColumnIndex == 0 || e.ColumnIndex == 3)
-                && dataGridView3.Rows[1].Cells[e.ColumnIndex] is DataGridViewComboBoxCell)
-            {
-                dataGridView3.CurrentCell = dataGridView3[e.ColumnIndex, e.RowIndex];
-                dataGridView3.BeginEdit(true);
-                ComboBox comboBox = dataGridView3.EditingControl as DataGridViewComboBoxEditingControl;
-                if (comboBox != null)
-                {
-                    comboBox.DroppedDown = true;
-                }
-            }
-        }
-
-        /// <summary>
-        /// A reply can put a text in a combo box cell that is not one of its items; the cell then
-        /// shows it as it is instead of raising the grid's error dialog on every paint.
-        /// </summary>
-        private void dataGridView3_DataError(object sender, DataGridViewDataErrorEventArgs e)
-        {
-            e.ThrowException = false;
-        }
-
         #region Windows Form Designer generated code
         /// <summary>
         /// Required designer variable.
@@ -195,30 +152,10 @@ namespace netConfig
         private void InitializeComponent()
         {
             this.dataGridView3 = new System.Windows.Forms.DataGridView();
-            ((System.ComponentModel.ISupportInitialize)(this.dataGridView3)).BeginInit();
             this.SuspendLayout();
-            //
-            // dataGridView3
-            //
-            this.dataGridView3.AllowUserToAddRows = false;
-            this.dataGridView3.AllowUserToDeleteRows = false;
-            this.dataGridView3.AllowUserToResizeColumns = false;
-            this.dataGridView3.AllowUserToResizeRows = false;
-            this.dataGridView3.BackgroundColor = System.Drawing.SystemColors.Window;
-            this.dataGridView3.Location = new System.Drawing.Point(0, 0);
-            this.dataGridView3.Name = "dataGridView3";
-            this.dataGridView3.Size = new System.Drawing.Size(905, 52);
-            this.dataGridView3.TabIndex = 0;
-            this.dataGridView3.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView3_CellClick);
-            this.dataGridView3.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView3_CellEndEdit);
-            this.dataGridView3.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dataGridView3_DataError);
-            //
-            // serialAdvancedWidget
-            //
-            this.Controls.Add(this.dataGridView3);
+            socket_A_advanced.layGrids(this, new DataGridView[] { this.dataGridView3 },
+                new DataGridViewCellEventHandler[] { this.dataGridView3_CellEndEdit });
             this.Name = "serialAdvancedWidget";
-            this.Size = new System.Drawing.Size(905, 52);
-            ((System.ComponentModel.ISupportInitialize)(this.dataGridView3)).EndInit();
             this.ResumeLayout(false);
         }
         #endregion
