@@ -133,21 +133,8 @@ namespace netConfig
         }
 
         #region Windows Form Designer generated code
-        /// <summary>
-        /// Required designer variable.
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
 
         public System.Windows.Forms.DataGridView dataGridView3;
-
-        protected override void Dispose(bool disposing)
-        {
-            if ((disposing && (components != null)))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
 
         private void InitializeComponent()
         {
