@@ -31,25 +31,7 @@ namespace netConfig
         private void widgetSerialAdvancedTable()
         {
             DataGridView dataGridView = dataGridView3;
-            dataGridView.Columns.Add("column1", "流控");
-            dataGridView.Columns.Add("column2", "打包时间(ms)");
-            dataGridView.Columns.Add("column3", "打包长度(字节)");
-            dataGridView.Columns.Add("column4", "Modbus RTU转TCP");
-
-            DataGridViewRow row0 = new DataGridViewRow();
-            DataGridViewTextBoxCell cell1 = new DataGridViewTextBoxCell();
-            DataGridViewTextBoxCell cell2 = new DataGridViewTextBoxCell();
-            DataGridViewTextBoxCell cell3 = new DataGridViewTextBoxCell();
-            DataGridViewTextBoxCell cell4 = new DataGridViewTextBoxCell();
-            cell1.Value = "流控";
-            cell2.Value = "打包时间(ms)";
-            cell3.Value = "打包长度(字节)";
-            cell4.Value = "Modbus RTU转TCP";
-            row0.Cells.Add(cell1);
-            row0.Cells.Add(cell2);
-            row0.Cells.Add(cell3);
-            row0.Cells.Add(cell4);
-            dataGridView.Rows.Add(row0);
+            socket_A_advanced.addTitles(dataGridView, "流控", "打包时间(ms)", "打包长度(字节)", "Modbus RTU转TCP");
 
             DataGridViewRow row1 = new DataGridViewRow();
             DataGridViewComboBoxCell cell5 = new DataGridViewComboBoxCell();
