@@ -49,24 +49,28 @@ namespace netConfig.Tests
         [InlineData('B', 1, "my_host.com", "3 0.0.0.0 0.0.0.0 ")]
         public void SocketAddressesAreStoredByTypeAndProtocol(char socket, byte protocol, string address, string stored)
         {
-            Param param = new Param();
-            param._fenreniaData.xdata.xdata.descB = new byte[4];
-            param._fenreniaData.xdata.xdata.domain_type = 9;
-            param._fenreniaData.xdata.xdata.domain_typeB = 9;
-            param._fenreniaData.xdata.xdata.protocol = protocol;
-            param._fenreniaData.xdata.xdata.protocolB = protocol;
-            if (socket == 'A')
+            // Param reads DeviceList's search window, so it is made where the program makes it.
+            Ui.OnUiThread(() =>
             {
-                param.setSocketAIpAddr(address);
-            }
-            else
-            {
-                param.setSocketBIpAddr(address);
-            }
-            netdata d = param._fenreniaData.xdata.xdata;
-            Assert.Equal(stored, socket == 'A'
-                ? d.domain_type + " " + funs.ByteArrayToIPAddress(d.IP) + " " + funs.ByteArrayToIPAddress(d.desc) + " " + d.strDesc
-                : d.domain_typeB + " " + funs.ByteArrayToIPAddress(d.IPB) + " " + funs.ByteArrayToIPAddress(d.descB) + " " + d.strDescB);
+                Param param = new Param();
+                param._fenreniaData.xdata.xdata.descB = new byte[4];
+                param._fenreniaData.xdata.xdata.domain_type = 9;
+                param._fenreniaData.xdata.xdata.domain_typeB = 9;
+                param._fenreniaData.xdata.xdata.protocol = protocol;
+                param._fenreniaData.xdata.xdata.protocolB = protocol;
+                if (socket == 'A')
+                {
+                    param.setSocketAIpAddr(address);
+                }
+                else
+                {
+                    param.setSocketBIpAddr(address);
+                }
+                netdata d = param._fenreniaData.xdata.xdata;
+                Assert.Equal(stored, socket == 'A'
+                    ? d.domain_type + " " + funs.ByteArrayToIPAddress(d.IP) + " " + funs.ByteArrayToIPAddress(d.desc) + " " + d.strDesc
+                    : d.domain_typeB + " " + funs.ByteArrayToIPAddress(d.IPB) + " " + funs.ByteArrayToIPAddress(d.descB) + " " + d.strDescB);
+            });
         }
 
         /// <summary>

@@ -44,6 +44,46 @@ namespace netConfig.Tests
         /// </summary>
         public void Run(Action body)
         {
+            OnUiThread(() =>
+            {
+                DeviceList.firstFlag = 0;
+                E810NetCfg.writeCmdCnt = 0;
+                DeviceList.search.searchPort = Port.ToString();
+                DeviceList.search.searchCmd = "www.ixlator.com";
+                Home = new HomePage();
+                Home.Show();
+                System.Windows.Forms.Timer dialogs = new System.Windows.Forms.Timer();
+                dialogs.Interval = 50;
+                dialogs.Tick += (s, e) => AnswerDialogs();
+                dialogs.Start();
+                try
+                {
+                    body();
+                }
+                finally
+                {
+                    dialogs.Stop();
+                    List.UdpserverStop();
+                    if (DeviceList.xServer1 != null)
+                    {
+                        DeviceList.UdpserverStop1();
+                    }
+                    // Disposed here, on its thread: Mono's finalizers of toolbar controls fail
+                    // once drawing has shut down. The settings window is a form of its own, and
+                    // its link check timer would go on into the next test.
+                    Home.Dispose();
+                    DeviceList.newDevice.Dispose();
+                }
+            });
+        }
+
+        /// <summary>
+        /// Runs the body on the one thread that all tests share. The first form that the program
+        /// makes (DeviceList's static search window) binds Mono's posts to the UI to its thread, so
+        /// a test that touches DeviceList runs here too.
+        /// </summary>
+        public static void OnUiThread(Action body)
+        {
             Exception error = null;
             lock (work)
             {
@@ -66,32 +106,7 @@ namespace netConfig.Tests
             {
                 try
                 {
-                    DeviceList.firstFlag = 0;
-                    E810NetCfg.writeCmdCnt = 0;
-                    DeviceList.search.searchPort = Port.ToString();
-                    DeviceList.search.searchCmd = "www.ixlator.com";
-                    Home = new HomePage();
-                    Home.Show();
-                    System.Windows.Forms.Timer dialogs = new System.Windows.Forms.Timer();
-                    dialogs.Interval = 50;
-                    dialogs.Tick += (s, e) => AnswerDialogs();
-                    dialogs.Start();
-                    try
-                    {
-                        body();
-                    }
-                    finally
-                    {
-                        dialogs.Stop();
-                        List.UdpserverStop();
-                        if (DeviceList.xServer1 != null)
-                        {
-                            DeviceList.UdpserverStop1();
-                        }
-                        // Disposed here, on its thread: Mono's finalizers of toolbar controls fail
-                        // once drawing has shut down.
-                        Home.Dispose();
-                    }
+                    body();
                 }
                 catch (Exception e)
                 {
