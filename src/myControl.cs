@@ -1,4 +1,3 @@
-using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -28,23 +27,15 @@ namespace netConfig
             //
             // myControl
             //
-            this.DoubleBuffered = true;
             this.Name = "myControl";
             this.Size = new System.Drawing.Size(12, 12);
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.myControl_Paint);
             this.ResumeLayout(false);
         }
 
-        /// <summary>
-        /// Draws the triangle scaled to the smaller side of the control, so a 12 x 12 marker shows
-        /// it at its own size and a larger one shows it larger.
-        /// </summary>
         private void myControl_Paint(object sender, PaintEventArgs e)
         {
-            float scale = Math.Min(this.Width, this.Height) / 12f;
-            e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             e.Graphics.TranslateTransform(this.Width / 2f, this.Height / 2f);
-            e.Graphics.ScaleTransform(scale, scale);
             myTriangle.Draw(e.Graphics);
         }
     }

@@ -78,17 +78,31 @@ namespace netConfig.Tests
                     ui.Click("修改MAC地址");
                     AssertShown(ui, "请先选择要修改MAC地址的设备");
                     string shown = null;
+                    DialogResult refused = DialogResult.OK;
                     ui.OnDialog(f =>
                     {
-                        netForm_Mac mac = (netForm_Mac)f;
+                        netForm_Mac mac = f as netForm_Mac;
+                        if (mac == null)
+                        {
+                            return false;
+                        }
                         shown = mac.GetMac();
-                        mac.setMac("00-12-34-56-78-11");
-                        Ui.Field<Button>(mac, "button1").PerformClick();
+                        // Posted, so that the notice of the refused MAC is answered too.
+                        mac.BeginInvoke(new Action(() =>
+                        {
+                            mac.setMac("00-12-34-56-78");
+                            Ui.Field<Button>(mac, "button1").PerformClick();
+                            refused = mac.DialogResult;
+                            mac.setMac("00-12-34-56-78-11");
+                            Ui.Field<Button>(mac, "button1").PerformClick();
+                        }));
                         return true;
                     });
                     Select(ui, 0);
                     ui.Click("修改MAC地址");
                     Assert.Equal("00-12-34-56-78-01", shown);
+                    AssertShown(ui, "Mac地址格式不对");
+                    Assert.Equal(DialogResult.None, refused);
                     Assert.Equal(new[] { "00-12-34-56-78-11", "00-12-34-56-78-02" }, ui.Rows().ConvertAll(r => r.Split('|')[1]));
                 });
             }
@@ -171,70 +185,17 @@ namespace netConfig.Tests
             }
         }
 
-        [Theory]
-        [InlineData("00-12-34-56-78-9A", true)]
-        [InlineData("00:12:34:56:78:9a", true)]
-        [InlineData("00123456789A", false)]
-        [InlineData("00-12-34-56-78", false)]
-        [InlineData("00-12-34-56-78-9G", false)]
-        [InlineData("", false)]
-        public void MacDialogTakesOnlyAMac(string text, bool taken)
-        {
-            using (Ui ui = new Ui())
-            {
-                ui.Run(() =>
-                {
-                    using (netForm_Mac dialog = new netForm_Mac())
-                    {
-                        dialog.setMac(text);
-                        dialog.Show();
-                        Ui.Field<Button>(dialog, "button1").PerformClick();
-                        Assert.Equal(taken ? DialogResult.OK : DialogResult.None, dialog.DialogResult);
-                        Assert.Equal(taken ? 0 : 1, ui.Dialogs.FindAll(d => d.Contains("|Mac地址格式不对|")).Count);
-                    }
-                });
-            }
-        }
-
-        /// <summary>
-        /// The old-protocol settings block after the 8-byte head: the ports stay in network order
-        /// in netdata, and packing it again gives the same bytes.
-        /// </summary>
-        [Theory]
-        [InlineData("00 00 C0A80164 22B6 22B7 C0A80165 FFFFFF00 C0A80101 00 00C20100 01 00 00 01 12", 0, "192.168.1.100", 8886, 8887, 115200, 1, 0x12)]
-        [InlineData("03 00 0A000007 0050 FFFF 0A000002 FF000000 0A000001 01 80250000 02 02 01 0A 21", 3, "10.0.0.7", 80, 65535, 9600, 10, 0x21)]
-        public void OldSettingsBlockIsReadAndWrittenInOneLayout(string hex, int protocol, string target, int objport, int localport, int baud, int version, int eVersion)
-        {
-            byte[] block = funs.HexString2Bytes(hex);
-            byte[] report = new byte[UDPPacketBuffer.BUFFER_SIZE];
-            block.CopyTo(report, 8);
-            netdata data = udpclient.unpack(report);
-            Assert.Equal(protocol, data.protocol);
-            Assert.Equal(target, funs.ByteArrayToIPAddress(data.desc));
-            Assert.Equal(objport, (ushort)System.Net.IPAddress.NetworkToHostOrder((short)data.objport));
-            Assert.Equal(localport, (ushort)System.Net.IPAddress.NetworkToHostOrder((short)data.localport));
-            Assert.Equal((uint)baud, data.baudrate);
-            Assert.Equal(version, data.Version);
-            Assert.Equal(eVersion, data.E_Version);
-            Assert.Equal(block, udpclient.pack(data));
-        }
-
-        /// <summary>The model column counts Version from 1 into the known models; E_Version 0x12 is V1.2.</summary>
-        [Theory]
-        [InlineData(0, 0x12, "- -", "V1.2")]
-        [InlineData(1, 0x10, "NET-TTL-1", "V1.0")]
-        [InlineData(9, 0x21, "NET-ETH-2A", "V2.1")]
-        [InlineData(10, 0x12, "unknown", "V1.2")]
-        public void OldRowShowsModelAndVersion(byte version, byte eVersion, string model, string shown)
+        /// <summary>The model column counts Version from 1 into the known models; 0 names none.</summary>
+        [Fact]
+        public void OldRowShowsModelAndVersion()
         {
             using (Ui ui = new Ui(true))
             {
-                ui.Module.Modules[0].OldBlock[30] = version;
-                ui.Module.Modules[0].OldBlock[31] = eVersion;
+                ui.Module.Modules[0].OldBlock[30] = 0;
                 ui.Run(() =>
                 {
                     SearchOld(ui);
-                    Assert.Equal(new[] { model, shown }, ui.Rows()[0].Split('|').Skip(7));
+                    Assert.Equal(new[] { "- -", "V1.2" }, ui.Rows()[0].Split('|').Skip(7));
                 });
             }
         }

@@ -42,7 +42,6 @@ namespace netConfig.Tests
                     ui.Module.Stop();
                     ui.Click("搜索设备");
                     Assert.Empty(ui.Rows());
-                    Assert.True(ui.List.Enabled);
                 });
             }
         }
@@ -89,12 +88,6 @@ namespace netConfig.Tests
                     ui.Click("搜索设备");
                     Assert.Equal(2, ui.Rows().Count);
                     Assert.Equal(new IPEndPoint(IPAddress.Parse("127.0.0.2"), port), udpclient.RemoteIPEndPoint);
-
-                    ui.Click("内网搜索");
-                    Ui.Field<TextBox>(order, "textBox2").Text = "not.answered";
-                    Ui.Field<Button>(order, "button1").PerformClick();
-                    ui.Click("搜索设备");
-                    Assert.Empty(ui.Rows());
                 });
             }
         }

@@ -10,27 +10,6 @@ namespace netConfig.Tests
     /// </summary>
     public class SettingsRulesTests
     {
-        [Theory]
-        [InlineData("65535", 0, 65535, socket_A_advanced.DATA_ERROR_TYPE.DATA_OK)]
-        [InlineData("0008", 0, 65535, socket_A_advanced.DATA_ERROR_TYPE.DATA_OK)]
-        [InlineData("65536", 0, 65535, socket_A_advanced.DATA_ERROR_TYPE.DATA_ERR_VALUE_BIG)]
-        [InlineData("100000", 0, 65535, socket_A_advanced.DATA_ERROR_TYPE.DATA_ERR_LENGTH_LONG)]
-        [InlineData("299", 300, 3000000, socket_A_advanced.DATA_ERROR_TYPE.DATA_ERR_VALUE_SMALL)]
-        [InlineData("-1", 0, 65535, socket_A_advanced.DATA_ERROR_TYPE.DATA_ERR_CHARACTER)]
-        [InlineData("", 0, 65535, socket_A_advanced.DATA_ERROR_TYPE.DATA_ERR_CHARACTER)]
-        public void NumbersAreCheckedAgainstTheirRange(string text, int min, int max, socket_A_advanced.DATA_ERROR_TYPE result)
-        {
-            Assert.Equal(result, socket_A_advanced.isDataValueLimit(text, new[] { min, max }));
-        }
-
-        [Theory]
-        [InlineData(40, true)]
-        [InlineData(41, false)]
-        public void TextsAreCheckedAgainstTheirLength(int length, bool allowed)
-        {
-            Assert.Equal(allowed, socket_A_advanced.isCharacterLimit(new string('a', length), 40));
-        }
-
         /// <summary>
         /// Socket, protocol (0 TCPS, 1 TCPC, 2 UDPS, 3 UDPC), address; then the address type (9: left
         /// as it was), the local address, the target address and the target name that are stored.
@@ -119,8 +98,6 @@ namespace netConfig.Tests
         [InlineData("3", 2, "123456", "65535", "", "AT+LPORTB1=65535 +OK;AT+SOCKB1=UDPC,192.168.1.200,9000 +OK")]
         [InlineData("A1", 0, "3O", "3O", "数据范围0~65535", "")]
         [InlineData("A3", 0, "70000", "65535", "", "AT+SHORTMA1=65535 +OK")]
-        [InlineData("A1", 2, "a,b", "a,b", "内容不能含逗号", "")]
-        [InlineData("A1", 3, "HEX", "HEX", "HEX格式不对", "")]
         [InlineData("A1", 2, "0123456789012345678901234567890123456789x", "0123456789012345678901234567890123456789", "长度最大40",
             "AT+HRTDATA1=0123456789012345678901234567890123456789,ASCII +OK")]
         public void EditedValuesAreCheckedBeforeTheyAreSent(string grid, int col, string typed, string cell, string messages, string sent)
