@@ -106,11 +106,7 @@ namespace netConfig
             }
             else if (e.ColumnIndex == 3)    //Modbus RTU转TCP ON/OFF
             {
-                if (dataGridView3.Rows[1].Cells[3].Value == null)
-                {
-                    return;
-                }
-                DeviceList.settingModbusToTcPSwitch(new string[1] { dataGridView3.Rows[1].Cells[3].Value.ToString() });
+                socket_A_advanced.sendText(dataGridView3, 3, DeviceList.settingModbusToTcPSwitch);
             }
         }
 
