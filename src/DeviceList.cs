@@ -231,9 +231,9 @@ namespace netConfig
                 if (lvi1.SubItems[1].Text == _curMac)
                 {
                     // A module already listed (same MAC text in column 1) only has its target-port
-                    // column, index 4, rewritten through ntohs. The row is not added again and
-                    // keeps its number.
-                    lvi1.SubItems[4].Text = ntohs(xdata.xdata.objport).ToString() ;
+                    // column, index 4, rewritten, in host order as below. The row is not added again
+                    // and keeps its number.
+                    lvi1.SubItems[4].Text = xdata.xdata.objport.ToString() ;
                     return;
                 }
             }
@@ -503,7 +503,7 @@ namespace netConfig
 
             }
             int cnt = 0;
-            while (cnt++ > 4 && "old" == (string)ht["newOrOldCmdFlag"])
+            while (cnt++ < 4 && "old" == (string)ht["newOrOldCmdFlag"])
             {
                 Thread.Sleep(100);
             }

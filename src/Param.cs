@@ -56,6 +56,7 @@ namespace netConfig
             _fenreniaData.xdata.xdata.IP = new byte[4];
             _fenreniaData.xdata.IP = new byte[4];
             _fenreniaData.xdata.xdata.desc = new byte[4];
+            _fenreniaData.xdata.xdata.descB = new byte[4];
             _fenreniaData.xdata.xdata.Heartbeat = new byte[40];
             _fenreniaData.xdata.xdata.dnsServer = new byte[64];
             _fenreniaData.xdata.xdata.dnsServerBack = new byte[64];
@@ -591,13 +592,13 @@ namespace netConfig
 
         /// <summary>
         /// Sends the command and polls TUdpServer, resending every 100 ms. With requestCnt at 2, it
-        /// gives up after three empty polls, about 300 ms. Mode 2 never returns true here, so it
-        /// times out even when a reply arrives.
+        /// gives up after three empty polls, about 300 ms. Mode 2, like AT_IsParamRequest, needs
+        /// the reply to start with 0xED 0x00.
         /// </summary>
         public bool AT_IsParamRequest1(byte firstFlag, string data, TCmdHead xCmd)
         {
             SubmenuTUdpServer3.requestCnt = 2;
-            SubmenuTUdpServer3.dataRecvFlag = false;
+            TUdpServer.dataRecvFlag = false;
             while (true)
             {
                 if (Param.commuType == 0)
@@ -672,6 +673,10 @@ namespace netConfig
                             return false;
                         }
 
+                    }
+                    else if (2 == firstFlag)
+                    {
+                        return (0xed == TUdpServer.buff.Data[0]) && (0x00 == TUdpServer.buff.Data[1]);
                     }
                 }
                 else

@@ -75,10 +75,10 @@ namespace netConfig
             DataGridViewComboBoxCell cell10 = new DataGridViewComboBoxCell();
             cell10.Items.AddRange(E810NetCfg.switchString);
 
-            // The whole byte array is decoded with the system ANSI code page, so any trailing zero
-            // bytes show up as '\0' characters in the cell.
-            cell6.Value = Encoding.Default.GetString(DeviceList.myParam._fenreniaData.xdata.xdata.dnsServer);
-            cell7.Value = Encoding.Default.GetString(DeviceList.myParam._fenreniaData.xdata.xdata.dnsServerBack);
+            // The whole byte array is decoded with the system ANSI code page; the zero bytes that pad
+            // it are cut off.
+            cell6.Value = Encoding.Default.GetString(DeviceList.myParam._fenreniaData.xdata.xdata.dnsServer).TrimEnd('\0');
+            cell7.Value = Encoding.Default.GetString(DeviceList.myParam._fenreniaData.xdata.xdata.dnsServerBack).TrimEnd('\0');
             cell8.Value = DeviceList.myParam._fenreniaData.xdata.xdata.time_root.ToString();
             // Each of the six bytes becomes two uppercase hex digits joined with '-'; for example,
             // bytes 0 and 255 give "00" and "FF".
@@ -137,6 +137,7 @@ namespace netConfig
             row3.Cells.Add(cell17);
             row3.Cells.Add(cell18);
             row3.Cells.Add(cell19);
+            row3.Cells.Add(cell20);
 
             // The combo items are OFF then ON, so 0 maps to OFF and 1 to ON. Any other echoFun
             // leaves the cell without a value.
@@ -149,7 +150,7 @@ namespace netConfig
                 cell16.Value = "ON";
             }
 
-            cell17.Value = DeviceList.myParam._fenreniaData.xdata.xdata.searchKeyword;
+            cell17.Value = DeviceList.myParam._fenreniaData.xdata.xdata.strUserDeviceName;
             // Convert.ToUInt16 throws OverflowException if the stored port is outside 0 to 65535.
             cell18.Value = Convert.ToUInt16(DeviceList.myParam._fenreniaData.xdata.xdata.searchPort);
             cell19.Value = DeviceList.myParam._fenreniaData.xdata.xdata.searchKeyword;
@@ -274,7 +275,8 @@ namespace netConfig
 
                     // The range is 0 to 65535. A value that is too large is clamped to 65535 and
                     // one that is too small to 0; both are written back and sent. An over-long
-                    // entry is set to 65535 in the cell but not sent.
+                    // entry is set to 65535 in the cell but not sent, and text that is not a
+                    // number is not sent.
                     int[] intArr = new int[2] { 0, 65535 };
                     socket_A_advanced.DATA_ERROR_TYPE dataType = socket_A_advanced.isDataValueLimit(newValue[0], intArr);
                     if (dataType == socket_A_advanced.DATA_ERROR_TYPE.DATA_ERR_VALUE_BIG)
@@ -292,6 +294,10 @@ namespace netConfig
                     {
                         newValue[0] = intArr[1].ToString();
                         dataGridView.Rows[1].Cells[2].Value = newValue[0];
+                        return;
+                    }
+                    else if (dataType == socket_A_advanced.DATA_ERROR_TYPE.DATA_ERR_CHARACTER)
+                    {
                         return;
                     }
                     DeviceList.settingOuttimeRestart(newValue);
@@ -343,11 +349,10 @@ namespace netConfig
                     newValue[0] = dataGridViewCfg2.Rows[3].Cells[2].Value.ToString();
                     newValue[1] = dataGridViewCfg2.Rows[3].Cells[3].Value.ToString();
 
-                    // The keyword is turned into GBK bytes and then read back with the system ANSI
-                    // code page. It comes out unchanged only where that code page is GBK; on other
-                    // systems non-ASCII characters are altered before sending.
+                    // The keyword is turned into GBK bytes and read back as GBK, so it is sent as
+                    // typed.
                     byte[] tmp = Encoding.GetEncoding("GBK").GetBytes(newValue[1]);
-                    string strchn = Encoding.Default.GetString(tmp);
+                    string strchn = Encoding.GetEncoding("GBK").GetString(tmp);
                     newValue[1] = strchn;
                     int[] intArr = new int[2] { 0, 65535 };
                     socket_A_advanced.DATA_ERROR_TYPE dataType = socket_A_advanced.isDataValueLimit(newValue[0], intArr);
@@ -457,15 +462,17 @@ namespace netConfig
         /// </summary>
         private void dataGridViewCfg2_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
-            // The grid can reuse one editing control for every combo box cell. A handler is
-            // therefore attached when editing starts on the cloud or echo cell and removed in the
-            // matching Leave handler, so a change in one cell does not reach the other cell's
-            // handler.
+            // The grid can reuse one editing control for every combo box cell. Both handlers are
+            // therefore taken off when editing starts on the cloud or echo cell and only that
+            // cell's handler is attached, so a change in one cell does not reach the other cell's
+            // handler, however often the cell is opened.
             if (dataGridViewCfg2.CurrentCell.RowIndex == 1)
             {
                 if (dataGridViewCfg2.CurrentCell.ColumnIndex == 4)
                 {
                     cbo_cloud = e.Control as ComboBox;
+                    cbo_cloud.SelectedIndexChanged -= new EventHandler(cbo_echo_SelectedIndexChanged);
+                    cbo_cloud.SelectedIndexChanged -= new EventHandler(cbo_cloud_SelectedIndexChanged);
                     cbo_cloud.SelectedIndexChanged += new EventHandler(cbo_cloud_SelectedIndexChanged);
                 }
             }
@@ -474,6 +481,8 @@ namespace netConfig
                 if (dataGridViewCfg2.CurrentCell.ColumnIndex == 0)
                 {
                     cbo_echo = e.Control as ComboBox;
+                    cbo_echo.SelectedIndexChanged -= new EventHandler(cbo_cloud_SelectedIndexChanged);
+                    cbo_echo.SelectedIndexChanged -= new EventHandler(cbo_echo_SelectedIndexChanged);
                     cbo_echo.SelectedIndexChanged += new EventHandler(cbo_echo_SelectedIndexChanged);
                 }
             }
@@ -486,7 +495,7 @@ namespace netConfig
             newValue[0] = cbo_echo.Text;
             DeviceList.settingEcho(newValue);
 
-            // A Leave handler is added on each selection change, and each Leave call removes one
+            // A Leave handler is added on each selection change; the Leave call removes it and the
             // SelectedIndexChanged subscription.
             cbo_echo.Leave += new EventHandler(cbo_echo_Leave);   //指定cb失去焦点后事件
             try
@@ -506,6 +515,7 @@ namespace netConfig
         {
             cbo_echo = sender as ComboBox;
             cbo_echo.SelectedIndexChanged -= new EventHandler(cbo_echo_SelectedIndexChanged);   //取消ComboBox的事件
+            cbo_echo.Leave -= new EventHandler(cbo_echo_Leave);
         }
         //处理ComboBox变化的函数
         private void cbo_cloud_SelectedIndexChanged(object sender, EventArgs e)
@@ -535,6 +545,7 @@ namespace netConfig
         {
             cbo_cloud = sender as ComboBox;
             cbo_cloud.SelectedIndexChanged -= new EventHandler(cbo_cloud_SelectedIndexChanged);   //取消ComboBox的事件
+            cbo_cloud.Leave -= new EventHandler(cbo_cloud_Leave);
         }
     }
 }

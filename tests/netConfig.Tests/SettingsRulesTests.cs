@@ -32,7 +32,6 @@ namespace netConfig.Tests
             Ui.OnUiThread(() =>
             {
                 Param param = new Param();
-                param._fenreniaData.xdata.xdata.descB = new byte[4];
                 param._fenreniaData.xdata.xdata.domain_type = 9;
                 param._fenreniaData.xdata.xdata.domain_typeB = 9;
                 param._fenreniaData.xdata.xdata.protocol = protocol;
@@ -85,7 +84,8 @@ namespace netConfig.Tests
 
         /// <summary>
         /// An edit of the grid's value row (A1, A3: socket A's advanced heartbeat and connection
-        /// grids) with the text typed; then the cell, the messages shown and the exchanges logged.
+        /// grids; C2: the general advanced grid) with the text typed; then the cell, the messages
+        /// shown and the exchanges logged.
         /// </summary>
         [Theory]
         [InlineData("Cfg1", 2, "255.0.255.0", "255.0.255.0", "掩码格式不对", "")]
@@ -98,6 +98,7 @@ namespace netConfig.Tests
         [InlineData("3", 2, "123456", "65535", "", "AT+LPORTB1=65535 +OK;AT+SOCKB1=UDPC,192.168.1.200,9000 +OK")]
         [InlineData("A1", 0, "3O", "3O", "数据范围0~65535", "")]
         [InlineData("A3", 0, "70000", "65535", "", "AT+SHORTMA1=65535 +OK")]
+        [InlineData("C2", 2, "6O", "6O", "", "")]
         [InlineData("A1", 2, "0123456789012345678901234567890123456789x", "0123456789012345678901234567890123456789", "长度最大40",
             "AT+HRTDATA1=0123456789012345678901234567890123456789,ASCII +OK")]
         public void EditedValuesAreCheckedBeforeTheyAreSent(string grid, int col, string typed, string cell, string messages, string sent)
@@ -111,8 +112,13 @@ namespace netConfig.Tests
                     {
                         w.button24.PerformClick();
                     }
+                    else if (grid == "C2")
+                    {
+                        w.button22.PerformClick();
+                    }
                     DataGridView g = grid == "Cfg1" ? w.dataGridViewCfg1 : grid == "1" ? w.dataGridView1 : grid == "2" ? w.dataGridView2
-                        : grid == "3" ? w.dataGridView3 : grid == "A1" ? w.socket_a_advanced.dataGridView1 : w.socket_a_advanced.dataGridView3;
+                        : grid == "3" ? w.dataGridView3 : grid == "A1" ? w.socket_a_advanced.dataGridView1
+                        : grid == "C2" ? w.mycomomAdvancedWidget.dataGridViewCfg2 : w.socket_a_advanced.dataGridView3;
                     w.textBox3.Clear();
                     SettingsWindowTests.Edit(g, 1, col, typed);
                     Assert.Equal(cell, g.Rows[1].Cells[col].Value);
