@@ -589,11 +589,9 @@ namespace netConfig
             {
                 this.mRect.X = 0;
                 this.mRect.Y = 0;
-                // The rectangle is 11 wide and 80 tall, but the bitmap is 80 by 9. DrawImage with
-                // a Rectangle scales the image to fit, so the triangle is stretched into this
-                // shape.
-                this.mRect.Width = 11;
-                this.mRect.Height = 80;
+                // The rectangle has the bitmap's 80 by 9, so DrawImage draws it unscaled.
+                this.mRect.Width = 80;
+                this.mRect.Height = 9;
                 return this.mRect;
             }
         }
@@ -611,6 +609,7 @@ namespace netConfig
             e.Graphics.Clear(this.BackColor);
             //在给定的矩形区域内指定控件位置来绘制指定的图像
             e.Graphics.DrawImage(b, this.ControlRect);
+            b.Dispose();
         }
 
         #endregion
@@ -682,7 +681,7 @@ namespace netConfig
         private void pictureBoxTriangle11_Click(object sender, EventArgs e)
         {
             // Collapsing stores the grid size, flattens the grid and lifts panelWin12 by the
-            // stored height. Expanding adds that height back to myPos1.
+            // stored height. Expanding restores the grid size and adds that height back to myPos1.
             if (winFlag11 == 0) // retract the col and serial win           
             {
                 winFlag11 = 1;
@@ -697,6 +696,7 @@ namespace netConfig
             else // spread th col and serial win
             {
                 winFlag11 = 0;
+                dataGridViewCfg1.Size = win11Size;
                 myPos1.Y += win11Size.Height;
                 panelWin12.Location = myPos1;
                 myPos2.Y += win11Size.Height;
@@ -750,11 +750,13 @@ namespace netConfig
         private void myControl4_Click(object sender, EventArgs e)
         {
             // triangleCommonLogo 0 means the section is collapsed. This branch restores panel3 to
-            // the size saved when it last collapsed.
+            // the size saved when it last collapsed and moves panelWin12 back down.
             if (triangleCommonLogo == 0)
             {
                 triangleCommonLogo = 1;
                 panel3.Size = myCommonSize;
+                mySerialParamPoint.Y = mySerialParamPoint.Y + moveLength;
+                panelWin12.Location = mySerialParamPoint;
             }
             else
             {

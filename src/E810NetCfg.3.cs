@@ -129,13 +129,13 @@ namespace netConfig
             }
         }
         /// <summary>
-        /// Builds a new SubmenuTUdpServer4 into the static xServer4 and starts it, replacing the
-        /// reference held before.
+        /// Builds a new SubmenuTUdpServer4 on the search port into the static xServer4 and starts
+        /// it, replacing the reference held before.
         /// </summary>
         public void UdpserverStart()
         {
-            E810NetCfg.xServer4 = new SubmenuTUdpServer4(Port);
             Port = Convert.ToInt32(DeviceList.search.searchPort);
+            E810NetCfg.xServer4 = new SubmenuTUdpServer4(Port);
             IPEndPoint iPEndPoint = new IPEndPoint(IPAddress.Parse(System.Configuration.ConfigurationManager.AppSettings["deviceAddress"]), Port);
             E810NetCfg.xServer4.Start();
         }

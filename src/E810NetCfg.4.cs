@@ -408,7 +408,7 @@ namespace netConfig
             textBox3.AppendText("<" + comdDataResp);
             if (rse == Param.netRequestErr.OK)
             {
-                mycomomAdvancedWidget.dataGridViewCfg2.Rows[3].Cells[4].Value = replyParams[0];
+                mycomomAdvancedWidget.dataGridViewCfg2.Rows[3].Cells[2].Value = replyParams[0];
             }
         }
 
@@ -488,8 +488,8 @@ namespace netConfig
             if (rse == Param.netRequestErr.OK)
             {
                 byte i;
-                // With no match, reg_send_modeB keeps its previous value. When protocolB is 3, any
-                // mode above 3 is then moved to 2.
+                // With no match, reg_send_modeB keeps its previous value. When protocolB is 3, a
+                // mode of 3 or above is then moved to 2.
                 for (i = 0; i < regType.Length; i++)
                 {
                     if (replyParams[0] == regType[i])
@@ -499,7 +499,7 @@ namespace netConfig
                     }
                 }
                 //out switch
-                if (DeviceList.myParam._fenreniaData.xdata.xdata.protocolB == 3 && DeviceList.myParam._fenreniaData.xdata.xdata.reg_send_modeB > 3)
+                if (DeviceList.myParam._fenreniaData.xdata.xdata.protocolB == 3 && DeviceList.myParam._fenreniaData.xdata.xdata.reg_send_modeB >= 3)
                     DeviceList.myParam._fenreniaData.xdata.xdata.reg_send_modeB = 2;
 
                 // The display text is looked up in regType1 by the model's value, not by the

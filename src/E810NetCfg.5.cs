@@ -27,8 +27,8 @@ namespace netConfig
             if (1 == e.ColumnIndex || 2 == e.ColumnIndex || 3 == e.ColumnIndex)
             {
                 string[] value = new string[4];
-                // Nothing is sent until all three address cells hold a value.
-                if (null == this.dataGridViewCfg1.Rows[1].Cells[1].Value || null == this.dataGridViewCfg1.Rows[1].Cells[2].Value || null == this.dataGridViewCfg1.Rows[1].Cells[3].Value)
+                // Nothing is sent until the mode and all three address cells hold a value.
+                if (null == this.dataGridViewCfg1.Rows[1].Cells[0].Value || null == this.dataGridViewCfg1.Rows[1].Cells[1].Value || null == this.dataGridViewCfg1.Rows[1].Cells[2].Value || null == this.dataGridViewCfg1.Rows[1].Cells[3].Value)
                     return;
                 value[0] = dataGridViewCfg1.Rows[1].Cells[0].Value.ToString();
                 // DHCP locks the address cells and also the two DNS cells in dataGridViewCfg2.
@@ -232,7 +232,7 @@ namespace netConfig
         public void querySocketARegData(TCmdHead xCmd)
         {
             string strUDPRxData = "";
-            string sendCmd = "AT+REGMODA1\r\n";
+            string sendCmd = "AT+REGDATA1\r\n";
             string[] UDPRxValue = new string[6];
             Param.netRequestErr netRequestErr;
             textBox3.Text += ">" + sendCmd;
@@ -247,7 +247,10 @@ namespace netConfig
             if (1 == e.RowIndex && e.ColumnIndex == 0) //串口参数设置
             {
                 string[] value = new string[5];
-
+                // Nothing is sent while a serial cell or the flow control cell is empty.
+                if (null == dataGridView1.Rows[1].Cells[1].Value || null == dataGridView1.Rows[1].Cells[2].Value || null == dataGridView1.Rows[1].Cells[3].Value
+                    || null == serialAdvanced.dataGridView3.Rows[1].Cells[0].Value)
+                    return;
                 value[1] = dataGridView1.Rows[1].Cells[1].Value.ToString();
                 value[2] = dataGridView1.Rows[1].Cells[3].Value.ToString();
                 // The grid holds stop bits in cell 3 and parity in cell 2, the reverse of the

@@ -113,7 +113,8 @@ namespace netConfig
                 if (1 == e.ColumnIndex || 3 == e.ColumnIndex || 2 == e.ColumnIndex)
                 { 
                     string[] strings = new string[5];
-                    if (null == dataGridView3.Rows[1].Cells[1].Value ||
+                    if (null == dataGridView3.Rows[1].Cells[0].Value ||
+                        null == dataGridView3.Rows[1].Cells[1].Value ||
                         null == dataGridView3.Rows[1].Cells[2].Value ||
                         null == dataGridView3.Rows[1].Cells[3].Value)
                     {
@@ -226,6 +227,10 @@ namespace netConfig
                 if (1 == e.ColumnIndex || 2 == e.ColumnIndex || 3 == e.ColumnIndex)
                 {
                     string[] strings = new string[5];
+                    if (null == dataGridView2.Rows[1].Cells[0].Value)
+                    {
+                        return;
+                    }
                     strings[0] = dataGridView2.Rows[1].Cells[0].Value.ToString();
                     if ("C" == strings[0].Substring(3, 1))
                     {
@@ -317,6 +322,7 @@ namespace netConfig
             if (dataGridView2.CurrentCell.RowIndex == 1 && dataGridView2.CurrentCell.ColumnIndex == 0)
             {
                 cbo2 = e.Control as System.Windows.Forms.ComboBox;
+                cbo2.SelectedIndexChanged -= new System.EventHandler(cbo2_SelectedIndexChanged);
                 cbo2.SelectedIndexChanged += new System.EventHandler(cbo2_SelectedIndexChanged);
             } 
         }
@@ -441,6 +447,7 @@ namespace netConfig
         {
             this.combox_socketa = sender as System.Windows.Forms.ComboBox;
             this.combox_socketa.SelectedIndexChanged -= new System.EventHandler(cbo2_SelectedIndexChanged);
+            this.combox_socketa.Leave -= new System.EventHandler(this.combox_socketa_Leave);
         }
 
         private void dataGridView3_EditingControlShowing(object sender, System.Windows.Forms.DataGridViewEditingControlShowingEventArgs e)
@@ -448,6 +455,7 @@ namespace netConfig
             if (dataGridView3.CurrentCell.RowIndex == 1 && dataGridView3.CurrentCell.ColumnIndex == 0)
             {
                 combox_socketb = e.Control as System.Windows.Forms.ComboBox;
+                combox_socketb.SelectedIndexChanged -= new System.EventHandler(combox_socketb_SelectedIndexChanged);
                 combox_socketb.SelectedIndexChanged += new System.EventHandler(combox_socketb_SelectedIndexChanged);
             } 
         }
@@ -456,6 +464,7 @@ namespace netConfig
         {
             this.combox_socketb = sender as System.Windows.Forms.ComboBox;
             this.combox_socketb.SelectedIndexChanged -= new System.EventHandler(this.combox_socketb_SelectedIndexChanged);
+            this.combox_socketb.Leave -= new System.EventHandler(this.combox_socketb_Leave);
         }
 
         private void combox_socketb_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -519,7 +528,13 @@ namespace netConfig
                 {
                     strings[2] = strings[2].Substring(0, 6);
                 }
-                if (System.Convert.ToUInt32(strings[2]) > (uint)65535)
+                uint port;
+                if (!System.UInt32.TryParse(strings[2], out port))
+                {
+                    System.Windows.Forms.MessageBox.Show("数据范围0~65535", "Error");
+                    return;
+                }
+                if (port > (uint)65535)
                 {
                     strings[2] = "65535";
                     System.Windows.Forms.MessageBox.Show("数据范围0~65535", "Error");
@@ -551,16 +566,19 @@ namespace netConfig
                 if (dataGridView1.CurrentCell.ColumnIndex == 1)
                 {
                     cbo = e.Control as System.Windows.Forms.ComboBox;
+                    cbo.SelectedIndexChanged -= new System.EventHandler(cbo_SelectedIndexChanged);
                     cbo.SelectedIndexChanged += new System.EventHandler(cbo_SelectedIndexChanged);
                 }
                 else if (dataGridView1.CurrentCell.ColumnIndex == 2)
                 {
                     cbo = e.Control as System.Windows.Forms.ComboBox;
+                    cbo.SelectedIndexChanged -= new System.EventHandler(cbo_SelectedIndexChanged);
                     cbo.SelectedIndexChanged += new System.EventHandler(cbo_SelectedIndexChanged);
                 }
                 else if (dataGridView1.CurrentCell.ColumnIndex == 3)
                 {
                     cbo = e.Control as System.Windows.Forms.ComboBox;
+                    cbo.SelectedIndexChanged -= new System.EventHandler(cbo_SelectedIndexChanged);
                     cbo.SelectedIndexChanged += new System.EventHandler(cbo_SelectedIndexChanged);
                 }
             }
@@ -570,6 +588,18 @@ namespace netConfig
         {
             combox = sender as System.Windows.Forms.ComboBox;
             string[] strings = new string[5];
+            // Nothing is sent while another serial cell or the flow control cell is empty.
+            for (int col = 0; col < 4; col++)
+            {
+                if (col != dataGridView1.CurrentCell.ColumnIndex && null == dataGridView1.Rows[1].Cells[col].Value)
+                {
+                    return;
+                }
+            }
+            if (null == this.serialAdvanced.dataGridView3.Rows[1].Cells[0].Value)
+            {
+                return;
+            }
             if (dataGridView1.CurrentCell.ColumnIndex == 1)
             {
                 strings[1] = cbo.Text;
@@ -631,6 +661,7 @@ namespace netConfig
         {
             this.combox = sender as System.Windows.Forms.ComboBox;
             this.combox.SelectedIndexChanged -= new System.EventHandler(this.cbo_SelectedIndexChanged);
+            this.combox.Leave -= new System.EventHandler(this.combox_Leave);
         }
 
         private void dataGridViewCfg1_EditingControlShowing(object sender, System.Windows.Forms.DataGridViewEditingControlShowingEventArgs e)
@@ -638,6 +669,7 @@ namespace netConfig
             if (dataGridViewCfg1.CurrentCell.RowIndex == 1 && dataGridViewCfg1.CurrentCell.ColumnIndex == 0)
             {
                 cbo4 = e.Control as System.Windows.Forms.ComboBox;
+                cbo4.SelectedIndexChanged -= new System.EventHandler(cbo4_SelectedIndexChanged);
                 cbo4.SelectedIndexChanged += new System.EventHandler(cbo4_SelectedIndexChanged);
             }
         }
@@ -746,6 +778,7 @@ namespace netConfig
         {
             this.combox_wann_way = sender as System.Windows.Forms.ComboBox;
             this.combox_wann_way.SelectedIndexChanged -= new System.EventHandler(this.cbo4_SelectedIndexChanged);
+            this.combox_wann_way.Leave -= new System.EventHandler(this.combox_wann_way_Leave);
         }
     }
 }

@@ -635,7 +635,7 @@ namespace netConfig
             posAndSize.allSizeHeight = this.Size.Height;
             posAndSize.allSizeWidth = this.Size.Width;
 
-            System.Drawing.Point mypos = this.Location;
+            System.Drawing.Point mypos = this.ClientRectangle.Location;
             panel1.Parent = null;
             Panel allPanelWin = new Panel();
             allPanelWin.Location = new System.Drawing.Point(mypos.X, mypos.Y);//位置设置

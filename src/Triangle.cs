@@ -38,6 +38,7 @@ namespace netConfig
             points[2] = new Point((int)C.X, (int)C.Y);
 
             g.FillPolygon(b, points);
+            b.Dispose();
         }
 
         /// <summary>
@@ -47,7 +48,7 @@ namespace netConfig
         public void Rotate(int degrees)
         {
             //角度转换为弧度
-            float x = (float)(degrees / 360f * Math.PI);
+            float x = (float)(degrees / 180f * Math.PI);
 
             // Rotates about the origin (0,0), not the triangle's center. Each new Y needs the old
             // X, hence the temporaries before writing back.

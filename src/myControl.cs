@@ -11,13 +11,13 @@ namespace netConfig
     public class myControl : UserControl
     {
         /// <summary>
-        /// Corners in a 12 x 12 box centred on (0,0), pointing right until rotated.
+        /// Corners in a 12 x 12 box centred on (0,0), pointing up until rotated.
         /// </summary>
         public Triangle myTriangle;
 
         public myControl()
         {
-            myTriangle = new Triangle(new PointF(-3, -5), new PointF(-3, 5), new PointF(5, 0));
+            myTriangle = new Triangle(new PointF(-5, 3), new PointF(5, 3), new PointF(0, -5));
             InitializeComponent();
         }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -124,6 +125,45 @@ namespace netConfig.Tests
                     Assert.Equal(cell, g.Rows[1].Cells[col].Value);
                     Assert.Equal(messages, string.Join(";", ui.Dialogs.Select(d => d.Split('|')[1])));
                     Assert.Equal(sent, string.Join(";", SettingsWindowTests.Exchanges(w)));
+                });
+            }
+        }
+
+        /// <summary>
+        /// An edit of a basic grid while another cell of it is empty sends nothing; so does socket B
+        /// switched to a server while its local port is not a number, with the range notice.
+        /// </summary>
+        [Fact]
+        public void EditsBesideAnEmptyOrBadCellSendNothing()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Run(() =>
+                {
+                    E810NetCfg w = SettingsWindowTests.Open(ui, 1);
+                    // The grid, its emptied cell, the edited cell and the value typed there.
+                    Tuple<DataGridView, int, int, string>[] edits =
+                    {
+                        Tuple.Create(w.dataGridViewCfg1, 0, 1, "192.168.1.150"), Tuple.Create(w.dataGridView1, 2, 0, "57600"),
+                        Tuple.Create(w.dataGridView1, 3, 1, "7"), Tuple.Create(w.dataGridView2, 0, 3, "9999"), Tuple.Create(w.dataGridView3, 0, 3, "9100"),
+                    };
+                    foreach (Tuple<DataGridView, int, int, string> edit in edits)
+                    {
+                        object value = edit.Item1.Rows[1].Cells[edit.Item2].Value;
+                        edit.Item1.Rows[1].Cells[edit.Item2].Value = null;
+                        w.textBox3.Clear();
+                        SettingsWindowTests.Edit(edit.Item1, 1, edit.Item3, edit.Item4);
+                        Assert.Empty(SettingsWindowTests.Exchanges(w));
+                        edit.Item1.Rows[1].Cells[edit.Item2].Value = value;
+                    }
+                    Assert.Empty(ui.Dialogs);
+
+                    SettingsWindowTests.Edit(w.dataGridView3, 1, 2, "-1");
+                    ui.Dialogs.Clear();
+                    w.textBox3.Clear();
+                    SettingsWindowTests.Edit(w.dataGridView3, 1, 0, "UDPS");
+                    Assert.Equal(new[] { "Error|数据范围0~65535|OK|" }, ui.Dialogs);
+                    Assert.Empty(SettingsWindowTests.Exchanges(w));
                 });
             }
         }

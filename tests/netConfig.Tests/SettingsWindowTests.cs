@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -28,6 +29,12 @@ namespace netConfig.Tests
                     E810NetCfg w = DeviceList.newDevice;
                     Assert.True(w.Visible);
                     Assert.Equal("NETCFG-T1-V1.2", w.label1.Text);
+                    // The section markers point down: wider than tall, widest above the middle.
+                    Bitmap marker = new Bitmap(12, 12);
+                    w.myControl4.DrawToBitmap(marker, new Rectangle(0, 0, 12, 12));
+                    int[] rows = Enumerable.Range(0, 12).Select(y => Enumerable.Range(0, 12).Count(x => marker.GetPixel(x, y).R < 100)).ToArray();
+                    int[] cols = Enumerable.Range(0, 12).Select(x => Enumerable.Range(0, 12).Count(y => marker.GetPixel(x, y).R < 100)).ToArray();
+                    Assert.True(rows.Count(n => n > 0) < cols.Count(n => n > 0) && Array.IndexOf(rows, rows.Max()) < 6);
                     // Servers: no target shown. Module 2's cloud is on: socket A is locked (queryCloud).
                     Assert.Equal(new[] { "STATIC|192.168.1.102|255.255.255.0|192.168.1.1", "9600|8|EVEN|1", "TCPS||8887|", "UDPS||9002|" }, Basic(w));
                     Assert.True(w.dataGridView2.Rows[1].Cells[0].ReadOnly);
