@@ -589,7 +589,7 @@ namespace netConfig
             combox = sender as System.Windows.Forms.ComboBox;
             string[] strings = new string[5];
             // Nothing is sent while another serial cell or the flow control cell is empty.
-            for (int col = 0; col < 4; col++)
+            for (int col = 1; col < 4; col++)
             {
                 if (col != dataGridView1.CurrentCell.ColumnIndex && null == dataGridView1.Rows[1].Cells[col].Value)
                 {
