@@ -145,9 +145,9 @@ namespace netConfig
             // Must come after the columns are added, because it indexes Columns 0 to 8.
             ChangeLanguage(translate.cur_language);
             //udp参数初始化
-            myParam._fenreniaData.xCmd.mac = new byte[6 * 2];
-            myParam._fenreniaData.xdata.xdata.mask = new byte[4];
-            myParam._fenreniaData.xdata.xdata.gateway = new byte[4];
+            myParam._deviceData.xCmd.mac = new byte[6 * 2];
+            myParam._deviceData.xdata.xdata.mask = new byte[4];
+            myParam._deviceData.xdata.xdata.gateway = new byte[4];
 
 
             // newDevice is created once and shared. The static setting methods write their command
@@ -222,9 +222,9 @@ namespace netConfig
         private void doAddItem1(object itemData)
         {
            netdata_new xdata =  ((netdata_ex_new)itemData).xdata;
-             // The MAC comes from myParam._fenreniaData.xCmd.mac, not from itemData. The caller
+             // The MAC comes from myParam._deviceData.xCmd.mac, not from itemData. The caller
              // must store the module's header there first.
-             string strMac = funs.Byte2Mac(myParam._fenreniaData.xCmd.mac);
+             string strMac = funs.Byte2Mac(myParam._deviceData.xCmd.mac);
             _curMac = strMac;
             foreach (ListViewItem lvi1 in listView1.Items)
             {
@@ -450,8 +450,8 @@ namespace netConfig
                     // "1.2", stored as strDeviceName and "V1.2". A reply without "-V" leaves one
                     // element, and ip[1] throws IndexOutOfRangeException.
                     ip = rtn[0].Split(new string[] { "-V" }, StringSplitOptions.RemoveEmptyEntries);
-                    myParam._fenreniaData.xdata.xdata.strDeviceName = ip[0];
-                    myParam._fenreniaData.xdata.xdata.strVersion = "V" + ip[1];
+                    myParam._deviceData.xdata.xdata.strDeviceName = ip[0];
+                    myParam._deviceData.xdata.xdata.strVersion = "V" + ip[1];
                     // The first successful reply switches to the new protocol. firstFlag stays 1,
                     // xServer is stopped and xServer1 takes over. sendCntFlag = 1 keeps the block
                     // below from sending the search a second time in this click.
@@ -491,8 +491,8 @@ namespace netConfig
                     {
                         string[] ip = new string[2];
                         ip = rtn[0].Split(new string[] { "-V" }, StringSplitOptions.RemoveEmptyEntries);
-                        myParam._fenreniaData.xdata.xdata.strDeviceName = ip[0];
-                        myParam._fenreniaData.xdata.xdata.strVersion = "V" + ip[1];
+                        myParam._deviceData.xdata.xdata.strDeviceName = ip[0];
+                        myParam._deviceData.xdata.xdata.strVersion = "V" + ip[1];
                         // On the new protocol the header comes from the new listener's buffer
                         // rather than TUdpServer.buff.
                         cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, cmdHead.GetType());
@@ -537,17 +537,17 @@ namespace netConfig
                         // back partial does not inherit the previous module's values. Indexing IP
                         // and desc assumes both arrays already exist; the constructor allocates
                         // only mac, mask and gateway.
-                        myParam._fenreniaData.xdata.xdata.protocol = 0;
-                        myParam._fenreniaData.xdata.xdata.IP[0] = 0;
-                        myParam._fenreniaData.xdata.xdata.IP[1] = 0;
-                        myParam._fenreniaData.xdata.xdata.IP[2] = 0;
-                        myParam._fenreniaData.xdata.xdata.IP[3] = 0;
-                        myParam._fenreniaData.xdata.xdata.desc[0] = 0;
-                        myParam._fenreniaData.xdata.xdata.desc[1] = 0;
-                        myParam._fenreniaData.xdata.xdata.desc[2] = 0;
-                        myParam._fenreniaData.xdata.xdata.desc[3] = 0;
-                        myParam._fenreniaData.xdata.xdata.objport = 0;
-                        myParam._fenreniaData.xdata.xdata.localport = 0;
+                        myParam._deviceData.xdata.xdata.protocol = 0;
+                        myParam._deviceData.xdata.xdata.IP[0] = 0;
+                        myParam._deviceData.xdata.xdata.IP[1] = 0;
+                        myParam._deviceData.xdata.xdata.IP[2] = 0;
+                        myParam._deviceData.xdata.xdata.IP[3] = 0;
+                        myParam._deviceData.xdata.xdata.desc[0] = 0;
+                        myParam._deviceData.xdata.xdata.desc[1] = 0;
+                        myParam._deviceData.xdata.xdata.desc[2] = 0;
+                        myParam._deviceData.xdata.xdata.desc[3] = 0;
+                        myParam._deviceData.xdata.xdata.objport = 0;
+                        myParam._deviceData.xdata.xdata.localport = 0;
                         string mac = macList[i];
                         _curMac = macList[i];
                         xCmd.mac = funs.Mac2Byte(mac);
@@ -557,20 +557,20 @@ namespace netConfig
                             // Precedence binds && before ||, so this reads "even protocol, or odd
                             // protocol whose AT+LPORTA1 query succeeded". Even protocols skip the
                             // local-port query; odd ones must answer it.
-                            if (0 == (myParam._fenreniaData.xdata.xdata.protocol % 2) || 1 == (myParam._fenreniaData.xdata.xdata.protocol % 2) && (true == querySocket_A1_Port(xCmd)))
+                            if (0 == (myParam._deviceData.xdata.xdata.protocol % 2) || 1 == (myParam._deviceData.xdata.xdata.protocol % 2) && (true == querySocket_A1_Port(xCmd)))
                             {
                                 // Odd protocols skip AT+WANN; even ones need it to succeed.
                                 // Short-circuiting fixes the query order per MAC: AT+SOCKA1, then
                                 // AT+LPORTA1 or AT+WANN, then AT+MID. The first failure stops the
                                 // rest, and that module gets no row.
-                                if (myParam._fenreniaData.xdata.xdata.protocol % 2 != 0 || queryWannIp(xCmd) != false)
+                                if (myParam._deviceData.xdata.xdata.protocol % 2 != 0 || queryWannIp(xCmd) != false)
                                 {
                                     if (queryModeMID(xCmd))
                                     {
-                                        // doAddItem1 reads the MAC from myParam._fenreniaData.xCmd,
+                                        // doAddItem1 reads the MAC from myParam._deviceData.xCmd,
                                         // so this header must be stored before the call.
-                                        myParam._fenreniaData.xCmd = xCmd;
-                                        doAddItem1(myParam._fenreniaData);
+                                        myParam._deviceData.xCmd = xCmd;
+                                        doAddItem1(myParam._deviceData);
                                     }
                                 }
                             }
@@ -597,7 +597,7 @@ namespace netConfig
             if (Param.netRequestErr.NO_ERR == _err)
             {
                 
-                   myParam._fenreniaData.xdata.xdata.strUserDeviceName = rtn[0];
+                   myParam._deviceData.xdata.xdata.strUserDeviceName = rtn[0];
                    
                 
                 return true; 
@@ -625,13 +625,13 @@ namespace netConfig
                 {
                     if ("WWW" == rtn[1].Substring(0, 3))
                     {
-                        myParam._fenreniaData.xdata.xdata.domain_typeB = 1;
+                        myParam._deviceData.xdata.xdata.domain_typeB = 1;
                     }
                     else
                     {
-                        myParam._fenreniaData.xdata.xdata.domain_typeB = 0;
+                        myParam._deviceData.xdata.xdata.domain_typeB = 0;
                     }
-                    myParam._fenreniaData.xdata.xdata.protocolB = myParam.getProtocolPos(rtn[0]);
+                    myParam._deviceData.xdata.xdata.protocolB = myParam.getProtocolPos(rtn[0]);
 
                     //IP
                     myParam.setSocketBIpAddr(rtn[1]);
@@ -658,7 +658,7 @@ namespace netConfig
                 //协议
                 if (3 <= rtn.Length)
                 {
-                    myParam._fenreniaData.xdata.xdata.protocol = myParam.getProtocolPos(rtn[0]);
+                    myParam._deviceData.xdata.xdata.protocol = myParam.getProtocolPos(rtn[0]);
 
                     //IP
                     myParam.setSocketAIpAddr(rtn[1]);
@@ -685,7 +685,7 @@ namespace netConfig
             Param.netRequestErr _err = myParam.AT_QueryState(1, _sendstring, ref _cmd, ref rtn, xCmd);
             if (Param.netRequestErr.NO_ERR == _err)
             {
-                myParam._fenreniaData.xdata.xdata.localport = Convert.ToUInt16(rtn[0]);
+                myParam._deviceData.xdata.xdata.localport = Convert.ToUInt16(rtn[0]);
 
                 return true;
             }
@@ -707,18 +707,18 @@ namespace netConfig
             if (Param.netRequestErr.NO_ERR == _err)
             {if ("DHCP" == rtn[0])
             {
-                myParam._fenreniaData.xdata.xdata.DHCP = 1;
+                myParam._deviceData.xdata.xdata.DHCP = 1;
 
             }
             else if ("STATIC" == rtn[0])
             {
-                myParam._fenreniaData.xdata.xdata.DHCP = 0;
+                myParam._deviceData.xdata.xdata.DHCP = 0;
             }
 
                
-                myParam._fenreniaData.xdata.IP = funs.IpToByte(rtn[1]);
-                myParam._fenreniaData.xdata.xdata.mask = funs.IpToByte(rtn[2]);
-                myParam._fenreniaData.xdata.xdata.gateway = funs.IpToByte(rtn[3]);
+                myParam._deviceData.xdata.IP = funs.IpToByte(rtn[1]);
+                myParam._deviceData.xdata.xdata.mask = funs.IpToByte(rtn[2]);
+                myParam._deviceData.xdata.xdata.gateway = funs.IpToByte(rtn[3]);
 
                 return true;
             }
@@ -740,13 +740,13 @@ namespace netConfig
             {
                 if (rtn[0] == "OFF")
                 {
-                    myParam._fenreniaData.xdata.xdata.echoFun = 0;
+                    myParam._deviceData.xdata.xdata.echoFun = 0;
          
 
                 }
                 else if ("ON" == rtn[0])
                 {
-                    myParam._fenreniaData.xdata.xdata.echoFun = 1;
+                    myParam._deviceData.xdata.xdata.echoFun = 1;
           
 
                 }
@@ -779,8 +779,8 @@ namespace netConfig
             Param.netRequestErr _err = myParam.AT_QueryState(1, _sendstring, ref _cmd, ref rtn, xCmd);
             if (Param.netRequestErr.NO_ERR == _err)
             {
-                myParam._fenreniaData.xdata.xdata.searchPort = Convert.ToUInt16(rtn[0]);
-                myParam._fenreniaData.xdata.xdata.searchKeyword = rtn[1];
+                myParam._deviceData.xdata.xdata.searchPort = Convert.ToUInt16(rtn[0]);
+                myParam._deviceData.xdata.xdata.searchKeyword = rtn[1];
             }
         }
         /// <summary>
@@ -2238,7 +2238,7 @@ namespace netConfig
             {
                 // New protocol: proceeds only when the selected row's model equals the name from
                 // the last search reply; otherwise the click does nothing.
-                if (listView1.SelectedItems.Count > 0 && listView1.SelectedItems[0].SubItems[7].Text == myParam._fenreniaData.xdata.xdata.strDeviceName)
+                if (listView1.SelectedItems.Count > 0 && listView1.SelectedItems[0].SubItems[7].Text == myParam._deviceData.xdata.xdata.strDeviceName)
                 {
                     TCmdHead cmdHead = new TCmdHead();
                     if (xcmdFlag == 0)
@@ -2286,7 +2286,7 @@ namespace netConfig
                             }
 
                             newDevice.queryCloud();
-                            newDevice.label1.Text = myParam._fenreniaData.xdata.xdata.strDeviceName + "-" + myParam._fenreniaData.xdata.xdata.strVersion;
+                            newDevice.label1.Text = myParam._deviceData.xdata.xdata.strDeviceName + "-" + myParam._deviceData.xdata.xdata.strVersion;
                             newDevice.typeConfig();
                         }
 

@@ -310,15 +310,15 @@ namespace netConfig
                 {
                     // Convert.ToUInt32 throws on non-numeric or out-of-range text, so a malformed
                     // reply ends this handler before any cell is filled.
-                    DeviceList.myParam._fenreniaData.xdata.xdata.baudrateA = Convert.ToUInt32(UDPRxValue[0]);
-                    DeviceList.myParam._fenreniaData.xdata.xdata.data_bits = DeviceList.myParam.getdatabitsPos(UDPRxValue[1]);
-                    DeviceList.myParam._fenreniaData.xdata.xdata.stop_bit = DeviceList.myParam.getStopBitPos(UDPRxValue[2]);
-                    DeviceList.myParam._fenreniaData.xdata.xdata.parity_bit = DeviceList.myParam.getparityPos(UDPRxValue[3]);
+                    DeviceList.myParam._deviceData.xdata.xdata.baudrateA = Convert.ToUInt32(UDPRxValue[0]);
+                    DeviceList.myParam._deviceData.xdata.xdata.data_bits = DeviceList.myParam.getdatabitsPos(UDPRxValue[1]);
+                    DeviceList.myParam._deviceData.xdata.xdata.stop_bit = DeviceList.myParam.getStopBitPos(UDPRxValue[2]);
+                    DeviceList.myParam._deviceData.xdata.xdata.parity_bit = DeviceList.myParam.getparityPos(UDPRxValue[3]);
                     // Any flow-control text other than "NFC" is stored as 1.
                     if ("NFC" == UDPRxValue[4])
-                        DeviceList.myParam._fenreniaData.xdata.xdata.flowctrl = 0;
+                        DeviceList.myParam._deviceData.xdata.xdata.flowctrl = 0;
                         else
-                            DeviceList.myParam._fenreniaData.xdata.xdata.flowctrl = 1;
+                            DeviceList.myParam._deviceData.xdata.xdata.flowctrl = 1;
                     dataGridView1.Rows[1].Cells[0].Value = UDPRxValue[0];
                     dataGridView1.Rows[1].Cells[1].Value = UDPRxValue[1];
                     // Reply field 2 goes to cell 3 and field 3 to cell 2.
@@ -327,23 +327,23 @@ namespace netConfig
                     dataGridView1.Rows[1].Cells[2].Value = UDPRxValue[3];
                     serialAdvanced.dataGridView3.Rows[1].Cells[0].Value = UDPRxValue[4];
                          if ("NFC" == UDPRxValue[4])
-                        DeviceList.myParam._fenreniaData.xdata.xdata.flowctrl = 0;
+                        DeviceList.myParam._deviceData.xdata.xdata.flowctrl = 0;
                     else
-                        DeviceList.myParam._fenreniaData.xdata.xdata.flowctrl = 1;
+                        DeviceList.myParam._deviceData.xdata.xdata.flowctrl = 1;
                          
                     
                 }
                 else if ("AT+MID\r\n" == sendStr)
                 {
                     mycomomAdvancedWidget.dataGridViewCfg2.Rows[3].Cells[1].Value = UDPRxValue[0];
-                     DeviceList.myParam._fenreniaData.xdata.xdata.strUserDeviceName = UDPRxValue[0];
+                     DeviceList.myParam._deviceData.xdata.xdata.strUserDeviceName = UDPRxValue[0];
                 }
                 else if ("AT+UARTPKT1\r\n" == sendStr)
                 {
                     // Reply field 0 is the pack length and field 1 the pack timer. The grid shows
                     // them the other way round: timer in cell 1, length in cell 2.
-                    DeviceList.myParam._fenreniaData.xdata.xdata.packTimer = Convert.ToUInt16(UDPRxValue[1]);
-                    DeviceList.myParam._fenreniaData.xdata.xdata.packLength = Convert.ToUInt16(UDPRxValue[0]);
+                    DeviceList.myParam._deviceData.xdata.xdata.packTimer = Convert.ToUInt16(UDPRxValue[1]);
+                    DeviceList.myParam._deviceData.xdata.xdata.packLength = Convert.ToUInt16(UDPRxValue[0]);
                     
                     serialAdvanced.dataGridView3.Rows[1].Cells[1].Value = UDPRxValue[1];
                     serialAdvanced.dataGridView3.Rows[1].Cells[2].Value = UDPRxValue[0];
@@ -363,29 +363,29 @@ namespace netConfig
                         this.dataGridViewCfg1.Rows[1].Cells[2].ReadOnly = true;
                         this.dataGridViewCfg1.Rows[1].Cells[3].Style.BackColor = Color.Gray;
                         this.dataGridViewCfg1.Rows[1].Cells[3].ReadOnly = true;
-                        if ("0.0.0.0" == funs.ByteArrayToIPAddress(DeviceList.myParam._fenreniaData.xdata.xdata.IP))
+                        if ("0.0.0.0" == funs.ByteArrayToIPAddress(DeviceList.myParam._deviceData.xdata.xdata.IP))
                             dataGridViewCfg1.Rows[1].Cells[1].Value = "192.168.4.23";
                         else
-                            dataGridViewCfg1.Rows[1].Cells[1].Value = funs.ByteArrayToIPAddress(DeviceList.myParam._fenreniaData.xdata.xdata.IP);
+                            dataGridViewCfg1.Rows[1].Cells[1].Value = funs.ByteArrayToIPAddress(DeviceList.myParam._deviceData.xdata.xdata.IP);
 
-                        if ("0.0.0.0" == funs.ByteArrayToIPAddress(DeviceList.myParam._fenreniaData.xdata.xdata.mask))
+                        if ("0.0.0.0" == funs.ByteArrayToIPAddress(DeviceList.myParam._deviceData.xdata.xdata.mask))
                             dataGridViewCfg1.Rows[1].Cells[2].Value = "255.255.255.0";
                         else
-                            dataGridViewCfg1.Rows[1].Cells[2].Value = funs.ByteArrayToIPAddress(DeviceList.myParam._fenreniaData.xdata.xdata.mask);
+                            dataGridViewCfg1.Rows[1].Cells[2].Value = funs.ByteArrayToIPAddress(DeviceList.myParam._deviceData.xdata.xdata.mask);
 
-                        if ("0.0.0.0" == funs.ByteArrayToIPAddress(DeviceList.myParam._fenreniaData.xdata.xdata.gateway))
+                        if ("0.0.0.0" == funs.ByteArrayToIPAddress(DeviceList.myParam._deviceData.xdata.xdata.gateway))
                             dataGridViewCfg1.Rows[1].Cells[3].Value = "192.168.4.1";
                         else
-                            dataGridViewCfg1.Rows[1].Cells[3].Value = funs.ByteArrayToIPAddress(DeviceList.myParam._fenreniaData.xdata.xdata.gateway);
+                            dataGridViewCfg1.Rows[1].Cells[3].Value = funs.ByteArrayToIPAddress(DeviceList.myParam._deviceData.xdata.xdata.gateway);
                     }
                     else if ("STATIC" == UDPRxValue[0])
                     {
 
                         // STATIC replies update the model bytes before the grid, so the model and
                         // the grid agree after the query.
-                        DeviceList.myParam._fenreniaData.xdata.xdata.IP = funs.IpToByte(UDPRxValue[1]);
-                        DeviceList.myParam._fenreniaData.xdata.xdata.mask = funs.IpToByte(UDPRxValue[2]);
-                        DeviceList.myParam._fenreniaData.xdata.xdata.gateway = funs.IpToByte(UDPRxValue[3]);
+                        DeviceList.myParam._deviceData.xdata.xdata.IP = funs.IpToByte(UDPRxValue[1]);
+                        DeviceList.myParam._deviceData.xdata.xdata.mask = funs.IpToByte(UDPRxValue[2]);
+                        DeviceList.myParam._deviceData.xdata.xdata.gateway = funs.IpToByte(UDPRxValue[3]);
                         this.dataGridViewCfg1.Rows[1].Cells[1].Value = UDPRxValue[1];
                         this.dataGridViewCfg1.Rows[1].Cells[2].Value = UDPRxValue[2];
                         this.dataGridViewCfg1.Rows[1].Cells[3].Value = UDPRxValue[3];
@@ -432,7 +432,7 @@ namespace netConfig
                     {
                         
                         if (UDPRxValue[0] == switchString[i])
-                            DeviceList.myParam._fenreniaData.xdata.xdata.cloudFunSwitch = i;
+                            DeviceList.myParam._deviceData.xdata.xdata.cloudFunSwitch = i;
 
                     }
                     typeConfig();
@@ -442,34 +442,34 @@ namespace netConfig
                 {
                     // Convert.ToUInt16 accepts 0 to 65535, the same range the port tooltip
                     // advertises. Larger or non-numeric replies throw.
-                    DeviceList.myParam._fenreniaData.xdata.xdata.localportB = Convert.ToUInt16(UDPRxValue[0]);
-                    dataGridView3.Rows[1].Cells[2].Value = DeviceList.myParam._fenreniaData.xdata.xdata.localportB.ToString();
+                    DeviceList.myParam._deviceData.xdata.xdata.localportB = Convert.ToUInt16(UDPRxValue[0]);
+                    dataGridView3.Rows[1].Cells[2].Value = DeviceList.myParam._deviceData.xdata.xdata.localportB.ToString();
                 }
                 else if ("AT+LPORTA1\r\n" == sendStr)
                 {
-                    DeviceList.myParam._fenreniaData.xdata.xdata.localport = Convert.ToUInt16(UDPRxValue[0]);
-                    dataGridView2.Rows[1].Cells[2].Value = DeviceList.myParam._fenreniaData.xdata.xdata.localport.ToString();
+                    DeviceList.myParam._deviceData.xdata.xdata.localport = Convert.ToUInt16(UDPRxValue[0]);
+                    dataGridView2.Rows[1].Cells[2].Value = DeviceList.myParam._deviceData.xdata.xdata.localport.ToString();
                 }
                 else if ("AT+SOCKA1\r\n" == sendStr)
                 {
                     // The protocol name is turned into a position for the model. Cell 0 is then
                     // refilled from that position, so it shows the name as getProtocol renders it,
                     // not the raw reply text.
-                    DeviceList.myParam._fenreniaData.xdata.xdata.protocol = DeviceList.myParam.getProtocolPos(UDPRxValue[0]);
+                    DeviceList.myParam._deviceData.xdata.xdata.protocol = DeviceList.myParam.getProtocolPos(UDPRxValue[0]);
                     DeviceList.myParam.setSocketAIpAddr(UDPRxValue[1]);
                     DeviceList.myParam.setSocketAPort(UDPRxValue[2]);
                     // An even protocol position locks the remote address and port cells and shows
                     // only the local port. An odd one unlocks them. The parity test is the only
                     // rule used, so new protocol entries must keep this even/odd split.
-                    if (DeviceList.myParam._fenreniaData.xdata.xdata.protocol % 2 == 0)
+                    if (DeviceList.myParam._deviceData.xdata.xdata.protocol % 2 == 0)
                     {
                         dataGridView2.Rows[1].Cells[1].ReadOnly = true;
                         dataGridView2.Rows[1].Cells[1].Style.BackColor = Color.Gray;
                         dataGridView2.Rows[1].Cells[3].Style.BackColor = Color.Gray;
                         dataGridView2.Rows[1].Cells[3].ReadOnly = true;
-                        dataGridView2.Rows[1].Cells[2].Value = DeviceList.myParam._fenreniaData.xdata.xdata.localport.ToString();
+                        dataGridView2.Rows[1].Cells[2].Value = DeviceList.myParam._deviceData.xdata.xdata.localport.ToString();
                     }
-                    else if (DeviceList.myParam._fenreniaData.xdata.xdata.protocol % 2 == 1)
+                    else if (DeviceList.myParam._deviceData.xdata.xdata.protocol % 2 == 1)
                     {
 
                         dataGridView2.Rows[1].Cells[1].ReadOnly = false;
@@ -478,45 +478,45 @@ namespace netConfig
                         dataGridView2.Rows[1].Cells[3].Style.BackColor = dataGridView2.Rows[0].Cells[0].Style.BackColor;
                         // domain_type 1 shows the stored host text and 0 shows the address bytes
                         // in dotted form. Any other value leaves the cell as it was.
-                        if(1 == DeviceList.myParam._fenreniaData.xdata.xdata.domain_type)
-                            dataGridView2.Rows[1].Cells[1].Value = DeviceList.myParam._fenreniaData.xdata.xdata.strDesc;
-                        else if(DeviceList.myParam._fenreniaData.xdata.xdata.domain_type == 0)
-                            dataGridView2.Rows[1].Cells[1].Value = funs.ByteArrayToIPAddress(DeviceList.myParam._fenreniaData.xdata.xdata.desc);
-                        dataGridView2.Rows[1].Cells[3].Value = DeviceList.myParam._fenreniaData.xdata.xdata.objport.ToString();
+                        if(1 == DeviceList.myParam._deviceData.xdata.xdata.domain_type)
+                            dataGridView2.Rows[1].Cells[1].Value = DeviceList.myParam._deviceData.xdata.xdata.strDesc;
+                        else if(DeviceList.myParam._deviceData.xdata.xdata.domain_type == 0)
+                            dataGridView2.Rows[1].Cells[1].Value = funs.ByteArrayToIPAddress(DeviceList.myParam._deviceData.xdata.xdata.desc);
+                        dataGridView2.Rows[1].Cells[3].Value = DeviceList.myParam._deviceData.xdata.xdata.objport.ToString();
                     }
-                    dataGridView2.Rows[1].Cells[0].Value = DeviceList.myParam.getProtocol(DeviceList.myParam._fenreniaData.xdata.xdata.protocol);
+                    dataGridView2.Rows[1].Cells[0].Value = DeviceList.myParam.getProtocol(DeviceList.myParam._deviceData.xdata.xdata.protocol);
                 }
                 else if ("AT+SOCKB1\r\n" == sendStr)
                 {
-                    DeviceList.myParam._fenreniaData.xdata.xdata.protocolB = DeviceList.myParam.getProtocolPos(UDPRxValue[0]);
+                    DeviceList.myParam._deviceData.xdata.xdata.protocolB = DeviceList.myParam.getProtocolPos(UDPRxValue[0]);
                     DeviceList.myParam.setSocketBIpAddr(UDPRxValue[1]);
                     DeviceList.myParam.setSocketBPort(UDPRxValue[2]);
                     // Same even/odd rule as socket A. It uses protocolB, localportB, domain_typeB
                     // and the B address fields.
-                    if (DeviceList.myParam._fenreniaData.xdata.xdata.protocolB % 2 == 0)
+                    if (DeviceList.myParam._deviceData.xdata.xdata.protocolB % 2 == 0)
                     {
                         dataGridView3.Rows[1].Cells[1].ReadOnly = true;
                         dataGridView3.Rows[1].Cells[1].Style.BackColor = Color.Gray;
                         dataGridView3.Rows[1].Cells[3].Style.BackColor = Color.Gray;
                         dataGridView3.Rows[1].Cells[3].ReadOnly = true;
-                        dataGridView3.Rows[1].Cells[2].Value = DeviceList.myParam._fenreniaData.xdata.xdata.localportB.ToString();
+                        dataGridView3.Rows[1].Cells[2].Value = DeviceList.myParam._deviceData.xdata.xdata.localportB.ToString();
                     }
-                    else if (DeviceList.myParam._fenreniaData.xdata.xdata.protocolB % 2 == 1)
+                    else if (DeviceList.myParam._deviceData.xdata.xdata.protocolB % 2 == 1)
                     {
 
                         dataGridView3.Rows[1].Cells[1].ReadOnly = false;
                         dataGridView3.Rows[1].Cells[3].ReadOnly = false;
                         dataGridView3.Rows[1].Cells[1].Style.BackColor = dataGridView3.Rows[0].Cells[0].Style.BackColor;
                         dataGridView3.Rows[1].Cells[3].Style.BackColor = dataGridView3.Rows[0].Cells[0].Style.BackColor;
-                        if (1 == DeviceList.myParam._fenreniaData.xdata.xdata.domain_typeB)
-                            dataGridView3.Rows[1].Cells[1].Value = DeviceList.myParam._fenreniaData.xdata.xdata.strDescB;
-                        else if (DeviceList.myParam._fenreniaData.xdata.xdata.domain_typeB == 0)
-                            dataGridView3.Rows[1].Cells[1].Value = funs.ByteArrayToIPAddress(DeviceList.myParam._fenreniaData.xdata.xdata.descB);
-                        dataGridView3.Rows[1].Cells[3].Value = DeviceList.myParam._fenreniaData.xdata.xdata.objportB.ToString();
+                        if (1 == DeviceList.myParam._deviceData.xdata.xdata.domain_typeB)
+                            dataGridView3.Rows[1].Cells[1].Value = DeviceList.myParam._deviceData.xdata.xdata.strDescB;
+                        else if (DeviceList.myParam._deviceData.xdata.xdata.domain_typeB == 0)
+                            dataGridView3.Rows[1].Cells[1].Value = funs.ByteArrayToIPAddress(DeviceList.myParam._deviceData.xdata.xdata.descB);
+                        dataGridView3.Rows[1].Cells[3].Value = DeviceList.myParam._deviceData.xdata.xdata.objportB.ToString();
 
                     }
 
-                    dataGridView3.Rows[1].Cells[0].Value = DeviceList.myParam.getProtocol(DeviceList.myParam._fenreniaData.xdata.xdata.protocolB);
+                    dataGridView3.Rows[1].Cells[0].Value = DeviceList.myParam.getProtocol(DeviceList.myParam._deviceData.xdata.xdata.protocolB);
                 }
                 else if ("AT+INFO\r\n" == sendStr)
                 {
@@ -529,8 +529,8 @@ namespace netConfig
                 }
                 else if ("AT+SN\r\n" == sendStr)
                 {
-                    DeviceList.myParam._fenreniaData.xdata.xdata.snSerialNumber = UDPRxValue[0];
-                    mycomomAdvancedWidget.dataGridViewCfg2.Rows[3].Cells[4].Value = DeviceList.myParam._fenreniaData.xdata.xdata.snSerialNumber;
+                    DeviceList.myParam._deviceData.xdata.xdata.snSerialNumber = UDPRxValue[0];
+                    mycomomAdvancedWidget.dataGridViewCfg2.Rows[3].Cells[4].Value = DeviceList.myParam._deviceData.xdata.xdata.snSerialNumber;
                 }
             }
             else if (Param.netRequestErr.TIME_OUT == netRequestErr &&0 == outtime.outtimerFlag)

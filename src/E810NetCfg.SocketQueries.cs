@@ -37,7 +37,7 @@ namespace netConfig
                 socket_a_advanced.dataGridView3.Rows[1].Cells[0].Value = replyParams[0];
                 // Convert.ToUInt16 throws on text that is not a number or is above 65535. The grid
                 // cell above has already taken the raw text by then.
-                DeviceList.myParam._fenreniaData.xdata.xdata.shortConnectTimer = Convert.ToUInt16(replyParams[0]);
+                DeviceList.myParam._deviceData.xdata.xdata.shortConnectTimer = Convert.ToUInt16(replyParams[0]);
             }
             else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
             {
@@ -77,7 +77,7 @@ namespace netConfig
             if (rse == Param.netRequestErr.OK)
             {
                 socket_b_advanced.dataGridView3.Rows[1].Cells[0].Value = replyParams[0];
-                DeviceList.myParam._fenreniaData.xdata.xdata.shortConnectTimerB = Convert.ToUInt16(replyParams[0]);
+                DeviceList.myParam._deviceData.xdata.xdata.shortConnectTimerB = Convert.ToUInt16(replyParams[0]);
             }
             else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
             {
@@ -111,7 +111,7 @@ namespace netConfig
             if (rse == Param.netRequestErr.OK)
             {
                 socket_a_advanced.dataGridView3.Rows[1].Cells[1].Value = replyParams[0];
-                DeviceList.myParam._fenreniaData.xdata.xdata.maxConnectCount = Convert.ToUInt16(replyParams[0]);
+                DeviceList.myParam._deviceData.xdata.xdata.maxConnectCount = Convert.ToUInt16(replyParams[0]);
             }
             else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
             {
@@ -151,11 +151,11 @@ namespace netConfig
                 // still shows in the grid but leaves kickAwayOldConnect as it was.
                 if ("OFF" == replyParams[0])
                 {
-                    DeviceList.myParam._fenreniaData.xdata.xdata.kickAwayOldConnect = 0;
+                    DeviceList.myParam._deviceData.xdata.xdata.kickAwayOldConnect = 0;
                 }
                 else if ("ON" == replyParams[0])
                 {
-                    DeviceList.myParam._fenreniaData.xdata.xdata.kickAwayOldConnect = 1;
+                    DeviceList.myParam._deviceData.xdata.xdata.kickAwayOldConnect = 1;
                 }
             }
             else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
@@ -195,11 +195,11 @@ namespace netConfig
 
                 if ("OFF" == replyParams[0])
                 {
-                    DeviceList.myParam._fenreniaData.xdata.xdata.clear = 0;
+                    DeviceList.myParam._deviceData.xdata.xdata.clear = 0;
                 }
                 else if ("ON" == replyParams[0])
                 {
-                    DeviceList.myParam._fenreniaData.xdata.xdata.clear = 1;
+                    DeviceList.myParam._deviceData.xdata.xdata.clear = 1;
                 }
             }
             else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
@@ -237,12 +237,12 @@ namespace netConfig
                 // leaves both the model and the grid unchanged.
                 if ("OFF" == replyParams[0])
                 {
-                    DeviceList.myParam._fenreniaData.xdata.xdata.clearB = 0;
+                    DeviceList.myParam._deviceData.xdata.xdata.clearB = 0;
                     socket_b_advanced.dataGridView3.Rows[1].Cells[1].Value = replyParams[0];
                 }
                 else if ("ON" == replyParams[0])
                 {
-                    DeviceList.myParam._fenreniaData.xdata.xdata.clearB = 1;
+                    DeviceList.myParam._deviceData.xdata.xdata.clearB = 1;
                     socket_b_advanced.dataGridView3.Rows[1].Cells[1].Value = replyParams[0];
                 }
 
@@ -283,11 +283,11 @@ namespace netConfig
 
                 if ("OFF" == replyParams[0])
                 {
-                    DeviceList.myParam._fenreniaData.xdata.xdata.modbusRtuConverTcpSwitch = 0;
+                    DeviceList.myParam._deviceData.xdata.xdata.modbusRtuConverTcpSwitch = 0;
                 }
                 else if ("ON" == replyParams[0])
                 {
-                    DeviceList.myParam._fenreniaData.xdata.xdata.modbusRtuConverTcpSwitch = 1;
+                    DeviceList.myParam._deviceData.xdata.xdata.modbusRtuConverTcpSwitch = 1;
                 }
             }
         }
@@ -313,9 +313,9 @@ namespace netConfig
                 socket_b_advanced.dataGridView4.Rows[1].Cells[1].Value = replyParams[1];
                 // If any of the three conversions throws, the fields before it are already updated
                 // and the ones after keep their old values.
-                DeviceList.myParam._fenreniaData.xdata.xdata.keepaliveMessageIntervalTimerB = Convert.ToUInt16(replyParams[0]);
-                DeviceList.myParam._fenreniaData.xdata.xdata.keepaliveFailCntB = Convert.ToUInt16(replyParams[1]);
-                DeviceList.myParam._fenreniaData.xdata.xdata.keepaliveSwitchAndTimerB = Convert.ToUInt16(replyParams[2]);
+                DeviceList.myParam._deviceData.xdata.xdata.keepaliveMessageIntervalTimerB = Convert.ToUInt16(replyParams[0]);
+                DeviceList.myParam._deviceData.xdata.xdata.keepaliveFailCntB = Convert.ToUInt16(replyParams[1]);
+                DeviceList.myParam._deviceData.xdata.xdata.keepaliveSwitchAndTimerB = Convert.ToUInt16(replyParams[2]);
                 socket_b_advanced.dataGridView4.Rows[1].Cells[2].Value = replyParams[2];
             }
             else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
@@ -351,14 +351,14 @@ namespace netConfig
                  * 第二个str是心跳包无应答断开次数
                  *第三个str是心跳包是否打开
                  **/
-                DeviceList.myParam._fenreniaData.xdata.xdata.keepaliveMessageIntervalTimer = Convert.ToUInt16(replyParams[0]);
-                DeviceList.myParam._fenreniaData.xdata.xdata.keepaliveFailCnt = Convert.ToUInt16(replyParams[1]);
-                DeviceList.myParam._fenreniaData.xdata.xdata.keepaliveSwitchAndTimer = Convert.ToUInt16(replyParams[2]);
+                DeviceList.myParam._deviceData.xdata.xdata.keepaliveMessageIntervalTimer = Convert.ToUInt16(replyParams[0]);
+                DeviceList.myParam._deviceData.xdata.xdata.keepaliveFailCnt = Convert.ToUInt16(replyParams[1]);
+                DeviceList.myParam._deviceData.xdata.xdata.keepaliveSwitchAndTimer = Convert.ToUInt16(replyParams[2]);
                 // The grid shows the converted model values, not the raw reply text. For example,
                 // a reply of "030" is shown as 30.
-                socket_a_advanced.dataGridView4.Rows[1].Cells[0].Value = Convert.ToUInt16(DeviceList.myParam._fenreniaData.xdata.xdata.keepaliveMessageIntervalTimer);
-                socket_a_advanced.dataGridView4.Rows[1].Cells[1].Value = Convert.ToUInt16(DeviceList.myParam._fenreniaData.xdata.xdata.keepaliveFailCnt);
-                socket_a_advanced.dataGridView4.Rows[1].Cells[2].Value = Convert.ToUInt16(DeviceList.myParam._fenreniaData.xdata.xdata.keepaliveSwitchAndTimer);
+                socket_a_advanced.dataGridView4.Rows[1].Cells[0].Value = Convert.ToUInt16(DeviceList.myParam._deviceData.xdata.xdata.keepaliveMessageIntervalTimer);
+                socket_a_advanced.dataGridView4.Rows[1].Cells[1].Value = Convert.ToUInt16(DeviceList.myParam._deviceData.xdata.xdata.keepaliveFailCnt);
+                socket_a_advanced.dataGridView4.Rows[1].Cells[2].Value = Convert.ToUInt16(DeviceList.myParam._deviceData.xdata.xdata.keepaliveSwitchAndTimer);
 
             }
             else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
@@ -435,7 +435,7 @@ namespace netConfig
                 {
                     if (replyParams[0] == switchString[i])
                     {
-                        DeviceList.myParam._fenreniaData.xdata.xdata.cloudFunSwitch = (byte)i;
+                        DeviceList.myParam._deviceData.xdata.xdata.cloudFunSwitch = (byte)i;
                     }
                 }
                 mycomomAdvancedWidget.dataGridViewCfg2.Rows[1].Cells[4].Value = replyParams[0];
@@ -463,7 +463,7 @@ namespace netConfig
             {
                 // Encoding.Default is the machine's ANSI code page, so the stored bytes for
                 // non-ASCII text depend on the PC's locale.
-                DeviceList.myParam._fenreniaData.xdata.xdata.dnsIP = System.Text.Encoding.Default.GetBytes(replyParams[0]);
+                DeviceList.myParam._deviceData.xdata.xdata.dnsIP = System.Text.Encoding.Default.GetBytes(replyParams[0]);
 
             }
         }
@@ -494,18 +494,18 @@ namespace netConfig
                 {
                     if (replyParams[0] == regType[i])
                     {
-                        DeviceList.myParam._fenreniaData.xdata.xdata.reg_send_modeB = i;
+                        DeviceList.myParam._deviceData.xdata.xdata.reg_send_modeB = i;
                         break;
                     }
                 }
                 //out switch
-                if (DeviceList.myParam._fenreniaData.xdata.xdata.protocolB == 3 && DeviceList.myParam._fenreniaData.xdata.xdata.reg_send_modeB >= 3)
-                    DeviceList.myParam._fenreniaData.xdata.xdata.reg_send_modeB = 2;
+                if (DeviceList.myParam._deviceData.xdata.xdata.protocolB == 3 && DeviceList.myParam._deviceData.xdata.xdata.reg_send_modeB >= 3)
+                    DeviceList.myParam._deviceData.xdata.xdata.reg_send_modeB = 2;
 
                 // The display text is looked up in regType1 by the model's value, not by the
                 // reply. regType1 needs an entry for every index the model can hold, including one
                 // left from an earlier query.
-                socket_b_advanced.dataGridView2.Rows[1].Cells[0].Value = regType1[DeviceList.myParam._fenreniaData.xdata.xdata.reg_send_modeB];
+                socket_b_advanced.dataGridView2.Rows[1].Cells[0].Value = regType1[DeviceList.myParam._deviceData.xdata.xdata.reg_send_modeB];
             }
             else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
             {
@@ -544,17 +544,17 @@ namespace netConfig
                 {
                     if (replyParams[0] == regType[i])
                     {
-                        DeviceList.myParam._fenreniaData.xdata.xdata.reg_send_mode = i;
+                        DeviceList.myParam._deviceData.xdata.xdata.reg_send_mode = i;
                         break;
                     }
                 }
                 //out switch
-                if (DeviceList.myParam._fenreniaData.xdata.xdata.protocol == 3 && DeviceList.myParam._fenreniaData.xdata.xdata.reg_send_mode >= 3)
-                    DeviceList.myParam._fenreniaData.xdata.xdata.reg_send_mode = 2;
+                if (DeviceList.myParam._deviceData.xdata.xdata.protocol == 3 && DeviceList.myParam._deviceData.xdata.xdata.reg_send_mode >= 3)
+                    DeviceList.myParam._deviceData.xdata.xdata.reg_send_mode = 2;
 
                 // regType1 is indexed by the possibly adjusted model value, so the grid may show a
                 // different mode than the raw reply.
-                socket_a_advanced.dataGridView2.Rows[1].Cells[0].Value = regType1[DeviceList.myParam._fenreniaData.xdata.xdata.reg_send_mode];
+                socket_a_advanced.dataGridView2.Rows[1].Cells[0].Value = regType1[DeviceList.myParam._deviceData.xdata.xdata.reg_send_mode];
             }
             else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
             {
@@ -591,17 +591,17 @@ namespace netConfig
                 socket_a_advanced.dataGridView1.Rows[1].Cells[2].Value = replyParams[0];
                 socket_a_advanced.dataGridView1.Rows[1].Cells[3].Value = replyParams[1];
                 // Stored with Encoding.Default, so the bytes depend on the PC's ANSI code page.
-                DeviceList.myParam._fenreniaData.xdata.xdata.Heartbeat = System.Text.Encoding.Default.GetBytes(replyParams[0]);
+                DeviceList.myParam._deviceData.xdata.xdata.Heartbeat = System.Text.Encoding.Default.GetBytes(replyParams[0]);
 
                 // HearFormat changes only on an exact "HEX" or "ASCII" in parameter 0. Any other
                 // text leaves it as it was.
                 if ("HEX" == replyParams[0])
                 {
-                    DeviceList.myParam._fenreniaData.xdata.xdata.HearFormat = 1;
+                    DeviceList.myParam._deviceData.xdata.xdata.HearFormat = 1;
                 }
                 else if ("ASCII" == replyParams[0])
                 {
-                    DeviceList.myParam._fenreniaData.xdata.xdata.HearFormat = 0;
+                    DeviceList.myParam._deviceData.xdata.xdata.HearFormat = 0;
                 }
             }
             else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
@@ -636,18 +636,18 @@ namespace netConfig
             if (rse == Param.netRequestErr.OK)
             {
                 socket_b_advanced.dataGridView1.Rows[1].Cells[2].Value = replyParams[0];
-                DeviceList.myParam._fenreniaData.xdata.xdata.HeartbeatB = System.Text.Encoding.Default.GetBytes(replyParams[0]);
+                DeviceList.myParam._deviceData.xdata.xdata.HeartbeatB = System.Text.Encoding.Default.GetBytes(replyParams[0]);
                 // Cell 3 is written only when parameter 1 is exactly "HEX" or "ASCII". Otherwise
                 // it keeps its earlier text.
                 if ("HEX" == replyParams[1])
                 {
-                    DeviceList.myParam._fenreniaData.xdata.xdata.HearFormatB = 1;
+                    DeviceList.myParam._deviceData.xdata.xdata.HearFormatB = 1;
 
                     socket_b_advanced.dataGridView1.Rows[1].Cells[3].Value = replyParams[1];
                 }
                 else if ("ASCII" == replyParams[1])
                 {
-                    DeviceList.myParam._fenreniaData.xdata.xdata.HearFormatB = 0;
+                    DeviceList.myParam._deviceData.xdata.xdata.HearFormatB = 0;
 
                     socket_b_advanced.dataGridView1.Rows[1].Cells[3].Value = replyParams[1];
                 }
@@ -685,7 +685,7 @@ namespace netConfig
             if (rse == Param.netRequestErr.OK)
             {
                 socket_b_advanced.dataGridView1.Rows[1].Cells[0].Value = replyParams[0];
-                DeviceList.myParam._fenreniaData.xdata.xdata.HeartTimeB = Convert.ToUInt16(replyParams[0]);
+                DeviceList.myParam._deviceData.xdata.xdata.HeartTimeB = Convert.ToUInt16(replyParams[0]);
             }
             else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
             {
@@ -719,7 +719,7 @@ namespace netConfig
             if (rse == Param.netRequestErr.OK)
             {
                 socket_a_advanced.dataGridView1.Rows[1].Cells[0].Value = replyParams[0];
-                DeviceList.myParam._fenreniaData.xdata.xdata.HeartTime = Convert.ToUInt16(replyParams[0]);
+                DeviceList.myParam._deviceData.xdata.xdata.HeartTime = Convert.ToUInt16(replyParams[0]);
             }
             else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
             {
@@ -759,13 +759,13 @@ namespace netConfig
                 {
                     if (replyParams[0] == heartType[i])
                     {
-                        DeviceList.myParam._fenreniaData.xdata.xdata.HeartStatus = i;
+                        DeviceList.myParam._deviceData.xdata.xdata.HeartStatus = i;
                         break;
                     }
                 }
                 // heartType1 is indexed by the model value, so it must have an entry for every
                 // index heartType can produce.
-                socket_a_advanced.dataGridView1.Rows[1].Cells[1].Value = heartType1[DeviceList.myParam._fenreniaData.xdata.xdata.HeartStatus];
+                socket_a_advanced.dataGridView1.Rows[1].Cells[1].Value = heartType1[DeviceList.myParam._deviceData.xdata.xdata.HeartStatus];
 
             }
             else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
@@ -804,11 +804,11 @@ namespace netConfig
                 {
                     if (replyParams[0] == heartType[i])
                     {
-                        DeviceList.myParam._fenreniaData.xdata.xdata.HeartStatusB = i;
+                        DeviceList.myParam._deviceData.xdata.xdata.HeartStatusB = i;
                         break;
                     }
                 }
-                socket_b_advanced.dataGridView1.Rows[1].Cells[1].Value = heartType1[DeviceList.myParam._fenreniaData.xdata.xdata.HeartStatusB];
+                socket_b_advanced.dataGridView1.Rows[1].Cells[1].Value = heartType1[DeviceList.myParam._deviceData.xdata.xdata.HeartStatusB];
             }
             else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
             {

@@ -98,8 +98,8 @@ namespace netConfig
             {
                 // Encoding.Default is the system ANSI code page, so any non-ASCII text in the
                 // reply is encoded according to the machine's locale.
-                DeviceList.myParam._fenreniaData.xdata.xdata.dnsServer = Encoding.Default.GetBytes(array[0]);
-                DeviceList.myParam._fenreniaData.xdata.xdata.dnsServerBack = Encoding.Default.GetBytes(array[1]);
+                DeviceList.myParam._deviceData.xdata.xdata.dnsServer = Encoding.Default.GetBytes(array[0]);
+                DeviceList.myParam._deviceData.xdata.xdata.dnsServerBack = Encoding.Default.GetBytes(array[1]);
                 // Row 1 of dataGridViewCfg2 holds the primary and backup DNS in columns 0 and 1,
                 // and the timeout-restart value in column 2.
                 this.mycomomAdvancedWidget.dataGridViewCfg2.Rows[1].Cells[0].Value = array[0];
@@ -124,7 +124,7 @@ namespace netConfig
             {
                 // Convert.ToUInt16 throws on non-numeric text or on values above 65535. It does so
                 // before the grid is written, so a bad reply leaves the grid unchanged.
-                DeviceList.myParam._fenreniaData.xdata.xdata.time_root = Convert.ToUInt16(array[0]);
+                DeviceList.myParam._deviceData.xdata.xdata.time_root = Convert.ToUInt16(array[0]);
                 this.mycomomAdvancedWidget.dataGridViewCfg2.Rows[1].Cells[2].Value = array[0];
             }
         }
@@ -156,8 +156,8 @@ namespace netConfig
             {
                 // packTimer is stored before packLength is parsed, so a bad second field throws
                 // after the first one has already changed.
-                DeviceList.myParam._fenreniaData.xdata.xdata.packTimer = Convert.ToUInt16(array[0]);
-                DeviceList.myParam._fenreniaData.xdata.xdata.packLength = Convert.ToUInt16(array[1]);
+                DeviceList.myParam._deviceData.xdata.xdata.packTimer = Convert.ToUInt16(array[0]);
+                DeviceList.myParam._deviceData.xdata.xdata.packLength = Convert.ToUInt16(array[1]);
             }
         }
         // 修改串口配置的高级配置界面和基本界面的切换
@@ -282,7 +282,7 @@ namespace netConfig
                     // be edited. Mode 0 locks grids 1 and 2 and columns 0 and 1 of grid 3, and
                     // unlocks grid 4. A value outside 0 to 3 changes nothing, so the grids keep
                     // the lock state from the previous toggle.
-                    if (0 == DeviceList.myParam._fenreniaData.xdata.xdata.protocolB)
+                    if (0 == DeviceList.myParam._deviceData.xdata.xdata.protocolB)
                     {
                         // comboxcell2 holds either the first three regType1 entries or all five.
                         // Adding entries 3 and 4 only when exactly 3 are present stops repeated
@@ -332,7 +332,7 @@ namespace netConfig
                     {
                         // Mode 1 unlocks grids 1, 2 and 4 and columns 0 and 1 of grid 3. The other
                         // columns of grid 3 keep whatever state they already had.
-                        if (1 == DeviceList.myParam._fenreniaData.xdata.xdata.protocolB)
+                        if (1 == DeviceList.myParam._deviceData.xdata.xdata.protocolB)
                         {
                             if (socket_B_advanced.comboxcell2.Items.Count == 3)
                             {
@@ -372,7 +372,7 @@ namespace netConfig
                         else
                         {
                             // Mode 2 locks row 1 of all four grids.
-                            if (2 == DeviceList.myParam._fenreniaData.xdata.xdata.protocolB)
+                            if (2 == DeviceList.myParam._deviceData.xdata.xdata.protocolB)
                             {
                                 if (socket_B_advanced.comboxcell2.Items.Count == 3)
                                 {
@@ -409,7 +409,7 @@ namespace netConfig
                             else
                             {
                                 // Mode 3 unlocks grids 1 and 2 and locks grids 3 and 4.
-                                if (3 == DeviceList.myParam._fenreniaData.xdata.xdata.protocolB)
+                                if (3 == DeviceList.myParam._deviceData.xdata.xdata.protocolB)
                                 {
                                     // Mode 3 drops regType1 entries 3 and 4, and only when all
                                     // five are present, so the list goes back to three items.
@@ -505,7 +505,7 @@ namespace netConfig
             // is on screen. Every grid needs at least two rows, or Rows[1] throws. With the cloud
             // switch off, row 1 of every grid is locked whatever the protocol is, and comboxcell2
             // is left as it is.
-            if (DeviceList.myParam._fenreniaData.xdata.xdata.cloudFunSwitch == 0)
+            if (DeviceList.myParam._deviceData.xdata.xdata.cloudFunSwitch == 0)
             {//云功能开关为关闭状态
                 for (int i = 0; i < this.socket_a_advanced.dataGridView1.ColumnCount; i++)
                 {
@@ -537,7 +537,7 @@ namespace netConfig
             {//云功能开关为打开状态
                 // In protocol 0, advanced grids 1 and 2 are locked, grid 3 has only column 0
                 // locked, and grid 4 is open. In the basic grid, columns 1 and 3 are locked.
-                if (0 == DeviceList.myParam._fenreniaData.xdata.xdata.protocol)
+                if (0 == DeviceList.myParam._deviceData.xdata.xdata.protocol)
                 {
                     if (socket_A_advanced.comboxcell2.Items.Count == 3)
                     {
@@ -596,7 +596,7 @@ namespace netConfig
                 {
                     // In protocol 1, grids 1, 2 and 4 are open, grid 3 is open only in columns 0
                     // and 3, and the basic grid is fully open.
-                    if (1 == DeviceList.myParam._fenreniaData.xdata.xdata.protocol)
+                    if (1 == DeviceList.myParam._deviceData.xdata.xdata.protocol)
                     {
                         if (socket_A_advanced.comboxcell2.Items.Count == 3)
                         {
@@ -647,7 +647,7 @@ namespace netConfig
                     {
                         // In protocol 2, every advanced grid is locked, and the basic grid has
                         // columns 1 and 3 locked as in protocol 0.
-                        if (2 == DeviceList.myParam._fenreniaData.xdata.xdata.protocol)
+                        if (2 == DeviceList.myParam._deviceData.xdata.xdata.protocol)
                         {
                             if (socket_A_advanced.comboxcell2.Items.Count == 3)
                             {
@@ -699,7 +699,7 @@ namespace netConfig
                             // In protocol 3, grids 1 and 2 are open, grids 3 and 4 are locked, and
                             // the basic grid is fully open. regType1 entries 3 and 4 are taken out
                             // of comboxcell2.
-                            if (3 == DeviceList.myParam._fenreniaData.xdata.xdata.protocol)
+                            if (3 == DeviceList.myParam._deviceData.xdata.xdata.protocol)
                             {
                                 if (socket_A_advanced.comboxcell2.Items.Count == 5)
                                 {
@@ -758,18 +758,18 @@ namespace netConfig
                 // returned. This happens before the format is checked.
                 this.socket_a_advanced.dataGridView2.Rows[1].Cells[1].Value = array[0];
                 this.socket_a_advanced.dataGridView2.Rows[1].Cells[2].Value = array[1];
-                DeviceList.myParam._fenreniaData.xdata.xdata.reg_data = Encoding.Default.GetBytes(array[0]);
+                DeviceList.myParam._deviceData.xdata.xdata.reg_data = Encoding.Default.GetBytes(array[0]);
                 // The format is matched exactly and case-sensitively. Any reply other than "HEX"
                 // or "ASCII" leaves regFormat unchanged, even though the grid already shows the
                 // raw text.
                 if ("HEX" == array[1])
                 {
-                    DeviceList.myParam._fenreniaData.xdata.xdata.regFormat = 1;
+                    DeviceList.myParam._deviceData.xdata.xdata.regFormat = 1;
                     return;
                 }
                 if ("ASCII" == array[1])
                 {
-                    DeviceList.myParam._fenreniaData.xdata.xdata.regFormat = 0;
+                    DeviceList.myParam._deviceData.xdata.xdata.regFormat = 0;
                     return;
                 }
             }
@@ -811,17 +811,17 @@ namespace netConfig
             {
                 this.socket_b_advanced.dataGridView2.Rows[1].Cells[1].Value = array[0];
                 this.socket_b_advanced.dataGridView2.Rows[1].Cells[2].Value = array[1];
-                DeviceList.myParam._fenreniaData.xdata.xdata.reg_dataB = Encoding.Default.GetBytes(array[0]);
+                DeviceList.myParam._deviceData.xdata.xdata.reg_dataB = Encoding.Default.GetBytes(array[0]);
                 // Same exact, case-sensitive match: any other format text leaves regFormatB
                 // unchanged.
                 if ("HEX" == array[1])
                 {
-                    DeviceList.myParam._fenreniaData.xdata.xdata.regFormatB = 1;
+                    DeviceList.myParam._deviceData.xdata.xdata.regFormatB = 1;
                     return;
                 }
                 if ("ASCII" == array[1])
                 {
-                    DeviceList.myParam._fenreniaData.xdata.xdata.regFormatB = 0;
+                    DeviceList.myParam._deviceData.xdata.xdata.regFormatB = 0;
                     return;
                 }
             }

@@ -305,8 +305,8 @@ namespace netConfig
 
             // These arrays hang off the static DeviceList.myParam, so every new form replaces them
             // with fresh ones: four bytes and three strings. The table code above reads neither.
-            DeviceList.myParam._fenreniaData.xdata.xdata.descB = new byte[4];
-            DeviceList.myParam._fenreniaData.xdata.xdata.wannDhcpStr = new string[3];
+            DeviceList.myParam._deviceData.xdata.xdata.descB = new byte[4];
+            DeviceList.myParam._deviceData.xdata.xdata.wannDhcpStr = new string[3];
         }
         /// <summary>
         /// Fills the serial port grid and the two socket grids. In each grid, row 0 holds labels
@@ -354,13 +354,13 @@ namespace netConfig
             comboxcell3_1.Items.AddRange(Param.parityList);
             comboxcell4_1.Items.AddRange(Param.stopbitsList);
             // The baud rate is a plain text cell, so any typed text is accepted here.
-            table1Row2BoundRate.Value = DeviceList.myParam._fenreniaData.xdata.xdata.baudrate.ToString();
+            table1Row2BoundRate.Value = DeviceList.myParam._deviceData.xdata.xdata.baudrate.ToString();
             // A combo cell's Value must equal one of its Items, or the grid raises DataError when
             // the cell is drawn. The getters must therefore return entries from Param's lists, and
             // the Items are filled before Value is set.
-            comboxcell2_1.Value = DeviceList.myParam.getDataBits(DeviceList.myParam._fenreniaData.xdata.xdata.data_bits);
-            comboxcell3_1.Value = DeviceList.myParam.getParityBit(DeviceList.myParam._fenreniaData.xdata.xdata.parity_bit);
-            comboxcell4_1.Value = DeviceList.myParam.getStopBit(DeviceList.myParam._fenreniaData.xdata.xdata.stop_bit);
+            comboxcell2_1.Value = DeviceList.myParam.getDataBits(DeviceList.myParam._deviceData.xdata.xdata.data_bits);
+            comboxcell3_1.Value = DeviceList.myParam.getParityBit(DeviceList.myParam._deviceData.xdata.xdata.parity_bit);
+            comboxcell4_1.Value = DeviceList.myParam.getStopBit(DeviceList.myParam._deviceData.xdata.xdata.stop_bit);
 
 
             table1Row2.Cells.Add(table1Row2BoundRate);
@@ -426,7 +426,7 @@ namespace netConfig
             // 3) in gray and leave them empty. Odd values unlock them and fill them from desc and
             // objport. This has to follow the Rows.Add above, because Rows[1] exists only once the
             // second row is in the grid.
-            if (DeviceList.myParam._fenreniaData.xdata.xdata.protocol % 2 == 0)
+            if (DeviceList.myParam._deviceData.xdata.xdata.protocol % 2 == 0)
             {
                 dataGridView2.Rows[1].Cells[1].ReadOnly = true;
                 dataGridView2.Rows[1].Cells[1].Style.BackColor = Color.Gray;
@@ -443,11 +443,11 @@ namespace netConfig
                 // look.
                 dataGridView2.Rows[1].Cells[1].Style.BackColor = dataGridView2.Rows[0].Cells[0].Style.BackColor;
                 dataGridView2.Rows[1].Cells[3].Style.BackColor = dataGridView2.Rows[0].Cells[0].Style.BackColor;
-                dataGridView2.Rows[1].Cells[1].Value = funs.ByteArrayToIPAddress(DeviceList.myParam._fenreniaData.xdata.xdata.desc);
-                dataGridView2.Rows[1].Cells[3].Value = DeviceList.myParam._fenreniaData.xdata.xdata.objport.ToString();
+                dataGridView2.Rows[1].Cells[1].Value = funs.ByteArrayToIPAddress(DeviceList.myParam._deviceData.xdata.xdata.desc);
+                dataGridView2.Rows[1].Cells[3].Value = DeviceList.myParam._deviceData.xdata.xdata.objport.ToString();
             }
-            dataGridView2.Rows[1].Cells[0].Value = DeviceList.myParam.getProtocol(DeviceList.myParam._fenreniaData.xdata.xdata.protocol);
-            dataGridView2.Rows[1].Cells[2].Value = DeviceList.myParam._fenreniaData.xdata.xdata.localport.ToString();
+            dataGridView2.Rows[1].Cells[0].Value = DeviceList.myParam.getProtocol(DeviceList.myParam._deviceData.xdata.xdata.protocol);
+            dataGridView2.Rows[1].Cells[2].Value = DeviceList.myParam._deviceData.xdata.xdata.localport.ToString();
             mtable2.RowHeadersVisible = false;
             mtable2.ColumnHeadersVisible = false;
             mtable2.ScrollBars = ScrollBars.None;
@@ -555,21 +555,21 @@ namespace netConfig
             comboxcell2.Items.AddRange(new object[] { "DHCP"});
             comboxcell2.Items.AddRange(new object[] { "STATIC" });
 
-            string ip = DeviceList.myParam._fenreniaData.xdata.xdata.IP[0].ToString() + "." +
-                     DeviceList.myParam._fenreniaData.xdata.xdata.IP[1].ToString() + "." +
-                     DeviceList.myParam._fenreniaData.xdata.xdata.IP[2].ToString() + "." +
-                     DeviceList.myParam._fenreniaData.xdata.xdata.IP[3].ToString();
+            string ip = DeviceList.myParam._deviceData.xdata.xdata.IP[0].ToString() + "." +
+                     DeviceList.myParam._deviceData.xdata.xdata.IP[1].ToString() + "." +
+                     DeviceList.myParam._deviceData.xdata.xdata.IP[2].ToString() + "." +
+                     DeviceList.myParam._deviceData.xdata.xdata.IP[3].ToString();
             table1Row2CELL2.Value = ip;
-            string subMask = DeviceList.myParam._fenreniaData.xdata.xdata.mask[0].ToString() + "." +
-                        DeviceList.myParam._fenreniaData.xdata.xdata.mask[1].ToString() + "." +
-                        DeviceList.myParam._fenreniaData.xdata.xdata.mask[2].ToString() + "." +
-                        DeviceList.myParam._fenreniaData.xdata.xdata.mask[3].ToString();
+            string subMask = DeviceList.myParam._deviceData.xdata.xdata.mask[0].ToString() + "." +
+                        DeviceList.myParam._deviceData.xdata.xdata.mask[1].ToString() + "." +
+                        DeviceList.myParam._deviceData.xdata.xdata.mask[2].ToString() + "." +
+                        DeviceList.myParam._deviceData.xdata.xdata.mask[3].ToString();
 
             table1Row2CELL3.Value = subMask;
-            string gate = DeviceList.myParam._fenreniaData.xdata.xdata.gateway[0].ToString() + "." +
-                       DeviceList.myParam._fenreniaData.xdata.xdata.gateway[1].ToString() + "." +
-                       DeviceList.myParam._fenreniaData.xdata.xdata.gateway[2].ToString() + "." +
-                       DeviceList.myParam._fenreniaData.xdata.xdata.gateway[3].ToString();
+            string gate = DeviceList.myParam._deviceData.xdata.xdata.gateway[0].ToString() + "." +
+                       DeviceList.myParam._deviceData.xdata.xdata.gateway[1].ToString() + "." +
+                       DeviceList.myParam._deviceData.xdata.xdata.gateway[2].ToString() + "." +
+                       DeviceList.myParam._deviceData.xdata.xdata.gateway[3].ToString();
             table1Row2CELL4.Value = gate;
             // 添加到第2行
             table1Row2.Cells.Add(comboxcell2);
@@ -579,7 +579,7 @@ namespace netConfig
             mtable1.Rows.Add(table1Row2);
             // Only DHCP == 1 selects DHCP and locks IP, mask and gateway in gray. Every other
             // value shows STATIC with those cells editable.
-            if (1 == DeviceList.myParam._fenreniaData.xdata.xdata.DHCP)
+            if (1 == DeviceList.myParam._deviceData.xdata.xdata.DHCP)
             {
                 comboxcell2.Value = "DHCP";
                 dataGridViewCfg1.Rows[1].Cells[1].Style.BackColor = Color.Gray;

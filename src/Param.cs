@@ -21,7 +21,7 @@ namespace netConfig
         public static string[] parityList = { "NONE", "ODD", "EVEN"};
         public static string[] databitsList = { "7", "8", "9" };
         public static string[] protocolList = { "TCPS", "TCPC", "UDPS", "UDPC" };
-        public netdata_ex_new _fenreniaData;
+        public netdata_ex_new _deviceData;
 
         /// <summary>
         /// Static, so every Param instance shares one value.
@@ -52,18 +52,18 @@ namespace netConfig
            udpclient.LocalIPEndPiont = new IPEndPoint(IPAddress.Any, r.Next(5000, 60000));
             // Byte arrays inside the settings struct start out null, so each buffer is allocated
             // here at the size the rest of the code indexes into.
-            _fenreniaData.xdata.xdata.IPB = new byte[4];
-            _fenreniaData.xdata.xdata.IP = new byte[4];
-            _fenreniaData.xdata.IP = new byte[4];
-            _fenreniaData.xdata.xdata.desc = new byte[4];
-            _fenreniaData.xdata.xdata.descB = new byte[4];
-            _fenreniaData.xdata.xdata.Heartbeat = new byte[40];
-            _fenreniaData.xdata.xdata.dnsServer = new byte[64];
-            _fenreniaData.xdata.xdata.dnsServerBack = new byte[64];
-            _fenreniaData.xdata.xdata.reg_data = new byte[64];
+            _deviceData.xdata.xdata.IPB = new byte[4];
+            _deviceData.xdata.xdata.IP = new byte[4];
+            _deviceData.xdata.IP = new byte[4];
+            _deviceData.xdata.xdata.desc = new byte[4];
+            _deviceData.xdata.xdata.descB = new byte[4];
+            _deviceData.xdata.xdata.Heartbeat = new byte[40];
+            _deviceData.xdata.xdata.dnsServer = new byte[64];
+            _deviceData.xdata.xdata.dnsServerBack = new byte[64];
+            _deviceData.xdata.xdata.reg_data = new byte[64];
             //副服务器
-            _fenreniaData.xdata.xdata.HeartbeatB = new byte[64];
-            _fenreniaData.xdata.xdata.reg_dataB = new byte[64];
+            _deviceData.xdata.xdata.HeartbeatB = new byte[64];
+            _deviceData.xdata.xdata.reg_dataB = new byte[64];
         }
         /// <summary>
         /// Codes past the end of the list fall back to "1" rather than throwing.
@@ -155,12 +155,12 @@ namespace netConfig
                 {
                     if (false == funs.IsDomain(ipAddr))
                     {
-                        _fenreniaData.xdata.xdata.domain_typeB = 3;
+                        _deviceData.xdata.xdata.domain_typeB = 3;
                         return;
                     }
                     else
                     {
-                        _fenreniaData.xdata.xdata.domain_typeB = 1;
+                        _deviceData.xdata.xdata.domain_typeB = 1;
                     }
                 }
                 else
@@ -177,12 +177,12 @@ namespace netConfig
                         {
                             if (false == funs.IsDomain(ipAddr))
                             {
-                                _fenreniaData.xdata.xdata.domain_typeB = 3;
+                                _deviceData.xdata.xdata.domain_typeB = 3;
                                 return;
                             }
                             else
                             {
-                                _fenreniaData.xdata.xdata.domain_typeB = 1;
+                                _deviceData.xdata.xdata.domain_typeB = 1;
                             }
                             break;
                         }
@@ -192,47 +192,47 @@ namespace netConfig
                         {
                             if (false == funs.IsDomain(ipAddr))
                             {
-                                _fenreniaData.xdata.xdata.domain_typeB = 3;
+                                _deviceData.xdata.xdata.domain_typeB = 3;
                                 return;
                             }
                             else
                             {
-                                _fenreniaData.xdata.xdata.domain_typeB = 1;
+                                _deviceData.xdata.xdata.domain_typeB = 1;
                             }
                             break;
                         }
                         else
                         {
-                            _fenreniaData.xdata.xdata.domain_typeB = 0;
+                            _deviceData.xdata.xdata.domain_typeB = 0;
                         }
                     }
                 }
                 // Even protocol codes (TCPS, UDPS) store the address as the local IP. Odd codes
                 // (TCPC, UDPC) store it as the destination.
-                if (0 == _fenreniaData.xdata.xdata.domain_typeB)
+                if (0 == _deviceData.xdata.xdata.domain_typeB)
                 {
-                    if ((_fenreniaData.xdata.xdata.protocolB % 2) == 0)  /* TCP SERVER */
+                    if ((_deviceData.xdata.xdata.protocolB % 2) == 0)  /* TCP SERVER */
                     {
                         string[] iprange = ipAddr.Split(new string[] { ".", }, StringSplitOptions.RemoveEmptyEntries);
                         byte i;
                         for (i = 0; i < 4; i++)
                         {
-                            _fenreniaData.xdata.xdata.IPB[i] = (byte)Convert.ToInt16(iprange[i]);
+                            _deviceData.xdata.xdata.IPB[i] = (byte)Convert.ToInt16(iprange[i]);
                         }
                     }
-                    else if (1 == (_fenreniaData.xdata.xdata.protocolB % 2))
+                    else if (1 == (_deviceData.xdata.xdata.protocolB % 2))
                     {
                         string[] iprange = ipAddr.Split(new string[] { ".", }, StringSplitOptions.RemoveEmptyEntries);
                         byte i;
                         for (i = 0; i < 4; i++)
                         {
-                            _fenreniaData.xdata.xdata.descB[i] = (byte)Convert.ToInt16(iprange[i]);
+                            _deviceData.xdata.xdata.descB[i] = (byte)Convert.ToInt16(iprange[i]);
                         }
                     }
                 }
-                else if ((1 == _fenreniaData.xdata.xdata.domain_typeB) && (1 == _fenreniaData.xdata.xdata.protocolB % 2))
+                else if ((1 == _deviceData.xdata.xdata.domain_typeB) && (1 == _deviceData.xdata.xdata.protocolB % 2))
                 {
-                    _fenreniaData.xdata.xdata.strDescB = ipAddr;
+                    _deviceData.xdata.xdata.strDescB = ipAddr;
                 }
             }
         }
@@ -248,12 +248,12 @@ namespace netConfig
                 {
                     if (false == funs.IsDomain(ipAddr))
                     {
-                        _fenreniaData.xdata.xdata.domain_type = 3;
+                        _deviceData.xdata.xdata.domain_type = 3;
                         return;
                     }
                     else
                     {
-                        _fenreniaData.xdata.xdata.domain_type = 1;
+                        _deviceData.xdata.xdata.domain_type = 1;
                     }
                 }
                 else
@@ -266,12 +266,12 @@ namespace netConfig
                         {
                             if (false == funs.IsDomain(ipAddr))
                             {
-                                _fenreniaData.xdata.xdata.domain_type = 3;
+                                _deviceData.xdata.xdata.domain_type = 3;
                                 return;
                             }
                             else
                             {
-                                _fenreniaData.xdata.xdata.domain_type = 1;
+                                _deviceData.xdata.xdata.domain_type = 1;
                             }
                             break;
                         }
@@ -279,53 +279,53 @@ namespace netConfig
                         {
                             if (false == funs.IsDomain(ipAddr))
                             {
-                                _fenreniaData.xdata.xdata.domain_type = 3;
+                                _deviceData.xdata.xdata.domain_type = 3;
                                 return;
                             }
                             else
                             {
-                                _fenreniaData.xdata.xdata.domain_type = 1;
+                                _deviceData.xdata.xdata.domain_type = 1;
                             }
                             break;
                         }
                         else
                         {
-                            _fenreniaData.xdata.xdata.domain_type = 0;
+                            _deviceData.xdata.xdata.domain_type = 0;
                         }
                     }
                 }
 
-                if (0 == _fenreniaData.xdata.xdata.domain_type)
+                if (0 == _deviceData.xdata.xdata.domain_type)
                 {
-                    if ((_fenreniaData.xdata.xdata.protocol % 2) == 0)  /* TCP SERVER */
+                    if ((_deviceData.xdata.xdata.protocol % 2) == 0)  /* TCP SERVER */
                     {
                         string[] iprange = ipAddr.Split(new string[] { ".", }, StringSplitOptions.RemoveEmptyEntries);
                         byte i;
                         for (i = 0; i < 4; i++)
                         {
-                            _fenreniaData.xdata.xdata.IP[i] = (byte)Convert.ToInt16(iprange[i]);
+                            _deviceData.xdata.xdata.IP[i] = (byte)Convert.ToInt16(iprange[i]);
                         }
                     }
-                    else if (1 == (_fenreniaData.xdata.xdata.protocol % 2))
+                    else if (1 == (_deviceData.xdata.xdata.protocol % 2))
                     {
                         string[] iprange = ipAddr.Split(new string[] { ".", }, StringSplitOptions.RemoveEmptyEntries);
                         byte i;
                         for (i = 0; i < 4; i++)
                         {
-                            _fenreniaData.xdata.xdata.desc[i] = (byte)Convert.ToInt16(iprange[i]);
+                            _deviceData.xdata.xdata.desc[i] = (byte)Convert.ToInt16(iprange[i]);
                         }
                     }
                 }
-                else if (1 == _fenreniaData.xdata.xdata.domain_type)
+                else if (1 == _deviceData.xdata.xdata.domain_type)
                 {
                     // For the even, server-type protocols a domain name has no use, so a "- -"
                     // placeholder is stored.
-                    if (1 == (_fenreniaData.xdata.xdata.protocol % 2))
+                    if (1 == (_deviceData.xdata.xdata.protocol % 2))
                     {
-                        _fenreniaData.xdata.xdata.strDesc = ipAddr;
+                        _deviceData.xdata.xdata.strDesc = ipAddr;
                     }
                     else
-                        _fenreniaData.xdata.xdata.strDesc = "- -";
+                        _deviceData.xdata.xdata.strDesc = "- -";
                 }
             }
         }
@@ -335,24 +335,24 @@ namespace netConfig
         /// </summary>
         public void setSocketAPort(string portA)
         {
-            if ((_fenreniaData.xdata.xdata.protocol % 2) == 0)  /* TCP SERVER */
+            if ((_deviceData.xdata.xdata.protocol % 2) == 0)  /* TCP SERVER */
             {
-                _fenreniaData.xdata.xdata.localport = Convert.ToUInt16(portA);
+                _deviceData.xdata.xdata.localport = Convert.ToUInt16(portA);
             }
             else
             {
-                _fenreniaData.xdata.xdata.objport = Convert.ToUInt16(portA);
+                _deviceData.xdata.xdata.objport = Convert.ToUInt16(portA);
             }
         }
         public void setSocketBPort(string portB)
         {
-            if ((_fenreniaData.xdata.xdata.protocolB % 2) == 0)  /* TCP SERVER */
+            if ((_deviceData.xdata.xdata.protocolB % 2) == 0)  /* TCP SERVER */
             {
-                _fenreniaData.xdata.xdata.localportB = Convert.ToUInt16(portB);
+                _deviceData.xdata.xdata.localportB = Convert.ToUInt16(portB);
             }
             else
             {
-                _fenreniaData.xdata.xdata.objportB = Convert.ToUInt16(portB);
+                _deviceData.xdata.xdata.objportB = Convert.ToUInt16(portB);
             }
         }
         /// <summary>

@@ -53,7 +53,7 @@ namespace netConfig
             }
 
             IPEndPoint Remoteip = (IPEndPoint)buffer.RemoteEndPoint;
-            DeviceList.myParam._fenreniaData.xdata.IP = Remoteip.Address.GetAddressBytes();
+            DeviceList.myParam._deviceData.xdata.IP = Remoteip.Address.GetAddressBytes();
             dataRecvFlag = true;
             newBuff = buffer;
         }

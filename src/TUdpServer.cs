@@ -39,11 +39,11 @@ namespace netConfig
             else if (head.cmd == udpclient.OLD_REPORT)
             {
                 IPEndPoint remote = (IPEndPoint)buffer.RemoteEndPoint;
-                DeviceList.myParam._fenreniaData.xCmd = head;
-                DeviceList.myParam._fenreniaData.xdata.xdata = udpclient.unpack(buffer.Data);
-                DeviceList.myParam._fenreniaData.xdata.IP = remote.Address.GetAddressBytes();
-                DeviceList.myParam._fenreniaData.xdata.ipEndPoint = remote;
-                UIForm._doAddItem(DeviceList.myParam._fenreniaData);
+                DeviceList.myParam._deviceData.xCmd = head;
+                DeviceList.myParam._deviceData.xdata.xdata = udpclient.unpack(buffer.Data);
+                DeviceList.myParam._deviceData.xdata.IP = remote.Address.GetAddressBytes();
+                DeviceList.myParam._deviceData.xdata.ipEndPoint = remote;
+                UIForm._doAddItem(DeviceList.myParam._deviceData);
             }
             else if (head.cmd == udpclient.OLD_SETTINGS || head.cmd == udpclient.OLD_RESTART)
             {

@@ -77,22 +77,22 @@ namespace netConfig
 
             // The whole byte array is decoded with the system ANSI code page; the zero bytes that pad
             // it are cut off.
-            cell6.Value = Encoding.Default.GetString(DeviceList.myParam._fenreniaData.xdata.xdata.dnsServer).TrimEnd('\0');
-            cell7.Value = Encoding.Default.GetString(DeviceList.myParam._fenreniaData.xdata.xdata.dnsServerBack).TrimEnd('\0');
-            cell8.Value = DeviceList.myParam._fenreniaData.xdata.xdata.time_root.ToString();
+            cell6.Value = Encoding.Default.GetString(DeviceList.myParam._deviceData.xdata.xdata.dnsServer).TrimEnd('\0');
+            cell7.Value = Encoding.Default.GetString(DeviceList.myParam._deviceData.xdata.xdata.dnsServerBack).TrimEnd('\0');
+            cell8.Value = DeviceList.myParam._deviceData.xdata.xdata.time_root.ToString();
             // Each of the six bytes becomes two uppercase hex digits joined with '-'; for example,
             // bytes 0 and 255 give "00" and "FF".
-            string mac = string.Format("{0:X2}", DeviceList.myParam._fenreniaData.xCmd.mac[0]) + "-"
-                         + string.Format("{0:X2}", DeviceList.myParam._fenreniaData.xCmd.mac[1]) + "-"
-                         + string.Format("{0:X2}", DeviceList.myParam._fenreniaData.xCmd.mac[2]) + "-"
-                         + string.Format("{0:X2}", DeviceList.myParam._fenreniaData.xCmd.mac[3]) + "-"
-                         + string.Format("{0:X2}", DeviceList.myParam._fenreniaData.xCmd.mac[4]) + "-"
-                         + string.Format("{0:X2}", DeviceList.myParam._fenreniaData.xCmd.mac[5]);
+            string mac = string.Format("{0:X2}", DeviceList.myParam._deviceData.xCmd.mac[0]) + "-"
+                         + string.Format("{0:X2}", DeviceList.myParam._deviceData.xCmd.mac[1]) + "-"
+                         + string.Format("{0:X2}", DeviceList.myParam._deviceData.xCmd.mac[2]) + "-"
+                         + string.Format("{0:X2}", DeviceList.myParam._deviceData.xCmd.mac[3]) + "-"
+                         + string.Format("{0:X2}", DeviceList.myParam._deviceData.xCmd.mac[4]) + "-"
+                         + string.Format("{0:X2}", DeviceList.myParam._deviceData.xCmd.mac[5]);
             cell9.Value = mac;
 
             // cloudFunSwitch is used as an index into switchString, so it must lie within that
             // array or the constructor throws IndexOutOfRangeException.
-            cell10.Value = E810NetCfg.switchString[DeviceList.myParam._fenreniaData.xdata.xdata.cloudFunSwitch];
+            cell10.Value = E810NetCfg.switchString[DeviceList.myParam._deviceData.xdata.xdata.cloudFunSwitch];
 
             row1.Cells.Add(cell6);
             row1.Cells.Add(cell7);
@@ -141,20 +141,20 @@ namespace netConfig
 
             // The combo items are OFF then ON, so 0 maps to OFF and 1 to ON. Any other echoFun
             // leaves the cell without a value.
-            if (DeviceList.myParam._fenreniaData.xdata.xdata.echoFun == 0)
+            if (DeviceList.myParam._deviceData.xdata.xdata.echoFun == 0)
             {
                 cell16.Value = "OFF";
             }
-            else if (DeviceList.myParam._fenreniaData.xdata.xdata.echoFun == 1)
+            else if (DeviceList.myParam._deviceData.xdata.xdata.echoFun == 1)
             {
                 cell16.Value = "ON";
             }
 
-            cell17.Value = DeviceList.myParam._fenreniaData.xdata.xdata.strUserDeviceName;
+            cell17.Value = DeviceList.myParam._deviceData.xdata.xdata.strUserDeviceName;
             // Convert.ToUInt16 throws OverflowException if the stored port is outside 0 to 65535.
-            cell18.Value = Convert.ToUInt16(DeviceList.myParam._fenreniaData.xdata.xdata.searchPort);
-            cell19.Value = DeviceList.myParam._fenreniaData.xdata.xdata.searchKeyword;
-            cell20.Value = DeviceList.myParam._fenreniaData.xdata.xdata.snSerialNumber;
+            cell18.Value = Convert.ToUInt16(DeviceList.myParam._deviceData.xdata.xdata.searchPort);
+            cell19.Value = DeviceList.myParam._deviceData.xdata.xdata.searchKeyword;
+            cell20.Value = DeviceList.myParam._deviceData.xdata.xdata.snSerialNumber;
             dataGridView.Rows.Add(row3);
 
             dataGridView.RowHeadersVisible = false;

@@ -41,10 +41,10 @@ namespace netConfig
             cell5.Items.AddRange(flowCtrlType);
             cell8.Items.AddRange(E810NetCfg.switchString);
             // flowctrl 0 is "NFC" as the AT+UART1 reply sets it; anything else is flow control.
-            cell5.Value = (0 == DeviceList.myParam._fenreniaData.xdata.xdata.flowctrl) ? flowCtrlType[0] : flowCtrlType[1];
-            cell6.Value = DeviceList.myParam._fenreniaData.xdata.xdata.packTimer.ToString();
-            cell7.Value = DeviceList.myParam._fenreniaData.xdata.xdata.packLength.ToString();
-            cell8.Value = (1 == DeviceList.myParam._fenreniaData.xdata.xdata.modbusRtuConverTcpSwitch) ? "ON" : "OFF";
+            cell5.Value = (0 == DeviceList.myParam._deviceData.xdata.xdata.flowctrl) ? flowCtrlType[0] : flowCtrlType[1];
+            cell6.Value = DeviceList.myParam._deviceData.xdata.xdata.packTimer.ToString();
+            cell7.Value = DeviceList.myParam._deviceData.xdata.xdata.packLength.ToString();
+            cell8.Value = (1 == DeviceList.myParam._deviceData.xdata.xdata.modbusRtuConverTcpSwitch) ? "ON" : "OFF";
             cell6.ToolTipText = dataLimit[0].ToString() + "~" + dataLimit[1].ToString();
             cell7.ToolTipText = dataLimit[0].ToString() + "~" + dataLimit[1].ToString();
             row1.Cells.Add(cell5);

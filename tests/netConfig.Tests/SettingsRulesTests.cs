@@ -33,10 +33,10 @@ namespace netConfig.Tests
             Ui.OnUiThread(() =>
             {
                 Param param = new Param();
-                param._fenreniaData.xdata.xdata.domain_type = 9;
-                param._fenreniaData.xdata.xdata.domain_typeB = 9;
-                param._fenreniaData.xdata.xdata.protocol = protocol;
-                param._fenreniaData.xdata.xdata.protocolB = protocol;
+                param._deviceData.xdata.xdata.domain_type = 9;
+                param._deviceData.xdata.xdata.domain_typeB = 9;
+                param._deviceData.xdata.xdata.protocol = protocol;
+                param._deviceData.xdata.xdata.protocolB = protocol;
                 if (socket == 'A')
                 {
                     param.setSocketAIpAddr(address);
@@ -45,7 +45,7 @@ namespace netConfig.Tests
                 {
                     param.setSocketBIpAddr(address);
                 }
-                netdata d = param._fenreniaData.xdata.xdata;
+                netdata d = param._deviceData.xdata.xdata;
                 Assert.Equal(stored, socket == 'A'
                     ? d.domain_type + " " + funs.ByteArrayToIPAddress(d.IP) + " " + funs.ByteArrayToIPAddress(d.desc) + " " + d.strDesc
                     : d.domain_typeB + " " + funs.ByteArrayToIPAddress(d.IPB) + " " + funs.ByteArrayToIPAddress(d.descB) + " " + d.strDescB);
@@ -71,10 +71,10 @@ namespace netConfig.Tests
                 {
                     E810NetCfg w = DeviceList.newDevice;
                     socket_A_advanced a = w.socket_a_advanced;
-                    DeviceList.myParam._fenreniaData.xdata.xdata.cloudFunSwitch = cloud;
-                    DeviceList.myParam._fenreniaData.xdata.xdata.protocol = 1;
+                    DeviceList.myParam._deviceData.xdata.xdata.cloudFunSwitch = cloud;
+                    DeviceList.myParam._deviceData.xdata.xdata.protocol = 1;
                     w.typeConfig();
-                    DeviceList.myParam._fenreniaData.xdata.xdata.protocol = protocol;
+                    DeviceList.myParam._deviceData.xdata.xdata.protocol = protocol;
                     w.typeConfig();
                     DataGridView[] grids = { a.dataGridView1, a.dataGridView2, a.dataGridView3, a.dataGridView4, w.dataGridView2 };
                     Assert.Equal(locks, string.Join(" ", grids.Select(g => string.Concat(g.Rows[1].Cells.Cast<DataGridViewCell>().Select(c => c.ReadOnly ? "1" : "0"))))
