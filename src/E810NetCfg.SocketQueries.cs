@@ -17,44 +17,43 @@ namespace netConfig
             // The header is parsed from the last packet in SubmenuTUdpServer3.newBuff and passed
             // with the query. These methods therefore expect that buffer to hold a received device
             // packet.
-            TCmdHead CmdRecv_OnRcv = new TCmdHead();
             //接收的命令包
-            CmdRecv_OnRcv = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, CmdRecv_OnRcv.GetType());
+            TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
 
-            string comdDataResp = "";
+            string cmdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
             // Query commands end in CR LF. That line end also closes the echoed ">" line in
             // textBox3.
-            string comdData = "AT+SHORTMA1" + "" + "\r\n";
+            string cmdData = "AT+SHORTMA1\r\n";
             // The reply is split into up to five parameters in replyParams. Only the first few are
             // read here, so the meaning of each position depends on the command.
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
+            Param.netRequestErr err = DeviceList.myParam.AT_QueryState(1, cmdData, ref cmdDataResp, ref replyParams, cmdHead);
 
-            textBox3.AppendText(">" + comdData);
-            textBox3.AppendText("<" + comdDataResp);
-            if (rse == Param.netRequestErr.OK)
+            textBox3.AppendText(">" + cmdData);
+            textBox3.AppendText("<" + cmdDataResp);
+            if (err == Param.netRequestErr.OK)
             {
                 socket_a_advanced.dataGridView3.Rows[1].Cells[0].Value = replyParams[0];
                 // Convert.ToUInt16 throws on text that is not a number or is above 65535. The grid
                 // cell above has already taken the raw text by then.
                 DeviceList.myParam._deviceData.xdata.xdata.shortConnectTimer = Convert.ToUInt16(replyParams[0]);
             }
-            else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
+            else if (Param.netRequestErr.TIME_OUT == err && outtime.outtimerFlag == 0)
             {
                 // The timeout dialog opens only when outtime.outtimerFlag is 0. Any other error
                 // code leaves just the echoed exchange in the log.
                 textBox3.AppendText("Timeout\r\n");
-                outtime ss = new outtime();
+                outtime out_form = new outtime();
                 Point p = new Point();
                 p = DeviceList.newDevice.Location;
                 // The dialog sits at a fixed offset from the device window. For example, a window
                 // at (100, 50) puts the dialog at (1200, 818).
                 p.X = p.X + 1100;
                 p.Y = p.Y + 768;
-                ss.Location = p;
+                out_form.Location = p;
                 // ShowDialog is modal, so the caller stops here until the timeout dialog is
                 // closed.
-                ss.ShowDialog();
+                out_form.ShowDialog();
             }
         }
         /// <summary>
@@ -63,32 +62,31 @@ namespace netConfig
         /// </summary>
         public void queryShortConnectTimer_socketB()
         {
-            TCmdHead CmdRecv_OnRcv = new TCmdHead();
             //接收的命令包
-            CmdRecv_OnRcv = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, CmdRecv_OnRcv.GetType());
+            TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
 
-            string comdDataResp = "";
+            string cmdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
-            string comdData = "AT+SHORTMB1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
+            string cmdData = "AT+SHORTMB1\r\n";
+            Param.netRequestErr err = DeviceList.myParam.AT_QueryState(1, cmdData, ref cmdDataResp, ref replyParams, cmdHead);
 
-            textBox3.AppendText(">" + comdData);
-            textBox3.AppendText("<" + comdDataResp);
-            if (rse == Param.netRequestErr.OK)
+            textBox3.AppendText(">" + cmdData);
+            textBox3.AppendText("<" + cmdDataResp);
+            if (err == Param.netRequestErr.OK)
             {
                 socket_b_advanced.dataGridView3.Rows[1].Cells[0].Value = replyParams[0];
                 DeviceList.myParam._deviceData.xdata.xdata.shortConnectTimerB = Convert.ToUInt16(replyParams[0]);
             }
-            else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
+            else if (Param.netRequestErr.TIME_OUT == err && outtime.outtimerFlag == 0)
             {
                 textBox3.AppendText("Timeout\r\n");
-                outtime ss = new outtime();
+                outtime out_form = new outtime();
                 Point p = new Point();
                 p = DeviceList.newDevice.Location;
                 p.X = p.X + 1100;
                 p.Y = p.Y + 768;
-                ss.Location = p;
-                ss.ShowDialog();
+                out_form.Location = p;
+                out_form.ShowDialog();
             }
         }
         /// <summary>
@@ -96,33 +94,31 @@ namespace netConfig
         /// </summary>
         public void queryTCPServerMaxLisenCount_socketA()
         {
-            TCmdHead CmdRecv_OnRcv = new TCmdHead();
             //接收的命令包
-            CmdRecv_OnRcv =
-                           (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, CmdRecv_OnRcv.GetType());
+            TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
 
-            string comdDataResp = "";
+            string cmdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
-            string comdData = "AT+CONMAXA1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
+            string cmdData = "AT+CONMAXA1\r\n";
+            Param.netRequestErr err = DeviceList.myParam.AT_QueryState(1, cmdData, ref cmdDataResp, ref replyParams, cmdHead);
 
-            textBox3.AppendText(">" + comdData);
-            textBox3.AppendText("<" + comdDataResp);
-            if (rse == Param.netRequestErr.OK)
+            textBox3.AppendText(">" + cmdData);
+            textBox3.AppendText("<" + cmdDataResp);
+            if (err == Param.netRequestErr.OK)
             {
                 socket_a_advanced.dataGridView3.Rows[1].Cells[1].Value = replyParams[0];
                 DeviceList.myParam._deviceData.xdata.xdata.maxConnectCount = Convert.ToUInt16(replyParams[0]);
             }
-            else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
+            else if (Param.netRequestErr.TIME_OUT == err && outtime.outtimerFlag == 0)
             {
                 textBox3.AppendText("Timeout\r\n");
-                outtime ss = new outtime();
+                outtime out_form = new outtime();
                 Point p = new Point();
                 p = DeviceList.newDevice.Location;
                 p.X = p.X + 1100;
                 p.Y = p.Y + 768;
-                ss.Location = p;
-                ss.ShowDialog();
+                out_form.Location = p;
+                out_form.ShowDialog();
             }
         }
 
@@ -131,19 +127,17 @@ namespace netConfig
         /// </summary>
         public void queryTCPCountLimitOp_socketA()
         {
-            TCmdHead CmdRecv_OnRcv = new TCmdHead();
             //接收的命令包
-            CmdRecv_OnRcv =
-                           (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, CmdRecv_OnRcv.GetType());
+            TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
 
-            string comdDataResp = "";
+            string cmdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
-            string comdData = "AT+KEPNEWA1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
+            string cmdData = "AT+KEPNEWA1\r\n";
+            Param.netRequestErr err = DeviceList.myParam.AT_QueryState(1, cmdData, ref cmdDataResp, ref replyParams, cmdHead);
 
-            textBox3.AppendText(">" + comdData);
-            textBox3.AppendText("<" + comdDataResp);
-            if (rse == Param.netRequestErr.OK)
+            textBox3.AppendText(">" + cmdData);
+            textBox3.AppendText("<" + cmdDataResp);
+            if (err == Param.netRequestErr.OK)
             {
                 socket_a_advanced.dataGridView3.Rows[1].Cells[2].Value = replyParams[0];
 
@@ -158,16 +152,16 @@ namespace netConfig
                     DeviceList.myParam._deviceData.xdata.xdata.kickAwayOldConnect = 1;
                 }
             }
-            else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
+            else if (Param.netRequestErr.TIME_OUT == err && outtime.outtimerFlag == 0)
             {
                 textBox3.AppendText("Timeout\r\n");
-                outtime ss = new outtime();
+                outtime out_form = new outtime();
                 Point p = new Point();
                 p = DeviceList.newDevice.Location;
                 p.X = p.X + 1100;
                 p.Y = p.Y + 768;
-                ss.Location = p;
-                ss.ShowDialog();
+                out_form.Location = p;
+                out_form.ShowDialog();
             }
         }
 
@@ -177,19 +171,17 @@ namespace netConfig
         /// </summary>
         public void queryConnectClearBufferSwith_socketA()
         {
-            TCmdHead CmdRecv_OnRcv = new TCmdHead();
             //接收的命令包
-            CmdRecv_OnRcv =
-                           (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, CmdRecv_OnRcv.GetType());
+            TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
 
-            string comdDataResp = "";
+            string cmdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
-            string comdData = "AT+UARTCLRA1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
+            string cmdData = "AT+UARTCLRA1\r\n";
+            Param.netRequestErr err = DeviceList.myParam.AT_QueryState(1, cmdData, ref cmdDataResp, ref replyParams, cmdHead);
 
-            textBox3.AppendText(">" + comdData);
-            textBox3.AppendText("<" + comdDataResp);
-            if (rse == Param.netRequestErr.OK)
+            textBox3.AppendText(">" + cmdData);
+            textBox3.AppendText("<" + cmdDataResp);
+            if (err == Param.netRequestErr.OK)
             {
                 socket_a_advanced.dataGridView3.Rows[1].Cells[3].Value = replyParams[0];
 
@@ -202,16 +194,16 @@ namespace netConfig
                     DeviceList.myParam._deviceData.xdata.xdata.clear = 1;
                 }
             }
-            else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
+            else if (Param.netRequestErr.TIME_OUT == err && outtime.outtimerFlag == 0)
             {
                 textBox3.AppendText("Timeout\r\n");
-                outtime ss = new outtime();
+                outtime out_form = new outtime();
                 Point p = new Point();
                 p = DeviceList.newDevice.Location;
                 p.X = p.X + 1100;
                 p.Y = p.Y + 768;
-                ss.Location = p;
-                ss.ShowDialog();
+                out_form.Location = p;
+                out_form.ShowDialog();
             }
         }
         /// <summary>
@@ -219,19 +211,17 @@ namespace netConfig
         /// </summary>
         public void queryConnectClearBufferSwith_socketB()
         {
-            TCmdHead CmdRecv_OnRcv = new TCmdHead();
             //接收的命令包
-            CmdRecv_OnRcv =
-                           (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, CmdRecv_OnRcv.GetType());
+            TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
 
-            string comdDataResp = "";
+            string cmdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
-            string comdData = "AT+UARTCLRB1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
+            string cmdData = "AT+UARTCLRB1\r\n";
+            Param.netRequestErr err = DeviceList.myParam.AT_QueryState(1, cmdData, ref cmdDataResp, ref replyParams, cmdHead);
 
-            textBox3.AppendText(">" + comdData);
-            textBox3.AppendText("<" + comdDataResp);
-            if (rse == Param.netRequestErr.OK)
+            textBox3.AppendText(">" + cmdData);
+            textBox3.AppendText("<" + cmdDataResp);
+            if (err == Param.netRequestErr.OK)
             {
                 // Here the grid cell is set only inside the ON and OFF branches. Any other reply
                 // leaves both the model and the grid unchanged.
@@ -247,16 +237,16 @@ namespace netConfig
                 }
 
             }
-            else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
+            else if (Param.netRequestErr.TIME_OUT == err && outtime.outtimerFlag == 0)
             {
                 textBox3.AppendText("Timeout\r\n");
-                outtime ss = new outtime();
+                outtime out_form = new outtime();
                 Point p = new Point();
                 p = DeviceList.newDevice.Location;
                 p.X = p.X + 1100;
                 p.Y = p.Y + 768;
-                ss.Location = p;
-                ss.ShowDialog();
+                out_form.Location = p;
+                out_form.ShowDialog();
             }
         }
         /// <summary>
@@ -265,19 +255,17 @@ namespace netConfig
         /// </summary>
         public void queryModbusToTCPSwitch()
         {
-            TCmdHead CmdRecv_OnRcv = new TCmdHead();
             //接收的命令包
-            CmdRecv_OnRcv =
-                           (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, CmdRecv_OnRcv.GetType());
+            TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
 
-            string comdDataResp = "";
+            string cmdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
-            string comdData = "AT+MODBUS" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
+            string cmdData = "AT+MODBUS\r\n";
+            Param.netRequestErr err = DeviceList.myParam.AT_QueryState(1, cmdData, ref cmdDataResp, ref replyParams, cmdHead);
 
-            textBox3.AppendText(">" + comdData);
-            textBox3.AppendText("<" + comdDataResp);
-            if (rse == Param.netRequestErr.OK)
+            textBox3.AppendText(">" + cmdData);
+            textBox3.AppendText("<" + cmdDataResp);
+            if (err == Param.netRequestErr.OK)
             {
                 serialAdvanced.dataGridView3.Rows[1].Cells[3].Value = replyParams[0];
 
@@ -297,17 +285,16 @@ namespace netConfig
         /// </summary>
         public void queryKeepaliveParam_socketB()
         {
-            TCmdHead CmdRecv_OnRcv = new TCmdHead();
             //接收的命令包
-            CmdRecv_OnRcv = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, CmdRecv_OnRcv.GetType());
-            string comdDataResp = "";
+            TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
+            string cmdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
-            string comdData = "AT+KEPALVB1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
+            string cmdData = "AT+KEPALVB1\r\n";
+            Param.netRequestErr err = DeviceList.myParam.AT_QueryState(1, cmdData, ref cmdDataResp, ref replyParams, cmdHead);
 
-            textBox3.AppendText(">" + comdData);
-            textBox3.AppendText("<" + comdDataResp);
-            if (rse == Param.netRequestErr.OK)
+            textBox3.AppendText(">" + cmdData);
+            textBox3.AppendText("<" + cmdDataResp);
+            if (err == Param.netRequestErr.OK)
             {
                 socket_b_advanced.dataGridView4.Rows[1].Cells[0].Value = replyParams[0];
                 socket_b_advanced.dataGridView4.Rows[1].Cells[1].Value = replyParams[1];
@@ -318,16 +305,16 @@ namespace netConfig
                 DeviceList.myParam._deviceData.xdata.xdata.keepaliveSwitchAndTimerB = Convert.ToUInt16(replyParams[2]);
                 socket_b_advanced.dataGridView4.Rows[1].Cells[2].Value = replyParams[2];
             }
-            else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
+            else if (Param.netRequestErr.TIME_OUT == err && outtime.outtimerFlag == 0)
             {
                 textBox3.AppendText("Timeout\r\n");
-                outtime ss = new outtime();
+                outtime out_form = new outtime();
                 Point p = new Point();
                 p = DeviceList.newDevice.Location;
                 p.X = p.X + 1100;
                 p.Y = p.Y + 768;
-                ss.Location = p;
-                ss.ShowDialog();
+                out_form.Location = p;
+                out_form.ShowDialog();
             }
         }
         /// <summary>
@@ -335,17 +322,16 @@ namespace netConfig
         /// </summary>
         public void queryKeepaliveParam_socketA()
         {
-            TCmdHead CmdRecv_OnRcv = new TCmdHead();
             //接收的命令包
-            CmdRecv_OnRcv = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, CmdRecv_OnRcv.GetType());
-            string comdDataResp = "";
+            TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
+            string cmdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
-            string comdData = "AT+KEPALVA1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
+            string cmdData = "AT+KEPALVA1\r\n";
+            Param.netRequestErr err = DeviceList.myParam.AT_QueryState(1, cmdData, ref cmdDataResp, ref replyParams, cmdHead);
 
-            textBox3.AppendText(">" + comdData);
-            textBox3.AppendText("<" + comdDataResp);
-            if (rse == Param.netRequestErr.OK)
+            textBox3.AppendText(">" + cmdData);
+            textBox3.AppendText("<" + cmdDataResp);
+            if (err == Param.netRequestErr.OK)
             {
                 /* 第一个str是心跳包发送间隔
                  * 第二个str是心跳包无应答断开次数
@@ -361,16 +347,16 @@ namespace netConfig
                 socket_a_advanced.dataGridView4.Rows[1].Cells[2].Value = Convert.ToUInt16(DeviceList.myParam._deviceData.xdata.xdata.keepaliveSwitchAndTimer);
 
             }
-            else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
+            else if (Param.netRequestErr.TIME_OUT == err && outtime.outtimerFlag == 0)
             {
                 textBox3.AppendText("Timeout\r\n");
-                outtime ss = new outtime();
+                outtime out_form = new outtime();
                 Point p = new Point();
                 p = DeviceList.newDevice.Location;
                 p.X = p.X + 1100;
                 p.Y = p.Y + 768;
-                ss.Location = p;
-                ss.ShowDialog();
+                out_form.Location = p;
+                out_form.ShowDialog();
             }
         }
         /// <summary>
@@ -379,14 +365,13 @@ namespace netConfig
         /// </summary>
         public void querySN()
         {
-            TCmdHead CmdRecv_OnRcv = new TCmdHead();
             //接收的命令包
-            CmdRecv_OnRcv = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, CmdRecv_OnRcv.GetType());
-            string comdDataResp = "";
+            TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
+            string cmdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
-            string comdData = "AT+SN" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
-            if (rse == Param.netRequestErr.OK)
+            string cmdData = "AT+SN\r\n";
+            Param.netRequestErr err = DeviceList.myParam.AT_QueryState(1, cmdData, ref cmdDataResp, ref replyParams, cmdHead);
+            if (err == Param.netRequestErr.OK)
             {
                 mycomomAdvancedWidget.dataGridViewCfg2.Rows[3].Cells[4].Value = replyParams[0];
             }
@@ -397,16 +382,15 @@ namespace netConfig
         /// </summary>
         public void querySearch()
         {
-            TCmdHead CmdRecv_OnRcv = new TCmdHead();
             //接收的命令包
-            CmdRecv_OnRcv = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, CmdRecv_OnRcv.GetType());
-            string comdDataResp = "";
+            TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
+            string cmdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
-            string comdData = "AT+LANDISC" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
-            textBox3.AppendText(">" + comdData);
-            textBox3.AppendText("<" + comdDataResp);
-            if (rse == Param.netRequestErr.OK)
+            string cmdData = "AT+LANDISC\r\n";
+            Param.netRequestErr err = DeviceList.myParam.AT_QueryState(1, cmdData, ref cmdDataResp, ref replyParams, cmdHead);
+            textBox3.AppendText(">" + cmdData);
+            textBox3.AppendText("<" + cmdDataResp);
+            if (err == Param.netRequestErr.OK)
             {
                 mycomomAdvancedWidget.dataGridViewCfg2.Rows[3].Cells[2].Value = replyParams[0];
             }
@@ -417,14 +401,13 @@ namespace netConfig
         /// </summary>
         public void queryCloud()
         {
-            TCmdHead CmdRecv_OnRcv = new TCmdHead();
             //接收的命令包
-            CmdRecv_OnRcv = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, CmdRecv_OnRcv.GetType());
-            string comdDataResp = "";
+            TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
+            string cmdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
-            string comdData = "AT+EBTIOT" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
-            if (rse == Param.netRequestErr.OK)
+            string cmdData = "AT+EBTIOT\r\n";
+            Param.netRequestErr err = DeviceList.myParam.AT_QueryState(1, cmdData, ref cmdDataResp, ref replyParams, cmdHead);
+            if (err == Param.netRequestErr.OK)
             {
                 mycomomAdvancedWidget.dataGridViewCfg2.Rows[1].Cells[4].Value = replyParams[0];
 
@@ -450,16 +433,15 @@ namespace netConfig
         /// </summary>
         public void queryDomainIp()
         {
-            TCmdHead CmdRecv_OnRcv = new TCmdHead();
             //接收的命令包
-            CmdRecv_OnRcv = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, CmdRecv_OnRcv.GetType());
-            string comdDataResp = "";
+            TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
+            string cmdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
-            string comdData = "AT+DNS" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
-            textBox3.AppendText(">" + comdData);
-            textBox3.AppendText("<" + comdDataResp);
-            if (rse == Param.netRequestErr.OK)
+            string cmdData = "AT+DNS\r\n";
+            Param.netRequestErr err = DeviceList.myParam.AT_QueryState(1, cmdData, ref cmdDataResp, ref replyParams, cmdHead);
+            textBox3.AppendText(">" + cmdData);
+            textBox3.AppendText("<" + cmdDataResp);
+            if (err == Param.netRequestErr.OK)
             {
                 // Encoding.Default is the machine's ANSI code page, so the stored bytes for
                 // non-ASCII text depend on the PC's locale.
@@ -474,18 +456,16 @@ namespace netConfig
         /// </summary>
         public void queryRegisterType_socketB()
         {
-            TCmdHead CmdRecv_OnRcv = new TCmdHead();
             //接收的命令包
-            CmdRecv_OnRcv =
-                           (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, CmdRecv_OnRcv.GetType());
-            string comdDataResp = "";
+            TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
+            string cmdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
-            string comdData = "AT+REGMODB1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
+            string cmdData = "AT+REGMODB1\r\n";
+            Param.netRequestErr err = DeviceList.myParam.AT_QueryState(1, cmdData, ref cmdDataResp, ref replyParams, cmdHead);
 
-            textBox3.AppendText(">" + comdData);
-            textBox3.AppendText("<" + comdDataResp);
-            if (rse == Param.netRequestErr.OK)
+            textBox3.AppendText(">" + cmdData);
+            textBox3.AppendText("<" + cmdDataResp);
+            if (err == Param.netRequestErr.OK)
             {
                 byte i;
                 // With no match, reg_send_modeB keeps its previous value. When protocolB is 3, a
@@ -507,16 +487,16 @@ namespace netConfig
                 // left from an earlier query.
                 socket_b_advanced.dataGridView2.Rows[1].Cells[0].Value = regType1[DeviceList.myParam._deviceData.xdata.xdata.reg_send_modeB];
             }
-            else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
+            else if (Param.netRequestErr.TIME_OUT == err && outtime.outtimerFlag == 0)
             {
                 textBox3.AppendText("Timeout\r\n");
-                outtime ss = new outtime();
+                outtime out_form = new outtime();
                 Point p = new Point();
                 p = DeviceList.newDevice.Location;
                 p.X = p.X + 1100;
                 p.Y = p.Y + 768;
-                ss.Location = p;
-                ss.ShowDialog();
+                out_form.Location = p;
+                out_form.ShowDialog();
             }
         }
         /// <summary>
@@ -524,18 +504,16 @@ namespace netConfig
         /// </summary>
         public void queryRegisterType_socketA()
         {
-            TCmdHead CmdRecv_OnRcv = new TCmdHead();
             //接收的命令包
-            CmdRecv_OnRcv =
-                           (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, CmdRecv_OnRcv.GetType());
-            string comdDataResp = "";
+            TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
+            string cmdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
-            string comdData = "AT+REGMODA1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
+            string cmdData = "AT+REGMODA1\r\n";
+            Param.netRequestErr err = DeviceList.myParam.AT_QueryState(1, cmdData, ref cmdDataResp, ref replyParams, cmdHead);
 
-            textBox3.AppendText(">" + comdData);
-            textBox3.AppendText("<" + comdDataResp);
-            if (rse == Param.netRequestErr.OK)
+            textBox3.AppendText(">" + cmdData);
+            textBox3.AppendText("<" + cmdDataResp);
+            if (err == Param.netRequestErr.OK)
             {
                 byte i;
                 // When protocol is 3, a matched or leftover mode of 3 or above is moved to 2
@@ -556,16 +534,16 @@ namespace netConfig
                 // different mode than the raw reply.
                 socket_a_advanced.dataGridView2.Rows[1].Cells[0].Value = regType1[DeviceList.myParam._deviceData.xdata.xdata.reg_send_mode];
             }
-            else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
+            else if (Param.netRequestErr.TIME_OUT == err && outtime.outtimerFlag == 0)
             {
                 textBox3.AppendText("Timeout\r\n");
-                outtime ss = new outtime();
+                outtime out_form = new outtime();
                 Point p = new Point();
                 p = DeviceList.newDevice.Location;
                 p.X = p.X + 1100;
                 p.Y = p.Y + 768;
-                ss.Location = p;
-                ss.ShowDialog();
+                out_form.Location = p;
+                out_form.ShowDialog();
             }
         }
         /// <summary>
@@ -574,19 +552,17 @@ namespace netConfig
         /// </summary>
         public void queryHeardbitContentAndFormet_socketA()
         {
-            TCmdHead CmdRecv_OnRcv = new TCmdHead();
             //接收的命令包
-            CmdRecv_OnRcv =
-                           (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, CmdRecv_OnRcv.GetType());
+            TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
 
-            string comdDataResp = "";
+            string cmdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
-            string comdData = "AT+HRTDATA1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
+            string cmdData = "AT+HRTDATA1\r\n";
+            Param.netRequestErr err = DeviceList.myParam.AT_QueryState(1, cmdData, ref cmdDataResp, ref replyParams, cmdHead);
 
-            textBox3.AppendText(">" + comdData);
-            textBox3.AppendText("<" + comdDataResp);
-            if (rse == Param.netRequestErr.OK)
+            textBox3.AppendText(">" + cmdData);
+            textBox3.AppendText("<" + cmdDataResp);
+            if (err == Param.netRequestErr.OK)
             {
                 socket_a_advanced.dataGridView1.Rows[1].Cells[2].Value = replyParams[0];
                 socket_a_advanced.dataGridView1.Rows[1].Cells[3].Value = replyParams[1];
@@ -604,16 +580,16 @@ namespace netConfig
                     DeviceList.myParam._deviceData.xdata.xdata.HearFormat = 0;
                 }
             }
-            else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
+            else if (Param.netRequestErr.TIME_OUT == err && outtime.outtimerFlag == 0)
             {
                 textBox3.AppendText("Timeout\r\n");
-                outtime ss = new outtime();
+                outtime out_form = new outtime();
                 Point p = new Point();
                 p = DeviceList.newDevice.Location;
                 p.X = p.X + 1100;
                 p.Y = p.Y + 768;
-                ss.Location = p;
-                ss.ShowDialog();
+                out_form.Location = p;
+                out_form.ShowDialog();
             }
         }
         /// <summary>
@@ -621,19 +597,17 @@ namespace netConfig
         /// </summary>
         public void queryHeardbitContentAndFormet_socketB()
         {
-            TCmdHead CmdRecv_OnRcv = new TCmdHead();
             //接收的命令包
-            CmdRecv_OnRcv =
-                           (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, CmdRecv_OnRcv.GetType());
+            TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
 
-            string comdDataResp = "";
+            string cmdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
-            string comdData = "AT+HRTDATB1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
+            string cmdData = "AT+HRTDATB1\r\n";
+            Param.netRequestErr err = DeviceList.myParam.AT_QueryState(1, cmdData, ref cmdDataResp, ref replyParams, cmdHead);
 
-            textBox3.AppendText(">" + comdData);
-            textBox3.AppendText("<" + comdDataResp);
-            if (rse == Param.netRequestErr.OK)
+            textBox3.AppendText(">" + cmdData);
+            textBox3.AppendText("<" + cmdDataResp);
+            if (err == Param.netRequestErr.OK)
             {
                 socket_b_advanced.dataGridView1.Rows[1].Cells[2].Value = replyParams[0];
                 DeviceList.myParam._deviceData.xdata.xdata.HeartbeatB = System.Text.Encoding.Default.GetBytes(replyParams[0]);
@@ -652,16 +626,16 @@ namespace netConfig
                     socket_b_advanced.dataGridView1.Rows[1].Cells[3].Value = replyParams[1];
                 }
             }
-            else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
+            else if (Param.netRequestErr.TIME_OUT == err && outtime.outtimerFlag == 0)
             {
                 textBox3.AppendText("Timeout\r\n");
-                outtime ss = new outtime();
+                outtime out_form = new outtime();
                 Point p = new Point();
                 p = DeviceList.newDevice.Location;
                 p.X = p.X + 1100;
                 p.Y = p.Y + 768;
-                ss.Location = p;
-                ss.ShowDialog();
+                out_form.Location = p;
+                out_form.ShowDialog();
             }
         }
         /// <summary>
@@ -670,33 +644,31 @@ namespace netConfig
         /// </summary>
         public void queryHeardbitTimeInterval_socketB()
         {
-            TCmdHead CmdRecv_OnRcv = new TCmdHead();
             //接收的命令包
-            CmdRecv_OnRcv =
-                           (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, CmdRecv_OnRcv.GetType());
+            TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
 
-            string comdDataResp = "";
+            string cmdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
-            string comdData = "AT+HRTTIMB1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
+            string cmdData = "AT+HRTTIMB1\r\n";
+            Param.netRequestErr err = DeviceList.myParam.AT_QueryState(1, cmdData, ref cmdDataResp, ref replyParams, cmdHead);
 
-            textBox3.AppendText(">" + comdData);
-            textBox3.AppendText("<" + comdDataResp);
-            if (rse == Param.netRequestErr.OK)
+            textBox3.AppendText(">" + cmdData);
+            textBox3.AppendText("<" + cmdDataResp);
+            if (err == Param.netRequestErr.OK)
             {
                 socket_b_advanced.dataGridView1.Rows[1].Cells[0].Value = replyParams[0];
                 DeviceList.myParam._deviceData.xdata.xdata.HeartTimeB = Convert.ToUInt16(replyParams[0]);
             }
-            else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
+            else if (Param.netRequestErr.TIME_OUT == err && outtime.outtimerFlag == 0)
             {
                 textBox3.AppendText("Timeout\r\n");
-                outtime ss = new outtime();
+                outtime out_form = new outtime();
                 Point p = new Point();
                 p = DeviceList.newDevice.Location;
                 p.X = p.X + 1100;
                 p.Y = p.Y + 768;
-                ss.Location = p;
-                ss.ShowDialog();
+                out_form.Location = p;
+                out_form.ShowDialog();
             }
         }
         /// <summary>
@@ -704,33 +676,31 @@ namespace netConfig
         /// </summary>
         public void queryHeardbitTimeInterval_socketA()
         {
-            TCmdHead CmdRecv_OnRcv = new TCmdHead();
             //接收的命令包
-            CmdRecv_OnRcv =
-                           (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, CmdRecv_OnRcv.GetType());
+            TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
 
-            string comdDataResp = "";
+            string cmdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
-            string comdData = "AT+HRTTIMA1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
+            string cmdData = "AT+HRTTIMA1\r\n";
+            Param.netRequestErr err = DeviceList.myParam.AT_QueryState(1, cmdData, ref cmdDataResp, ref replyParams, cmdHead);
 
-            textBox3.AppendText(">" + comdData);
-            textBox3.AppendText("<" + comdDataResp);
-            if (rse == Param.netRequestErr.OK)
+            textBox3.AppendText(">" + cmdData);
+            textBox3.AppendText("<" + cmdDataResp);
+            if (err == Param.netRequestErr.OK)
             {
                 socket_a_advanced.dataGridView1.Rows[1].Cells[0].Value = replyParams[0];
                 DeviceList.myParam._deviceData.xdata.xdata.HeartTime = Convert.ToUInt16(replyParams[0]);
             }
-            else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
+            else if (Param.netRequestErr.TIME_OUT == err && outtime.outtimerFlag == 0)
             {
                 textBox3.AppendText("Timeout\r\n");
-                outtime ss = new outtime();
+                outtime out_form = new outtime();
                 Point p = new Point();
                 p = DeviceList.newDevice.Location;
                 p.X = p.X + 1100;
                 p.Y = p.Y + 768;
-                ss.Location = p;
-                ss.ShowDialog();
+                out_form.Location = p;
+                out_form.ShowDialog();
             }
         }
         /// <summary>
@@ -738,19 +708,17 @@ namespace netConfig
         /// </summary>
         public void queryHeardbitType_socketA()
         {
-            TCmdHead CmdRecv_OnRcv = new TCmdHead();
             //接收的命令包
-            CmdRecv_OnRcv =
-                           (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, CmdRecv_OnRcv.GetType());
+            TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
 
-            string comdDataResp = "";
+            string cmdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
-            string comdData = "AT+HRTMODA1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
+            string cmdData = "AT+HRTMODA1\r\n";
+            Param.netRequestErr err = DeviceList.myParam.AT_QueryState(1, cmdData, ref cmdDataResp, ref replyParams, cmdHead);
 
-            textBox3.AppendText(">" + comdData);
-            textBox3.AppendText("<" + comdDataResp);
-            if (rse == Param.netRequestErr.OK)
+            textBox3.AppendText(">" + cmdData);
+            textBox3.AppendText("<" + cmdDataResp);
+            if (err == Param.netRequestErr.OK)
             {
                 byte i;
                 // A reply with no match leaves HeartStatus unchanged, and the display below then
@@ -768,16 +736,16 @@ namespace netConfig
                 socket_a_advanced.dataGridView1.Rows[1].Cells[1].Value = heartType1[DeviceList.myParam._deviceData.xdata.xdata.HeartStatus];
 
             }
-            else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
+            else if (Param.netRequestErr.TIME_OUT == err && outtime.outtimerFlag == 0)
             {
                 textBox3.AppendText("Timeout\r\n");
-                outtime ss = new outtime();
+                outtime out_form = new outtime();
                 Point p = new Point();
                 p = DeviceList.newDevice.Location;
                 p.X = p.X + 1100;
                 p.Y = p.Y + 768;
-                ss.Location = p;
-                ss.ShowDialog();
+                out_form.Location = p;
+                out_form.ShowDialog();
             }
         }
         /// <summary>
@@ -785,19 +753,17 @@ namespace netConfig
         /// </summary>
         public void queryHeardbitType_socketB()
         {
-            TCmdHead CmdRecv_OnRcv = new TCmdHead();
             //接收的命令包
-            CmdRecv_OnRcv =
-                           (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, CmdRecv_OnRcv.GetType());
+            TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
 
-            string comdDataResp = "";
+            string cmdDataResp = "";
             string[] replyParams = new string[5];//存储每条返回的数据
-            string comdData = "AT+HRTMODB1" + "" + "\r\n";
-            Param.netRequestErr rse = DeviceList.myParam.AT_QueryState(1, comdData, ref comdDataResp, ref replyParams, CmdRecv_OnRcv);
+            string cmdData = "AT+HRTMODB1\r\n";
+            Param.netRequestErr err = DeviceList.myParam.AT_QueryState(1, cmdData, ref cmdDataResp, ref replyParams, cmdHead);
 
-            textBox3.AppendText(">" + comdData);
-            textBox3.AppendText("<" + comdDataResp);
-            if (rse == Param.netRequestErr.OK)
+            textBox3.AppendText(">" + cmdData);
+            textBox3.AppendText("<" + cmdDataResp);
+            if (err == Param.netRequestErr.OK)
             {
                 byte i;
                 for (i = 0; i < heartType.Length; i++)
@@ -810,16 +776,16 @@ namespace netConfig
                 }
                 socket_b_advanced.dataGridView1.Rows[1].Cells[1].Value = heartType1[DeviceList.myParam._deviceData.xdata.xdata.HeartStatusB];
             }
-            else if (Param.netRequestErr.TIME_OUT == rse && outtime.outtimerFlag == 0)
+            else if (Param.netRequestErr.TIME_OUT == err && outtime.outtimerFlag == 0)
             {
                 textBox3.AppendText("Timeout\r\n");
-                outtime ss = new outtime();
+                outtime out_form = new outtime();
                 Point p = new Point();
                 p = DeviceList.newDevice.Location;
                 p.X = p.X + 1100;
                 p.Y = p.Y + 768;
-                ss.Location = p;
-                ss.ShowDialog();
+                out_form.Location = p;
+                out_form.ShowDialog();
             }
         }
 
@@ -837,8 +803,8 @@ namespace netConfig
             DeviceList.requestRestore(remoteRecv);
 
 
-            string comdData0 = "AT+RESTORE";
-            queryParam(remoteRecv, comdData0);
+            string cmdData = "AT+RESTORE";
+            queryParam(remoteRecv, cmdData);
         }
         /// <summary>
         /// Runs requestRestore, then sends AT+H with the same header.
@@ -848,8 +814,8 @@ namespace netConfig
             //恢复出厂
             TCmdHead remoteRecv = (TCmdHead)funs.ByteToStruct(TUdpServer.buff.Data, typeof(TCmdHead));
             DeviceList.requestRestore(remoteRecv);
-            string comdData0 = "AT+H";
-            queryParam(remoteRecv, comdData0);
+            string cmdData = "AT+H";
+            queryParam(remoteRecv, cmdData);
         }
         /// <summary>
         /// Reboots the device, then puts the form back to its basic views and hides it.
@@ -868,15 +834,15 @@ namespace netConfig
             // count. The reboot happens on the next click.
             if (writeCmdCnt > 0)
             {
-                SaveHint ss = new SaveHint();
+                SaveHint saveHint = new SaveHint();
                 // The hint is shown without blocking, then moved to 300, 240 from the main form's
                 // location.
-                ss.Show();
+                saveHint.Show();
                 Point p = new Point();
                 p = HomePage.netform.Location;
                 p.X = p.X + 300;
                 p.Y = p.Y + 240;
-                ss.Location = p;
+                saveHint.Location = p;
                 writeCmdCnt = 0;
                 return;
             }
@@ -885,8 +851,8 @@ namespace netConfig
 
             // The reboot command is sent before any view is reset. The form changes below happen
             // whatever the result.
-            string comdData0 = "AT+REBT";
-            queryParam(remoteRecv, comdData0);
+            string cmdData = "AT+REBT";
+            queryParam(remoteRecv, cmdData);
 
             // Clears the main device list, since the device is restarting.
             HomePage.netform.listView1.Items.Clear();
