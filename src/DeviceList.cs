@@ -244,7 +244,7 @@ namespace netConfig
             lvi.SubItems.Add(_curMac);
             // Param.protocolList is indexed by the protocol value; a value outside its range
             // throws.
-            lvi.SubItems.Add(Param.protocolList[(int)xdata.xdata.protocol]);
+            lvi.SubItems.Add(Param.protocolList[xdata.xdata.protocol]);
 
             // domain_type 0 means the first four bytes of desc are an IPv4 target, and a first
             // byte of 0 means none is set. 1 means strDesc holds a domain name. Any other value
@@ -329,7 +329,7 @@ namespace netConfig
             lvi.Tag = xdata;
             lvi.Text = (listView1.Items.Count + 1).ToString();
             lvi.SubItems.Add(_curMac);
-            lvi.SubItems.Add(protocol_info[(int)xdata.xdata.protocol]);
+            lvi.SubItems.Add(protocol_info[xdata.xdata.protocol]);
 
             
             if (xdata.xdata.domain_type == 0)
@@ -2351,7 +2351,7 @@ namespace netConfig
             ListView.SelectedIndexCollection idx = listView1.SelectedIndices;
             // Old protocol: sends the restart request for the MAC in column 1 of the first
             // selected row.
-            udpclient.send(listView1.Items[idx[0]].SubItems[1].Text, (ushort)1022);
+            udpclient.send(listView1.Items[idx[0]].SubItems[1].Text, udpclient.OLD_RESTART);
         }
 
         

@@ -345,7 +345,6 @@ namespace netConfig
                     this.combox_socketa.Leave += new System.EventHandler(this.combox_socketa_Leave);
                     try
                     {
-                        System.Object itemsA = (System.Object)combox_socketa.SelectedItem;
                         System.Threading.Thread.Sleep(100);
                     }
                     catch (System.Exception ex)
@@ -390,7 +389,6 @@ namespace netConfig
                     this.combox_socketa.Leave += new System.EventHandler(this.combox_socketa_Leave);
                     try
                     {
-                        System.Object itemsA = (System.Object)combox_socketa.SelectedItem;
                         System.Threading.Thread.Sleep(100);
                     }
                     catch (System.Exception ex)
@@ -432,7 +430,6 @@ namespace netConfig
             this.combox_socketa.Leave += new System.EventHandler(this.combox_socketa_Leave);
             try
             {
-                System.Object items = (System.Object)combox_socketa.SelectedItem;
                 System.Threading.Thread.Sleep(100);
             }
             catch (System.Exception ex)
@@ -486,7 +483,6 @@ namespace netConfig
                     this.combox_socketb.Leave += new System.EventHandler(this.combox_socketb_Leave);
                     try
                     {
-                        System.Object itemsB = (System.Object)combox_socketb.SelectedItem;
                         System.Threading.Thread.Sleep(100);
                     }
                     catch (System.Exception ex)
@@ -512,7 +508,6 @@ namespace netConfig
                     this.combox_socketb.Leave += new System.EventHandler(this.combox_socketb_Leave);
                     try
                     {
-                        System.Object itemsB = (System.Object)combox_socketb.SelectedItem;
                         System.Threading.Thread.Sleep(100);
                     }
                     catch (System.Exception ex)
@@ -534,7 +529,7 @@ namespace netConfig
                     System.Windows.Forms.MessageBox.Show("数据范围0~65535", "Error");
                     return;
                 }
-                if (port > (uint)65535)
+                if (port > 65535)
                 {
                     strings[2] = "65535";
                     System.Windows.Forms.MessageBox.Show("数据范围0~65535", "Error");
@@ -549,7 +544,6 @@ namespace netConfig
             this.combox_socketb.Leave += new System.EventHandler(this.combox_socketb_Leave);
             try
             {
-                System.Object items = (System.Object)combox_socketb.SelectedItem;
                 System.Threading.Thread.Sleep(100);
             }
             catch (System.Exception ex)
@@ -647,7 +641,6 @@ namespace netConfig
             this.combox.Leave += new System.EventHandler(this.combox_Leave);
             try
             {
-                System.Object items = (System.Object)combox.SelectedItem;
                 System.Threading.Thread.Sleep(100);
             }
             catch (System.Exception ex)
@@ -685,7 +678,6 @@ namespace netConfig
                 this.combox_wann_way.Leave += new System.EventHandler(this.combox_wann_way_Leave);
                 try
                 {
-                    System.Object items = (System.Object)combox_wann_way.SelectedItem;
                     System.Threading.Thread.Sleep(100);
                 }
                 catch (System.Exception ex)
@@ -764,7 +756,6 @@ namespace netConfig
             this.combox_wann_way.Leave += new System.EventHandler(this.combox_wann_way_Leave);
             try
             {
-                System.Object items = (System.Object)combox_wann_way.SelectedItem;
                 System.Threading.Thread.Sleep(100);
             }
             catch (System.Exception ex)

@@ -118,7 +118,7 @@ namespace netConfig
             netRequestErr = DeviceList.myParam.AT_QueryState(1, sendCmd, ref strUDPRxData, ref UDPRxValue, xCmd);
             textBox3.AppendText(">" + sendCmd.ToString());
             textBox3.AppendText("<" + strUDPRxData);
-            if ((Param.netRequestErr)Param.netRequestErr.OK == netRequestErr)
+            if (Param.netRequestErr.OK == netRequestErr)
             {
                 dataGridView3.Rows[1].Cells[0].Value = UDPRxValue[0];
                 dataGridView3.Rows[1].Cells[1].Value = UDPRxValue[1];
@@ -135,7 +135,7 @@ namespace netConfig
             netRequestErr = DeviceList.myParam.AT_QueryState(1, sendCmd, ref strUDPRxData, ref UDPRxValue, xCmd);
             textBox3.AppendText(">" + sendCmd.ToString());
             textBox3.AppendText("<" + strUDPRxData);
-            if ((Param.netRequestErr)Param.netRequestErr.OK == netRequestErr)
+            if (Param.netRequestErr.OK == netRequestErr)
             {
                 mycomomAdvancedWidget.dataGridViewCfg2.Rows[1].Cells[2].Value = UDPRxValue[0];
             }
@@ -149,7 +149,7 @@ namespace netConfig
             netRequestErr = DeviceList.myParam.AT_QueryState(1, sendCmd, ref strUDPRxData, ref UDPRxValue, xCmd);
             textBox3.AppendText(">" + sendCmd.ToString());
             textBox3.AppendText("<" + strUDPRxData);
-            if ((Param.netRequestErr)Param.netRequestErr.OK == netRequestErr)
+            if (Param.netRequestErr.OK == netRequestErr)
             {
                  // Only the first DNS field is shown here. queryParam fills both DNS cells from
                  // the same command.
@@ -304,7 +304,7 @@ namespace netConfig
             netRequestErr = DeviceList.myParam.AT_QueryState(1, sendStr, ref strUDPRxData, ref UDPRxValue, xCmd);
             textBox3.AppendText(">" + sendStr);
             textBox3.AppendText("<" + strUDPRxData);
-            if ((Param.netRequestErr)Param.netRequestErr.OK == netRequestErr)
+            if (Param.netRequestErr.OK == netRequestErr)
             {
                 if ("AT+UART1\r\n" == sendStr)
                 {
@@ -556,7 +556,7 @@ namespace netConfig
             textBox3.Text += ">" + sendCmd;
             netRequestErr = DeviceList.myParam.AT_QueryState(1, sendCmd, ref strUDPRxData, ref UDPRxValue, xCmd);
             textBox3.Text += "<" + strUDPRxData;
-            if ((Param.netRequestErr)Param.netRequestErr.OK == netRequestErr)
+            if (Param.netRequestErr.OK == netRequestErr)
             {
                 // The two reply fields go to row 3 of dataGridViewCfg1. The AT+LANDISC branch of
                 // queryParam puts them in dataGridViewCfg2.

@@ -282,25 +282,18 @@ namespace netConfig
         /// </summary>
         protected override void PacketReceived(UDPPacketBuffer buffer)
 		{
-			TCmdHead bufStruct = new TCmdHead();
-
-			bufStruct = (TCmdHead)funs.ByteToStruct(buffer.Data, bufStruct.GetType());
-
-		
-			int dataSize = Marshal.SizeOf(bufStruct);
+			TCmdHead head = (TCmdHead)funs.ByteToStruct(buffer.Data, typeof(TCmdHead));
 			// Both MACs go through Byte2Mac, so the values produced by the conversion are
 			// compared, not the array references.
-			if ((funs.Byte2Mac(bufStruct.mac) == funs.Byte2Mac(DeviceList.firstMac)) && (bufStruct.cmd == 493))
+			if ((funs.Byte2Mac(head.mac) == funs.Byte2Mac(DeviceList.firstMac)) && (head.cmd == 493))
 			{
 				// A later matching reply overwrites the earlier one, so only the newest is kept.
 				dataRecvFlag = true;
-				netConfig.SubmenuTUdpServer4.newBuff = buffer;
-				
-				string msgrecv = System.Text.Encoding.ASCII.GetString(buffer.Data);
+				newBuff = buffer;
 			}
 		}
 
-		protected override void PacketSent(netConfig.UDPPacketBuffer buffer, int bytesSent)
+		protected override void PacketSent(UDPPacketBuffer buffer, int bytesSent)
 		{
 		}
 		#endregion

@@ -20,15 +20,13 @@ namespace netConfig
 
         protected override void PacketReceived(UDPPacketBuffer buffer)
         {
-            TCmdHead pInsertRecvBuff = new TCmdHead();
-            pInsertRecvBuff = (TCmdHead)funs.ByteToStruct(buffer.Data, pInsertRecvBuff.GetType());//数据转结构体
-            int headLen = Marshal.SizeOf(pInsertRecvBuff);
+            TCmdHead head = (TCmdHead)funs.ByteToStruct(buffer.Data, typeof(TCmdHead));//数据转结构体
 
             haveMac = 0;
             for (int i = 0; i < DeviceList.macCnt; i++)
             {
-                if (funs.Byte2Mac(pInsertRecvBuff.mac) == DeviceList.macList[i]
-                    || funs.Byte2Mac(pInsertRecvBuff.mac) == "77-2E-63-64-65-62"
+                if (funs.Byte2Mac(head.mac) == DeviceList.macList[i]
+                    || funs.Byte2Mac(head.mac) == "77-2E-63-64-65-62"
                     )
                 {
                     haveMac = 1;
@@ -36,17 +34,17 @@ namespace netConfig
                 }
             }
             if (haveMac == 0
-                && funs.Byte2Mac(pInsertRecvBuff.mac) != "77-2E-63-64-65-62"
+                && funs.Byte2Mac(head.mac) != "77-2E-63-64-65-62"
                 && DeviceList.macCnt >= 0
                 && DeviceList.macCnt < DeviceList.macList.Length
                 )
             {
-                DeviceList.macList[DeviceList.macCnt] = funs.Byte2Mac(pInsertRecvBuff.mac);
-                DeviceList.macCnt += 1; ;
+                DeviceList.macList[DeviceList.macCnt] = funs.Byte2Mac(head.mac);
+                DeviceList.macCnt += 1;
             }
 
-            if (pInsertRecvBuff.cmd == 0x01ee //广播
-                || pInsertRecvBuff.cmd == 0x7777
+            if (head.cmd == 0x01ee //广播
+                || head.cmd == 0x7777
                 )
             {
                 return;

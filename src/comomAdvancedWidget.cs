@@ -500,7 +500,6 @@ namespace netConfig
             cbo_echo.Leave += new EventHandler(cbo_echo_Leave);   //指定cb失去焦点后事件
             try
             {
-                object ss = cbo_echo.SelectedItem;   //获取选择的项
                 // This sleeps on the UI thread, so the panel stops responding for 100 ms after
                 // every selection.
                 Thread.Sleep(100);
@@ -531,7 +530,6 @@ namespace netConfig
             cbo_cloud.Leave += new EventHandler(cbo_cloud_Leave);   //指定cb失去焦点后事件
             try
             {
-                object ss = cbo_cloud.SelectedItem;   //获取选择的项
                 Thread.Sleep(100);
             }
             catch (Exception ex)
