@@ -1328,7 +1328,7 @@ namespace netConfig
             }
         }
 
-        public static void settingHeartbitMode_SocketA(string[] param)
+        public static void settingHeartbeatMode_SocketA(string[] param)
         {
             string _cmd = "";
             string _sendstring = "AT+HRTMODA1=" + param[0] + "\r\n";
@@ -1359,7 +1359,7 @@ namespace netConfig
                 }
             }
         }
-        public static void settingHeartbitMode_SocketB(string[] param)
+        public static void settingHeartbeatMode_SocketB(string[] param)
         {
             string _cmd = "";
             string _sendstring = "AT+HRTMODB1=" + param[0] + "\r\n";
@@ -1390,7 +1390,7 @@ namespace netConfig
                 }
             }
         }
-        public static void settingHeartbitContentAndFormat_SocketA(string[] param)
+        public static void settingHeartbeatContentAndFormat_SocketA(string[] param)
         {
             string _cmd = "";
             string _sendstring = "AT+HRTDATA1=" + param[0] + "," + param[1] + "\r\n";
@@ -1422,7 +1422,7 @@ namespace netConfig
             }
         }
 
-        public static void settingHeartbitContentAndFormat_SocketB(string[] param)
+        public static void settingHeartbeatContentAndFormat_SocketB(string[] param)
         {
             string _cmd = "";
             string _sendstring = "AT+HRTDATB1=" + param[0] + "," + param[1] + "\r\n";
@@ -1454,7 +1454,7 @@ namespace netConfig
             }
         }
 
-        public static void settingHeartbitTime_SocketA(string[] param)
+        public static void settingHeartbeatTime_SocketA(string[] param)
         {
             string _cmd = "";
             string _sendstring = "AT+HRTTIMA1=" + param[0] + "\r\n";
@@ -1485,7 +1485,7 @@ namespace netConfig
                 }
             }
         }
-        public static void settingHeartbitTime_SocketB(string[] param)
+        public static void settingHeartbeatTime_SocketB(string[] param)
         {
             string _cmd = "";
             string _sendstring = "AT+HRTTIMB1=" + param[0] + "\r\n";
@@ -1580,7 +1580,7 @@ namespace netConfig
             }
         }
 
-        public static void settingModbusToTcPSwitch(string[] param)
+        public static void settingModbusToTCPSwitch(string[] param)
         {
             string _cmd = "";
             string _sendstring = "AT+MODBUS=" + param[0] + "\r\n";
@@ -2090,7 +2090,7 @@ namespace netConfig
             Random r = new Random();
             // Binds udpclient's local end to the chosen adapter address on a random port from 5000
             // to 59999; Random.Next excludes its upper bound.
-            udpclient.LocalIPEndPiont = new System.Net.IPEndPoint(IPAddress.Parse(toolStripComboBox1.Text), r.Next(5000, 60000));
+            udpclient.LocalIPEndPoint = new System.Net.IPEndPoint(IPAddress.Parse(toolStripComboBox1.Text), r.Next(5000, 60000));
 
         }
         public void UdpserverStop()
@@ -2212,7 +2212,7 @@ namespace netConfig
                 net_eth.IPEndPoint = xdata.ipEndPoint;
                 net_eth.SetInfo(xdata.xdata);
 
-                net_eth.E830_BaudVsibleSet(E830_ETH2A.E830ETH_Flag);
+                net_eth.E830_BaudVisibleSet(E830_ETH2A.E830ETH_Flag);
                 net_eth.ShowDialog();
 
                 // The old listener is restarted only after the modal dialog has closed.

@@ -18,17 +18,17 @@ namespace netConfig
             Label lbCommonAdvancedParam = new Label();
             myControl triangleCommonAdvancedParam = new myControl();
 
-            posAndSize.pannelCommonAdvancedParamPoint.X = 0;
+            posAndSize.panelCommonAdvancedParamPoint.X = 0;
             // The base panel starts at Y 5 + 20 = 25 and is 46 high, so Y 71 puts this panel right
             // under it.
-            posAndSize.pannelCommonAdvancedParamPoint.Y = 71;
-            posAndSize.pannelCommonAdvancedParamSize.Width = plCommonParamWin.Width;
+            posAndSize.panelCommonAdvancedParamPoint.Y = 71;
+            posAndSize.panelCommonAdvancedParamSize.Width = plCommonParamWin.Width;
             // Grid height plus label height, label offset and a 30 px margin. With a 20 px label
             // at Y 5 this gives 46 + 20 + 5 + 30 = 101. The label values are read from posAndSize
             // as they stand at this point.
-            posAndSize.pannelCommonAdvancedParamSize.Height = 46 + posAndSize.lbCommonAdvancedParamSize.Height + posAndSize.lbCommonAdvancedParamPoint.Y + 30;
-            plCommonAdvancedParamWin.Size = posAndSize.pannelCommonAdvancedParamSize;
-            plCommonAdvancedParamWin.Location = posAndSize.pannelCommonAdvancedParamPoint;
+            posAndSize.panelCommonAdvancedParamSize.Height = 46 + posAndSize.lbCommonAdvancedParamSize.Height + posAndSize.lbCommonAdvancedParamPoint.Y + 30;
+            plCommonAdvancedParamWin.Size = posAndSize.panelCommonAdvancedParamSize;
+            plCommonAdvancedParamWin.Location = posAndSize.panelCommonAdvancedParamPoint;
 
             plCommonAdvancedParamWin.Parent = plCommonParamWin;
             plCommonParamWin.Controls.Add(plCommonAdvancedParamWin);
@@ -129,13 +129,13 @@ namespace netConfig
             // fields.
             posOrSize.triangleCommonBaseParamWinPoint.X = distance;
             posOrSize.triangleCommonBaseParamWinPoint.Y = distance;
-            posOrSize.triangleCommonBaseParamWinSize.Width = triangSize;
-            posOrSize.triangleCommonBaseParamWinSize.Height = triangSize;
+            posOrSize.triangleCommonBaseParamWinSize.Width = triangleSize;
+            posOrSize.triangleCommonBaseParamWinSize.Height = triangleSize;
 
             posOrSize.lbCommonBaseParamWinPoint.X = leftDistance;
             posOrSize.lbCommonBaseParamWinPoint.Y = upDistance;
             posOrSize.lbCommonBaseParamWinSize.Width = lbWidth;
-            posOrSize.lbCommonBaseParamWinSize.Height = triangSize;
+            posOrSize.lbCommonBaseParamWinSize.Height = triangleSize;
 
             posOrSize.uartPanelSerialBaseParamWinPoint.X = leftDistance;
             posOrSize.uartPanelSerialBaseParamWinPoint.Y = tableUpDistance;
@@ -180,21 +180,21 @@ namespace netConfig
         private void commonWinAllocation()
         {
             // The left panel is fixed at (10, 50) and 835 px tall. Only its width follows
-            // totolWidth.
+            // totalWidth.
             posOrSize.leftPanelTotalPoint.X = 10;
             posOrSize.leftPanelTotalPoint.Y = 50;
-            posOrSize.leftPanelTotalSize.Width = totolWidth;
+            posOrSize.leftPanelTotalSize.Width = totalWidth;
             posOrSize.leftPanelTotalSize.Height = 835;
 
             posOrSize.triangleCommonBaseParamWinPoint.X = distance;
             posOrSize.triangleCommonBaseParamWinPoint.Y = distance;
-            posOrSize.triangleCommonBaseParamWinSize.Width = triangSize;
-            posOrSize.triangleCommonBaseParamWinSize.Height = triangSize;
+            posOrSize.triangleCommonBaseParamWinSize.Width = triangleSize;
+            posOrSize.triangleCommonBaseParamWinSize.Height = triangleSize;
 
             posOrSize.lbCommonBaseParamWinPoint.X = leftDistance;
             posOrSize.lbCommonBaseParamWinPoint.Y = upDistance;
             posOrSize.lbCommonBaseParamWinSize.Width = lbWidth;
-            posOrSize.lbCommonBaseParamWinSize.Height = triangSize;
+            posOrSize.lbCommonBaseParamWinSize.Height = triangleSize;
 
             // Shifted 1 px left and made 1 px wider, so the right edge stays at leftDistance +
             // threeWidth.
@@ -221,13 +221,13 @@ namespace netConfig
 
             posOrSize.triangleCommonAdvancedParamWinPoint.X = distance;
             posOrSize.triangleCommonAdvancedParamWinPoint.Y = upDistance;
-            posOrSize.triangleCommonAdvancedParamWinSize.Width = triangSize;
-            posOrSize.triangleCommonAdvancedParamWinSize.Height = triangSize;
+            posOrSize.triangleCommonAdvancedParamWinSize.Width = triangleSize;
+            posOrSize.triangleCommonAdvancedParamWinSize.Height = triangleSize;
 
             posOrSize.lbCommonAdvancedParamWinPoint.X = leftDistance;
             posOrSize.lbCommonAdvancedParamWinPoint.Y = upDistance;
             posOrSize.lbCommonAdvancedParamWinSize.Width = lbWidth;
-            posOrSize.lbCommonAdvancedParamWinSize.Height = triangSize;
+            posOrSize.lbCommonAdvancedParamWinSize.Height = triangleSize;
 
             // The advanced panel's top plus one gap, 2H + 3G in total. H 30 and G 20 give 120.
             commomParamHeight = commonAdvancedPanelPos + tableUpDistance;
@@ -281,13 +281,13 @@ namespace netConfig
             plCommonParamWin.Controls.Add(lbCommonBaseParam);
             lbCommonBaseParam.Text = "基本参数";
 
-            posAndSize.pannelCommonBaseParamPoint.X = posAndSize.lbCommonBaseParamPoint.X;
+            posAndSize.panelCommonBaseParamPoint.X = posAndSize.lbCommonBaseParamPoint.X;
             // The panel begins right under the label, at 5 + 20 = 25.
-            posAndSize.pannelCommonBaseParamPoint.Y = posAndSize.lbCommonBaseParamPoint.Y + posAndSize.lbCommonBaseParamSize.Height;
-            posAndSize.pannelCommonBaseParamSize.Width = plCommonParamWin.Width - posAndSize.lbCommonBaseParamPoint.X;
-            posAndSize.pannelCommonBaseParamSize.Height =46;
-            plCommonBaseParamWin.Size = posAndSize.pannelCommonBaseParamSize;
-            plCommonBaseParamWin.Location = posAndSize.pannelCommonBaseParamPoint;
+            posAndSize.panelCommonBaseParamPoint.Y = posAndSize.lbCommonBaseParamPoint.Y + posAndSize.lbCommonBaseParamSize.Height;
+            posAndSize.panelCommonBaseParamSize.Width = plCommonParamWin.Width - posAndSize.lbCommonBaseParamPoint.X;
+            posAndSize.panelCommonBaseParamSize.Height =46;
+            plCommonBaseParamWin.Size = posAndSize.panelCommonBaseParamSize;
+            plCommonBaseParamWin.Location = posAndSize.panelCommonBaseParamPoint;
 
             plCommonBaseParamWin.Parent = plCommonParamWin;
             plCommonParamWin.Controls.Add(plCommonBaseParamWin);
@@ -360,7 +360,7 @@ namespace netConfig
         }
         /// <summary>
         /// Builds the common section inside allParamWin and then fills it. It must run before
-        /// serialParamWin, which reads pannelCommonParamSize.Height. It must also run before the
+        /// serialParamWin, which reads panelCommonParamSize.Height. It must also run before the
         /// two sub-builders, which read plCommonParamWin.Width.
         /// </summary>
         private void commonParamWin()
@@ -389,14 +389,14 @@ namespace netConfig
             allParamWin.Controls.Add(lbCommonParam);
             lbCommonParam.Text = "通用参数";
 
-            posAndSize.pannelCommonParamPoint.X = posAndSize.lbCommonParamPoint.X;
-            posAndSize.pannelCommonParamPoint.Y = posAndSize.lbCommonParamPoint.Y + posAndSize.lbCommonParamSize.Height;
-            posAndSize.pannelCommonParamSize.Width = allParamWin.Width - posAndSize.lbCommonParamPoint.X;
+            posAndSize.panelCommonParamPoint.X = posAndSize.lbCommonParamPoint.X;
+            posAndSize.panelCommonParamPoint.Y = posAndSize.lbCommonParamPoint.Y + posAndSize.lbCommonParamSize.Height;
+            posAndSize.panelCommonParamSize.Width = allParamWin.Width - posAndSize.lbCommonParamPoint.X;
             // A fixed 148 px holds both sub-blocks: the base panel ends at 71, and the advanced
             // block adds its own height below that.
-            posAndSize.pannelCommonParamSize.Height =148;
-            plCommonParamWin.Size = posAndSize.pannelCommonParamSize;
-            plCommonParamWin.Location = posAndSize.pannelCommonParamPoint;
+            posAndSize.panelCommonParamSize.Height =148;
+            plCommonParamWin.Size = posAndSize.panelCommonParamSize;
+            plCommonParamWin.Location = posAndSize.panelCommonParamPoint;
 
             plCommonParamWin.Parent = allParamWin;
             allParamWin.Controls.Add(plCommonParamWin);
@@ -430,13 +430,13 @@ namespace netConfig
             posAndSize.lbSerialBaseParamPoint.X = posAndSize.triangleSerialBaseParamPoint.X + posAndSize.triangleSerialBaseParamSize.Width;
             posAndSize.lbSerialBaseParamPoint.Y = 0;
 
-            posAndSize.pannelSerialBaseParamPoint.X = posAndSize.lbSerialBaseParamPoint.X;
-            posAndSize.pannelSerialBaseParamPoint.Y = posAndSize.lbSerialBaseParamPoint.Y + posAndSize.lbSerialBaseParamSize.Height;
+            posAndSize.panelSerialBaseParamPoint.X = posAndSize.lbSerialBaseParamPoint.X;
+            posAndSize.panelSerialBaseParamPoint.Y = posAndSize.lbSerialBaseParamPoint.Y + posAndSize.lbSerialBaseParamSize.Height;
             // The extra 5 px keeps the panel's right edge 5 px inside plSerialParamWin.
-            posAndSize.pannelSerialBaseParamSize.Width = plSerialParamWin.Width - posAndSize.lbSerialBaseParamPoint.X - 5;
-            posAndSize.pannelSerialBaseParamSize.Height = 100;
-            plSerialBaseParamWin.Size = posAndSize.pannelSerialBaseParamSize;
-            plSerialBaseParamWin.Location = posAndSize.pannelSerialBaseParamPoint;
+            posAndSize.panelSerialBaseParamSize.Width = plSerialParamWin.Width - posAndSize.lbSerialBaseParamPoint.X - 5;
+            posAndSize.panelSerialBaseParamSize.Height = 100;
+            plSerialBaseParamWin.Size = posAndSize.panelSerialBaseParamSize;
+            plSerialBaseParamWin.Location = posAndSize.panelSerialBaseParamPoint;
 
 
             plSerialBaseParamWin.Parent = plSerialParamWin;
@@ -462,15 +462,15 @@ namespace netConfig
             Label lbSerialAdvancedParam = new Label();
             myControl triangleSerialAdvancedParam = new myControl();
 
-            posAndSize.pannelSerialAdvancedParamPoint.X = 0;
+            posAndSize.panelSerialAdvancedParamPoint.X = 0;
             // 25 + 100 + 148 = 273 with the sizes set by serialBaseParamWin and commonParamWin.
             // Both must have run first, and plSerialBaseParamWin must exist for the width on the
             // next line.
-            posAndSize.pannelSerialAdvancedParamPoint.Y = 25 + posAndSize.pannelSerialBaseParamSize.Height + posAndSize.pannelCommonParamSize.Height;
-            posAndSize.pannelSerialAdvancedParamSize.Width = plSerialBaseParamWin.Width-20;
-            posAndSize.pannelSerialAdvancedParamSize.Height = 46;
-            plSerialAdvancedParamWin.Size = posAndSize.pannelSerialAdvancedParamSize;
-            plSerialAdvancedParamWin.Location = posAndSize.pannelSerialAdvancedParamPoint;
+            posAndSize.panelSerialAdvancedParamPoint.Y = 25 + posAndSize.panelSerialBaseParamSize.Height + posAndSize.panelCommonParamSize.Height;
+            posAndSize.panelSerialAdvancedParamSize.Width = plSerialBaseParamWin.Width-20;
+            posAndSize.panelSerialAdvancedParamSize.Height = 46;
+            plSerialAdvancedParamWin.Size = posAndSize.panelSerialAdvancedParamSize;
+            plSerialAdvancedParamWin.Location = posAndSize.panelSerialAdvancedParamPoint;
 
             plSerialAdvancedParamWin.Parent = plSerialParamWin;
             plSerialParamWin.Controls.Add(plSerialAdvancedParamWin);
@@ -489,7 +489,7 @@ namespace netConfig
             posAndSize.triangleSerialParamPoint.X = 5;
             // The common panel ends at 25 + 148 = 173. This header goes at 148 + 20 + 10 = 178, 5
             // px below it.
-            posAndSize.triangleSerialParamPoint.Y = posAndSize.pannelCommonParamSize.Height + 20 + 10;
+            posAndSize.triangleSerialParamPoint.Y = posAndSize.panelCommonParamSize.Height + 20 + 10;
             posAndSize.triangleSerialParamSize.Width = 12;
             posAndSize.triangleSerialParamSize.Height = 12;
 
@@ -501,7 +501,7 @@ namespace netConfig
             posAndSize.lbSerialParamSize.Width = 300;
             posAndSize.lbSerialParamSize.Height = 20;
             posAndSize.lbSerialParamPoint.X = posAndSize.triangleSerialParamPoint.X + posAndSize.triangleSerialParamSize.Width + 5;
-            posAndSize.lbSerialParamPoint.Y = posAndSize.pannelCommonParamSize.Height + 20 + 10;
+            posAndSize.lbSerialParamPoint.Y = posAndSize.panelCommonParamSize.Height + 20 + 10;
             lbSerialParam.Size = posAndSize.lbSerialParamSize;
             lbSerialParam.Location = posAndSize.lbSerialParamPoint;
 
@@ -509,13 +509,13 @@ namespace netConfig
             this.allParamWin.Controls.Add(lbSerialParam);
             lbSerialParam.Text = "串口参数";
 
-            posAndSize.pannelSerialParamPoint.X = posAndSize.lbSerialParamPoint.X;
+            posAndSize.panelSerialParamPoint.X = posAndSize.lbSerialParamPoint.X;
             // 178 + 20 = 198. The serial panel then runs a fixed 300 px.
-            posAndSize.pannelSerialParamPoint.Y = posAndSize.lbSerialParamPoint.Y + posAndSize.lbSerialParamSize.Height;
-            posAndSize.pannelSerialParamSize.Width = allParamWin.Width - posAndSize.lbSerialParamPoint.X;
-            posAndSize.pannelSerialParamSize.Height = 300;
-            plSerialParamWin.Size = posAndSize.pannelSerialParamSize;
-            plSerialParamWin.Location = posAndSize.pannelSerialParamPoint;
+            posAndSize.panelSerialParamPoint.Y = posAndSize.lbSerialParamPoint.Y + posAndSize.lbSerialParamSize.Height;
+            posAndSize.panelSerialParamSize.Width = allParamWin.Width - posAndSize.lbSerialParamPoint.X;
+            posAndSize.panelSerialParamSize.Height = 300;
+            plSerialParamWin.Size = posAndSize.panelSerialParamSize;
+            plSerialParamWin.Location = posAndSize.panelSerialParamPoint;
 
             plSerialParamWin.Parent = allParamWin;
             allParamWin.Controls.Add(plSerialParamWin);

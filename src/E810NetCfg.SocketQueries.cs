@@ -92,7 +92,7 @@ namespace netConfig
         /// <summary>
         /// Reads socket A's maximum connection count into row 1, cell 1 of its connection grid.
         /// </summary>
-        public void queryTCPServerMaxLisenCount_socketA()
+        public void queryTCPServerMaxListenCount_socketA()
         {
             //接收的命令包
             TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
@@ -169,7 +169,7 @@ namespace netConfig
         /// Reads socket A's buffer-clear-on-connect switch. Only an exact "ON" or "OFF" changes the
         /// model.
         /// </summary>
-        public void queryConnectClearBufferSwith_socketA()
+        public void queryConnectClearBufferSwitch_socketA()
         {
             //接收的命令包
             TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
@@ -209,7 +209,7 @@ namespace netConfig
         /// <summary>
         /// Socket B version of the buffer-clear query.
         /// </summary>
-        public void queryConnectClearBufferSwith_socketB()
+        public void queryConnectClearBufferSwitch_socketB()
         {
             //接收的命令包
             TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
@@ -271,11 +271,11 @@ namespace netConfig
 
                 if ("OFF" == replyParams[0])
                 {
-                    DeviceList.myParam._deviceData.xdata.xdata.modbusRtuConverTcpSwitch = 0;
+                    DeviceList.myParam._deviceData.xdata.xdata.modbusRtuConvertTcpSwitch = 0;
                 }
                 else if ("ON" == replyParams[0])
                 {
-                    DeviceList.myParam._deviceData.xdata.xdata.modbusRtuConverTcpSwitch = 1;
+                    DeviceList.myParam._deviceData.xdata.xdata.modbusRtuConvertTcpSwitch = 1;
                 }
             }
         }
@@ -550,7 +550,7 @@ namespace netConfig
         /// Reads socket A's heartbeat content and format. Reply parameter 0 goes to cell 2, and
         /// parameter 1 to cell 3.
         /// </summary>
-        public void queryHeardbitContentAndFormet_socketA()
+        public void queryHeartbeatContentAndFormat_socketA()
         {
             //接收的命令包
             TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
@@ -595,7 +595,7 @@ namespace netConfig
         /// <summary>
         /// Socket B heartbeat content and format query.
         /// </summary>
-        public void queryHeardbitContentAndFormet_socketB()
+        public void queryHeartbeatContentAndFormat_socketB()
         {
             //接收的命令包
             TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
@@ -642,7 +642,7 @@ namespace netConfig
         /// Reads socket B's heartbeat interval as a 16-bit value. Non-numeric or oversized text
         /// throws after the grid cell is set.
         /// </summary>
-        public void queryHeardbitTimeInterval_socketB()
+        public void queryHeartbeatTimeInterval_socketB()
         {
             //接收的命令包
             TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
@@ -674,7 +674,7 @@ namespace netConfig
         /// <summary>
         /// Socket A heartbeat interval. The same conversion limits apply: 0 to 65535.
         /// </summary>
-        public void queryHeardbitTimeInterval_socketA()
+        public void queryHeartbeatTimeInterval_socketA()
         {
             //接收的命令包
             TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
@@ -706,7 +706,7 @@ namespace netConfig
         /// <summary>
         /// Reads socket A's heartbeat type, matched against heartType and stored as its index.
         /// </summary>
-        public void queryHeardbitType_socketA()
+        public void queryHeartbeatType_socketA()
         {
             //接收的命令包
             TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
@@ -751,7 +751,7 @@ namespace netConfig
         /// <summary>
         /// Socket B heartbeat type. It follows the same matching and display rules as socket A.
         /// </summary>
-        public void queryHeardbitType_socketB()
+        public void queryHeartbeatType_socketB()
         {
             //接收的命令包
             TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));

@@ -59,15 +59,15 @@ namespace netConfig
 			public Point triangleCommonParamPoint;
 			public Size lbCommonParamSize;
 			public Point lbCommonParamPoint;
-			public Size pannelCommonParamSize;
-			public Point pannelCommonParamPoint;
+			public Size panelCommonParamSize;
+			public Point panelCommonParamPoint;
 
 			public Size triangleCommonBaseParamSize;
 			public Point triangleCommonBaseParamPoint;
 			public Size lbCommonBaseParamSize;
 			public Point lbCommonBaseParamPoint;
-			public Size pannelCommonBaseParamSize;
-			public Point pannelCommonBaseParamPoint;
+			public Size panelCommonBaseParamSize;
+			public Point panelCommonBaseParamPoint;
 			public Size dgvCommonBaseParamSize;
 			public Point dgvCommonBaseParamPoint;
 
@@ -75,8 +75,8 @@ namespace netConfig
 			public Point triangleCommonAdvancedParamPoint;
 			public Size lbCommonAdvancedParamSize;
 			public Point lbCommonAdvancedParamPoint;
-			public Size pannelCommonAdvancedParamSize;
-			public Point pannelCommonAdvancedParamPoint;
+			public Size panelCommonAdvancedParamSize;
+			public Point panelCommonAdvancedParamPoint;
 			public Size dgvCommonAdvancedParamSize;
 			public Point dgvCommonAdvancedParamPoint;
 
@@ -84,22 +84,22 @@ namespace netConfig
 			public Point triangleSerialParamPoint;
 			public Size lbSerialParamSize;
 			public Point lbSerialParamPoint;
-			public Size pannelSerialParamSize;
-			public Point pannelSerialParamPoint;
+			public Size panelSerialParamSize;
+			public Point panelSerialParamPoint;
 
 			public Size triangleSerialBaseParamSize;
 			public Point triangleSerialBaseParamPoint;
 			public Size lbSerialBaseParamSize;
 			public Point lbSerialBaseParamPoint;
-			public Size pannelSerialBaseParamSize;
-			public Point pannelSerialBaseParamPoint;
+			public Size panelSerialBaseParamSize;
+			public Point panelSerialBaseParamPoint;
 
 			public Size triangleSerialAdvancedParamSize;
 			public Point triangleSerialAdvancedParamPoint;
 			public Size lbSerialAdvancedParamSize;
 			public Point lbSerialAdvancedParamPoint;
-			public Size pannelSerialAdvancedParamSize;
-			public Point pannelSerialAdvancedParamPoint;
+			public Size panelSerialAdvancedParamSize;
+			public Point panelSerialAdvancedParamPoint;
 		}
 		#endregion
 		/// <summary>

@@ -254,13 +254,13 @@ namespace netConfig
                     this.label9.Text = "socket_B-高级";
                     // All socket B advanced values are queried before the view is swapped. Socket
                     // B has no TCP-server connection-limit queries, unlike socket A.
-                    this.queryHeardbitType_socketB();
-                    this.queryHeardbitTimeInterval_socketB();
-                    this.queryHeardbitContentAndFormet_socketB();
+                    this.queryHeartbeatType_socketB();
+                    this.queryHeartbeatTimeInterval_socketB();
+                    this.queryHeartbeatContentAndFormat_socketB();
                     this.queryRegisterType_socketB();
-                    this.queryRegisterContentAndFormet_socketB();
+                    this.queryRegisterContentAndFormat_socketB();
                     this.queryShortConnectTimer_socketB();
-                    this.queryConnectClearBufferSwith_socketB();
+                    this.queryConnectClearBufferSwitch_socketB();
                     this.queryKeepaliveParam_socketB();
                     // The same empty, resize and refill of panel14, this time to sockBSizeAfter.
                     Control[] array = new Control[this.panel14.Controls.Count];
@@ -480,15 +480,15 @@ namespace netConfig
                     // advanced control is then placed at that point, so both views take the same
                     // spot.
                     this.socketA_basePos = this.dataGridView2.Location;
-                    this.queryHeardbitType_socketA();
-                    this.queryHeardbitTimeInterval_socketA();
-                    this.queryHeardbitContentAndFormet_socketA();
+                    this.queryHeartbeatType_socketA();
+                    this.queryHeartbeatTimeInterval_socketA();
+                    this.queryHeartbeatContentAndFormat_socketA();
                     this.queryRegisterType_socketA();
-                    this.queryRegisterContentAndFormet_socketA();
+                    this.queryRegisterContentAndFormat_socketA();
                     this.queryShortConnectTimer_socketA();
-                    this.queryTCPServerMaxLisenCount_socketA();
+                    this.queryTCPServerMaxListenCount_socketA();
                     this.queryTCPCountLimitOp_socketA();
-                    this.queryConnectClearBufferSwith_socketA();
+                    this.queryConnectClearBufferSwitch_socketA();
                     this.queryKeepaliveParam_socketA();
                     this.dataGridView2.Parent = null;
                     this.socket_a_advanced.Parent = this.panel2;
@@ -742,7 +742,7 @@ namespace netConfig
         /// Reads AT+REGDATA1 for socket A: the register content and its format. HEX sets regFormat
         /// to 1 and ASCII sets it to 0.
         /// </summary>
-        public void queryRegisterContentAndFormet_socketA()
+        public void queryRegisterContentAndFormat_socketA()
         {
             TCmdHead a = new TCmdHead();
             a = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, a.GetType());
@@ -797,7 +797,7 @@ namespace netConfig
         /// <summary>
         /// Same as the socket A reader, using AT+REGDATB1, reg_dataB and regFormatB.
         /// </summary>
-        public void queryRegisterContentAndFormet_socketB()
+        public void queryRegisterContentAndFormat_socketB()
         {
             TCmdHead a = new TCmdHead();
             a = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, a.GetType());

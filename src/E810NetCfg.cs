@@ -36,13 +36,13 @@ namespace netConfig
         /// Each width steps 20 pixels narrower than the one above (965, 945, 925, 905), matching
         /// leftDistance.
         /// </summary>
-        private int totolWidth = 965;
+        private int totalWidth = 965;
         private int firstWidth = 945;
         private int secondWidth = 925;
         private int threeWidth = 905;
         private int distance = 5;
         private int upDistance = 5;
-        private int triangSize = 12;
+        private int triangleSize = 12;
         private int lbWidth = 200;
         private int tableHeight = 25;
         private Color panelBorderColor = Color.LightGray;
@@ -721,13 +721,13 @@ namespace netConfig
             // Width and height are taken before allParamPosY moves, so the height subtracts the
             // 20-pixel title row plus the 5-pixel top gap: panelLeftHeight - 25.
             int width = posAndSize.panelLeftWidth - allParamPosX;
-            int heigth = posAndSize.panelLeftHeight - (allParamHeigh + allParamPosY);
+            int height = posAndSize.panelLeftHeight - (allParamHeigh + allParamPosY);
             // allParamPosY is a field, so each call to mainWin pushes it down another 20 pixels
             // (5, then 25, then 45). The layout holds only for a single call.
             allParamPosY = allParamPosY + allParamHeigh;
             allParamWin = new System.Windows.Forms.Panel();
             allParamWin.Location = new System.Drawing.Point(allParamPosX, allParamPosY);
-            allParamWin.Size = new Size(width, heigth);
+            allParamWin.Size = new Size(width, height);
             allParamWin.Parent = mm1;
             mm1.Controls.Add(allParamWin);
 

@@ -49,7 +49,7 @@ namespace netConfig
            x = Convert.ToInt32(DeviceList.search.searchPort);           
            udpclient.RemoteIPEndPoint = new IPEndPoint(IPAddress.Parse(System.Configuration.ConfigurationManager.AppSettings["deviceAddress"]), x);
            Random r = new Random();
-           udpclient.LocalIPEndPiont = new IPEndPoint(IPAddress.Any, r.Next(5000, 60000));
+           udpclient.LocalIPEndPoint = new IPEndPoint(IPAddress.Any, r.Next(5000, 60000));
             // Byte arrays inside the settings struct start out null, so each buffer is allocated
             // here at the size the rest of the code indexes into.
             _deviceData.xdata.xdata.IPB = new byte[4];

@@ -108,7 +108,7 @@ namespace netConfig
         /// <summary>
         /// Only some models let the baud rate be set here.
         /// </summary>
-        public void E830_BaudVsibleSet(bool visible)
+        public void E830_BaudVisibleSet(bool visible)
         {
             label5.Visible = visible;
             textBox4.Visible = visible;

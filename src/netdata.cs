@@ -27,7 +27,7 @@ namespace netConfig
         public byte echoFun;
         public byte flowctrl;
         public byte kickAwayOldConnect;
-        public byte modbusRtuConverTcpSwitch;
+        public byte modbusRtuConvertTcpSwitch;
         public byte protocol;
         public byte protocolB;
         public byte regFormat;

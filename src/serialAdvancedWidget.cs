@@ -9,7 +9,7 @@ namespace netConfig
     /// Row 0 titles, row 1 values: flow control (field 4 of AT+UART1), packing time and packing
     /// length (AT+UARTPKT1, reply fields 1 and 0), Modbus RTU to TCP (AT+MODBUS). The queries of
     /// E810NetCfg fill row 1; an edited value is checked and sent with DeviceList.settingSerialParam,
-    /// settingSubpackage or settingModbusToTcPSwitch.
+    /// settingSubpackage or settingModbusToTCPSwitch.
     /// </summary>
     public partial class serialAdvancedWidget : UserControl
     {
@@ -44,7 +44,7 @@ namespace netConfig
             cell5.Value = (0 == DeviceList.myParam._deviceData.xdata.xdata.flowctrl) ? flowCtrlType[0] : flowCtrlType[1];
             cell6.Value = DeviceList.myParam._deviceData.xdata.xdata.packTimer.ToString();
             cell7.Value = DeviceList.myParam._deviceData.xdata.xdata.packLength.ToString();
-            cell8.Value = (1 == DeviceList.myParam._deviceData.xdata.xdata.modbusRtuConverTcpSwitch) ? "ON" : "OFF";
+            cell8.Value = (1 == DeviceList.myParam._deviceData.xdata.xdata.modbusRtuConvertTcpSwitch) ? "ON" : "OFF";
             cell6.ToolTipText = dataLimit[0].ToString() + "~" + dataLimit[1].ToString();
             cell7.ToolTipText = dataLimit[0].ToString() + "~" + dataLimit[1].ToString();
             row1.Cells.Add(cell5);
@@ -106,7 +106,7 @@ namespace netConfig
             }
             else if (e.ColumnIndex == 3)    //Modbus RTU转TCP ON/OFF
             {
-                socket_A_advanced.sendText(dataGridView3, 3, DeviceList.settingModbusToTcPSwitch);
+                socket_A_advanced.sendText(dataGridView3, 3, DeviceList.settingModbusToTCPSwitch);
             }
         }
 

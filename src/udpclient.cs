@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 namespace netConfig
 {
     /// <summary>
-    /// Sends every frame from LocalIPEndPiont to RemoteIPEndPoint, the device address at the
+    /// Sends every frame from LocalIPEndPoint to RemoteIPEndPoint, the device address at the
     /// search port. Old-protocol frames are a TCmdHead followed, for a report or new settings, by
     /// the settings block that pack and unpack define.
     /// </summary>
@@ -18,7 +18,7 @@ namespace netConfig
         public const ushort OLD_RESTART = 1022;
 
         public static IPEndPoint RemoteIPEndPoint;
-        public static IPEndPoint LocalIPEndPiont;
+        public static IPEndPoint LocalIPEndPoint;
 
         public static void send(byte[] data)
         {
@@ -26,7 +26,7 @@ namespace netConfig
             {
                 s.EnableBroadcast = true;
                 s.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
-                s.Bind(LocalIPEndPiont);
+                s.Bind(LocalIPEndPoint);
                 s.SendTo(data, RemoteIPEndPoint);
             }
         }

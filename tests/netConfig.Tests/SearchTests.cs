@@ -102,7 +102,7 @@ namespace netConfig.Tests
                     ToolStripComboBox adapters = Ui.Field<ToolStripComboBox>(ui.List, "toolStripComboBox1");
                     adapters.Items.Add("127.0.0.1");
                     adapters.SelectedItem = "127.0.0.1";
-                    Assert.Equal(IPAddress.Loopback, udpclient.LocalIPEndPiont.Address);
+                    Assert.Equal(IPAddress.Loopback, udpclient.LocalIPEndPoint.Address);
                     ui.Click("搜索设备");
                     Assert.Equal(2, ui.Rows().Count);
                 });
