@@ -109,20 +109,20 @@ namespace netConfig
                 tmpB[0] = 0xee;
                 tmpB[1] = 0x00;
 
-                byte[] netDestMacAdd2 = new byte[6];
+                byte[] destMac = new byte[6];
 
                 #region
-                netDestMacAdd2[0] = DeviceList.firstMac[0];
-                netDestMacAdd2[1] = DeviceList.firstMac[1];
-                netDestMacAdd2[2] = DeviceList.firstMac[2];
-                netDestMacAdd2[3] = DeviceList.firstMac[3];
-                netDestMacAdd2[4] = DeviceList.firstMac[4];
-                netDestMacAdd2[5] = DeviceList.firstMac[5]; 
+                destMac[0] = DeviceList.firstMac[0];
+                destMac[1] = DeviceList.firstMac[1];
+                destMac[2] = DeviceList.firstMac[2];
+                destMac[3] = DeviceList.firstMac[3];
+                destMac[4] = DeviceList.firstMac[4];
+                destMac[5] = DeviceList.firstMac[5]; 
                 #endregion
 
                 List<byte> sendByteList = new List<byte>();
                 sendByteList.AddRange(tmpB);
-                sendByteList.AddRange(netDestMacAdd2);
+                sendByteList.AddRange(destMac);
                 udpclient.send(sendByteList.ToArray());
             }
         }

@@ -662,7 +662,7 @@ namespace netConfig
         private void panelCommonParamWin_Paint(object sender, PaintEventArgs e)
         {
         }
-        private void panelmm1Win_Paint(object sender, PaintEventArgs e)
+        private void panelLeft_Paint(object sender, PaintEventArgs e)
         {
 
         }

@@ -18,16 +18,12 @@ namespace netConfig
         public DataGridViewComboBoxCell comboxcell3_1 = null;
         public DataGridViewComboBoxCell comboxcell4_1 = null;
         public allPosAndSize posAndSize = new allPosAndSize();
-        public Panel mm1;
+        public Panel panelLeft;
         public int allParamPosX;
-        /// <summary>
-        /// Only the outer array exists here; both inner arrays stay null until assigned.
-        /// </summary>
-        private string[][] xxx = new string[2][];
         public int triangleX = 5;
 
         private int allParamPosY = 5;
-        private int allParamHeigh = 20;
+        private int allParamHeight = 20;
 
 
         private int leftDistance = 20;
@@ -122,7 +118,7 @@ namespace netConfig
 
         private Point myRFParamPoint;
 
-        private rfBaseWidget cc = new rfBaseWidget();
+        private rfBaseWidget rfBase = new rfBaseWidget();
         private ComboBox cbo2 = new ComboBox();
         private ComboBox combox_socketb = new ComboBox();
         private ComboBox cbo = new ComboBox();
@@ -663,10 +659,10 @@ namespace netConfig
             buttonLeft.Parent = allPanelWin;
             buttonRight.Parent = allPanelWin;
 
-            //panelmm1Win分配大小，lable分配大小，panelmm1Win填充
-            mm1 = new System.Windows.Forms.Panel();
-            mm1.Parent = allPanelWin;
-            mm1.Location = new System.Drawing.Point(mypos.X + 10, mypos.Y + 30);
+            //panelLeft分配大小，lable分配大小，panelLeft填充
+            panelLeft = new System.Windows.Forms.Panel();
+            panelLeft.Parent = allPanelWin;
+            panelLeft.Location = new System.Drawing.Point(mypos.X + 10, mypos.Y + 30);
 
 
             posAndSize.textBoxRightWidth = posAndSize.buttonRightWidth;
@@ -676,15 +672,15 @@ namespace netConfig
             posAndSize.panelLeftHeight = posAndSize.allSizeHeight - 150;
 
 
-            mm1.Size = new Size(posAndSize.panelLeftWidth, posAndSize.panelLeftHeight);
+            panelLeft.Size = new Size(posAndSize.panelLeftWidth, posAndSize.panelLeftHeight);
             panelBorderColor = Color.LightGray;
-            mm1.Invalidate();
-            mm1.Update();
+            panelLeft.Invalidate();
+            panelLeft.Update();
 
-            // The panel border comes from panelmm1Win_Paint, which applies on repaints after this
+            // The panel border comes from panelLeft_Paint, which applies on repaints after this
             // line.
-            mm1.Paint += new PaintEventHandler(panelmm1Win_Paint);
-            mm1.Show();
+            panelLeft.Paint += new PaintEventHandler(panelLeft_Paint);
+            panelLeft.Show();
 
             //装置日志
             TextBox textBoxRight = new System.Windows.Forms.TextBox();
@@ -699,37 +695,37 @@ namespace netConfig
             textBoxRight.Location = new System.Drawing.Point(posAndSize.textBoxRightX, mypos.Y + 30);
 
             allPanelWin.Controls.Add(textBoxRight);
-            allPanelWin.Controls.Add(mm1);
+            allPanelWin.Controls.Add(panelLeft);
 
 
             myControl smallTriangle = new myControl();
             smallTriangle.Size = new System.Drawing.Size(12, 12);
             smallTriangle.Location = new System.Drawing.Point(triangleX, 5);
-            smallTriangle.Parent = mm1;
-            mm1.Controls.Add(smallTriangle);
+            smallTriangle.Parent = panelLeft;
+            panelLeft.Controls.Add(smallTriangle);
 
             // The title starts 15 pixels right of the triangle: 5 + 15 = 20, which is 3 pixels
             // past the 12-pixel triangle.
             allParamPosX = triangleX + 15;
 
             Label labelTitle = new Label();
-            labelTitle.Size = new System.Drawing.Size(300, allParamHeigh);
+            labelTitle.Size = new System.Drawing.Size(300, allParamHeight);
             labelTitle.Location = new System.Drawing.Point(allParamPosX, allParamPosY);
             labelTitle.Text = "从设备[E810-TTL-03]读取到的参数：";
-            labelTitle.Parent = mm1;
-            mm1.Controls.Add(labelTitle);
+            labelTitle.Parent = panelLeft;
+            panelLeft.Controls.Add(labelTitle);
             // Width and height are taken before allParamPosY moves, so the height subtracts the
             // 20-pixel title row plus the 5-pixel top gap: panelLeftHeight - 25.
             int width = posAndSize.panelLeftWidth - allParamPosX;
-            int height = posAndSize.panelLeftHeight - (allParamHeigh + allParamPosY);
+            int height = posAndSize.panelLeftHeight - (allParamHeight + allParamPosY);
             // allParamPosY is a field, so each call to mainWin pushes it down another 20 pixels
             // (5, then 25, then 45). The layout holds only for a single call.
-            allParamPosY = allParamPosY + allParamHeigh;
+            allParamPosY = allParamPosY + allParamHeight;
             allParamWin = new System.Windows.Forms.Panel();
             allParamWin.Location = new System.Drawing.Point(allParamPosX, allParamPosY);
             allParamWin.Size = new Size(width, height);
-            allParamWin.Parent = mm1;
-            mm1.Controls.Add(allParamWin);
+            allParamWin.Parent = panelLeft;
+            panelLeft.Controls.Add(allParamWin);
 
             panelBorderColor = Color.LightGray;
             allParamWin.Invalidate();
