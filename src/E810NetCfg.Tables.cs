@@ -6,9 +6,6 @@ using System.Net.NetworkInformation;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Drawing;
-using Microsoft.VisualBasic;
-using NPOI.HPSF;
-using System.Runtime.InteropServices.ComTypes;
 
 namespace netConfig
 {
