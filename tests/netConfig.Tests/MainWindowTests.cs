@@ -6,7 +6,7 @@ using Xunit;
 
 namespace netConfig.Tests
 {
-    /// <summary>The device list's jobs on a listed module: restart, MAC change, old-protocol configure, clear.</summary>
+    /// <summary>The device list's actions on a listed module: restart, MAC change, old-protocol configure, clear.</summary>
     public class MainWindowTests
     {
         private const string Row1 = "1|00-12-34-56-78-01|TCP Client|192.168.1.100|8886|127.0.0.2|8887|NET-TTL-1|V1.2";

@@ -6,7 +6,7 @@ using Xunit;
 namespace netConfig.Tests
 {
     /// <summary>
-    /// The rules the settings window's jobs rest on: the value checks of its grids, the socket
+    /// The rules the settings window's actions rest on: the value checks of its grids, the socket
     /// address rules of Param and the cell locks of typeConfig.
     /// </summary>
     public class SettingsRulesTests

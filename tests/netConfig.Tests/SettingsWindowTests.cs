@@ -10,7 +10,7 @@ namespace netConfig.Tests
 {
     /// <summary>
     /// The settings window (DeviceList.newDevice) as "配置设备" opens it after a search, against
-    /// the stand-in module: one test per job of the window.
+    /// the stand-in module: one test per action of the window.
     /// </summary>
     public class SettingsWindowTests
     {
