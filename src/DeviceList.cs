@@ -1930,13 +1930,13 @@ namespace netConfig
         }
 
         /// <summary>
-        /// The MAC text goes through Mac2Byte and byteToHexStr1 before sending. On error nothing is
+        /// The MAC text goes through Mac2Byte and byteToHexStr before sending. On error nothing is
         /// logged or shown, and the caller goes on to AT+STORE and restart regardless.
         /// </summary>
         public static void settingMacAddr1(string[] strParam)
         {
             string _strSendString = "";
-            string strMac = funs.byteToHexStr1(funs.Mac2Byte(strParam[0]));
+            string strMac = funs.byteToHexStr(funs.Mac2Byte(strParam[0]));
             string _commandString = "AT+USERMAC=" + strMac + "\r\n";
             TCmdHead xCmd = new TCmdHead();
             if (xcmdFlag == 0)
@@ -1961,7 +1961,7 @@ namespace netConfig
         public static void settingMacAddr(string[] strParam)
         {
             string _strSendString = "";
-            string strMac = funs.byteToHexStr1(funs.Mac2Byte( strParam[0]));
+            string strMac = funs.byteToHexStr(funs.Mac2Byte( strParam[0]));
             string _commandString = "AT+USERMAC=" + strMac + "\r\n";
             TCmdHead xCmd = new TCmdHead();
 

@@ -160,7 +160,7 @@ namespace netConfig
                         dataGridView3.Rows[1].Cells[3].Style.BackColor = System.Drawing.Color.Gray;
                         dataGridView3.Rows[1].Cells[3].ReadOnly = true;
                         dataGridView3.Rows[1].Cells[1].ReadOnly = true;
-                        strings[1] = funs.byte33_str(DeviceList.myParam._deviceData.xdata.IP);
+                        strings[1] = funs.ByteArrayToIPAddress(DeviceList.myParam._deviceData.xdata.IP);
                         strings[2] = dataGridView3.Rows[1].Cells[2].Value.ToString();
                         int[] tmp = new int[2];
                         tmp[0] = 0;
@@ -283,7 +283,7 @@ namespace netConfig
                         dataGridView2.Rows[1].Cells[3].Style.BackColor = System.Drawing.Color.Gray;
                         dataGridView2.Rows[1].Cells[3].ReadOnly = true;
                         dataGridView2.Rows[1].Cells[1].ReadOnly = true;
-                        strings[1] = funs.byte33_str(DeviceList.myParam._deviceData.xdata.IP);
+                        strings[1] = funs.ByteArrayToIPAddress(DeviceList.myParam._deviceData.xdata.IP);
                         strings[2] = dataGridView2.Rows[1].Cells[2].Value.ToString();
                         int[] tmp = new int[2];
                         tmp[0] = 0;
@@ -397,7 +397,7 @@ namespace netConfig
                     }
                     return;
                 }
-                strings[1] = funs.byte33_str(DeviceList.myParam._deviceData.xdata.IP);
+                strings[1] = funs.ByteArrayToIPAddress(DeviceList.myParam._deviceData.xdata.IP);
                 strings[2] = dataGridView2.Rows[1].Cells[2].Value.ToString();
                 int[] tmp = new int[2];
                 tmp[0] = 0;
@@ -517,7 +517,7 @@ namespace netConfig
                     return;
                 }
 
-                strings[1] = funs.byte33_str(DeviceList.myParam._deviceData.xdata.IP);
+                strings[1] = funs.ByteArrayToIPAddress(DeviceList.myParam._deviceData.xdata.IP);
                 strings[2] = dataGridView3.Rows[1].Cells[2].Value.ToString();
                 if (strings[2].Length >= 6)
                 {

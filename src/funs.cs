@@ -96,7 +96,7 @@ namespace netConfig
         /// <summary>
         /// Upper-case hex digits with no separator: { 0x0A, 0x1B } gives "0A1B".
         /// </summary>
-        public static string byteToHexStr1(byte[] bytes)
+        public static string byteToHexStr(byte[] bytes)
         {
             StringBuilder sb = new StringBuilder();
             foreach (byte b in bytes)
@@ -107,15 +107,7 @@ namespace netConfig
         }
 
         /// <summary>
-        /// The dotted text of an address held in four bytes.
-        /// </summary>
-        public static string byte33_str(byte[] ip)
-        {
-            return ByteArrayToIPAddress(ip);
-        }
-
-        /// <summary>
-        /// The reverse of byteToHexStr1; separators between the pairs are skipped.
+        /// The reverse of byteToHexStr; separators between the pairs are skipped.
         /// </summary>
         public static byte[] HexString2Bytes(string hex)
         {
