@@ -28,17 +28,16 @@ namespace netConfig
                 this.Label6.Text = "通用参数--基本";
                 this.mycomomAdvancedWidget.Parent = null;
                 this.dataGridViewCfg1.Parent = this.panel4;
-                TCmdHead a = new TCmdHead();
                 // The command header is rebuilt from SubmenuTUdpServer3.newBuff.Data on every
                 // click, so the queries use whatever that buffer holds at that moment.
-                a = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, a.GetType());
+                TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
                 foreach (string symbol in new string[]
                 {
                     "AT+WANN"
                 })
                 {
                     // The basic view needs only the AT+WANN reply.
-                    this.queryParam(a, symbol);
+                    this.queryParam(cmdHead, symbol);
 
                 }
             }
@@ -50,8 +49,7 @@ namespace netConfig
                     this.Label6.Text = "通用参数--高级";
                     this.mycomomAdvancedWidget.Parent = this.panel4;
                     this.dataGridViewCfg1.Parent = null;
-                    TCmdHead a = new TCmdHead();
-                    a = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, a.GetType());
+                                        TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
                     foreach (string symbol in new string[]
                     {
                         "AT+DNS",
@@ -63,7 +61,7 @@ namespace netConfig
                         "AT+EBTIOT"
                     })
                     {
-                        this.queryParam(a, symbol);
+                        this.queryParam(cmdHead, symbol);
 
                     }
                     // The serial number and cloud settings are fetched by their own methods after
@@ -80,8 +78,7 @@ namespace netConfig
         /// </summary>
         public void queryAllDNS()
         {
-            TCmdHead a = new TCmdHead();
-            a = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, a.GetType());
+                        TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
             string text = "";
             string[] array = new string[5];
             string symbol = "AT+DNS\r\n";
@@ -89,7 +86,7 @@ namespace netConfig
             // five slots, but only the first two are read here. The exchange is logged to textBox3
             // whatever the result, ">" for sent and "<" for received. symbol already ends in CRLF,
             // so each logged command ends its own line.
-            Param.netRequestErr netRequestErr = DeviceList.myParam.AT_QueryState(1, symbol, ref text, ref array, a);
+            Param.netRequestErr netRequestErr = DeviceList.myParam.AT_QueryState(1, symbol, ref text, ref array, cmdHead);
             this.textBox3.AppendText(">" + symbol);
             this.textBox3.AppendText("<" + text);
             // Only a zero result updates the stored settings and the grid. On any error the
@@ -112,12 +109,11 @@ namespace netConfig
         /// </summary>
         public void queryTimeoutRestartTimer()
         {
-            TCmdHead a = new TCmdHead();
-            a = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, a.GetType());
+                        TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
             string text = "";
             string[] array = new string[5];
             string symbol = "AT+TMORST\r\n";
-            Param.netRequestErr netRequestErr = DeviceList.myParam.AT_QueryState(1, symbol, ref text, ref array, a);
+            Param.netRequestErr netRequestErr = DeviceList.myParam.AT_QueryState(1, symbol, ref text, ref array, cmdHead);
             this.textBox3.AppendText(">" + symbol);
             this.textBox3.AppendText("<" + text);
             if (0 == netRequestErr)
@@ -144,12 +140,11 @@ namespace netConfig
         /// </summary>
         public void queryPack()
         {
-            TCmdHead a = new TCmdHead();
-            a = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, a.GetType());
+                        TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
             string text = "";
             string[] array = new string[5];
             string symbol = "AT+UARTPKT1\r\n";
-            Param.netRequestErr netRequestErr = DeviceList.myParam.AT_QueryState(1, symbol, ref text, ref array, a);
+            Param.netRequestErr netRequestErr = DeviceList.myParam.AT_QueryState(1, symbol, ref text, ref array, cmdHead);
             this.textBox3.AppendText(">" + symbol);
             this.textBox3.AppendText("<" + text);
             if (0 == netRequestErr)
@@ -170,14 +165,13 @@ namespace netConfig
                 // After either branch, only one of the two serial grids sits in panel12.
                 this.dataGridView1.Parent = this.panel12;
                 this.serialAdvanced.dataGridView3.Parent = null;
-                TCmdHead a = new TCmdHead();
-                a = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, a.GetType());
+                                TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
                 foreach (string symbol in new string[]
                 {
                     "AT+UART1"
                 })
                 {
-                    this.queryParam(a, symbol);
+                    this.queryParam(cmdHead, symbol);
 
                 }
             }
@@ -195,15 +189,14 @@ namespace netConfig
                     this.dataGridView1.Parent = null;
                     // The Modbus-to-TCP switch is read first, and then the UART settings.
                     this.queryModbusToTCPSwitch();
-                    TCmdHead a = new TCmdHead();
-                    a = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, a.GetType());
+                                        TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
                     foreach (string symbol in new string[]
                     {
                         "AT+UART1",
                         "AT+UARTPKT1"
                     })
                     {
-                        this.queryParam(a, symbol);
+                        this.queryParam(cmdHead, symbol);
                     }
                 }
             }
@@ -235,15 +228,14 @@ namespace netConfig
                 // or repeated toggles make panel2 drift.
                 this.panel2.Height -= this.sockBSizeAfter.Height - this.sockBSizeBefore.Height;
                 this.panel2.Controls.AddRange(array2);
-                TCmdHead a = new TCmdHead();
-                a = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, a.GetType());
+                                TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
                 foreach (string symbol in new string[]
                 {
                     "AT+SOCKB1",
                     "AT+LPORTB1"
                 })
                 {
-                    this.queryParam(a, symbol);
+                    this.queryParam(cmdHead, symbol);
                 }
             }
             else
@@ -455,15 +447,14 @@ namespace netConfig
                 this.label8.Text = "Socket_A-基本";
                 this.dataGridView2.Parent = this.panel2;
                 this.socket_a_advanced.Parent = null;
-                TCmdHead a = new TCmdHead();
-                a = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, a.GetType());
+                                TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
                 foreach (string symbol in new string[]
                 {
                     "AT+SOCKA1",
                     "AT+LPORTA1"
                 })
                 {
-                    this.queryParam(a, symbol);
+                    this.queryParam(cmdHead, symbol);
 
                 }
                 // typeConfig also runs after switching to basic, because it sets the locks in the
@@ -744,12 +735,11 @@ namespace netConfig
         /// </summary>
         public void queryRegisterContentAndFormat_socketA()
         {
-            TCmdHead a = new TCmdHead();
-            a = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, a.GetType());
+                        TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
             string text = "";
             string[] array = new string[5];
             string symbol = "AT+REGDATA1\r\n";
-            Param.netRequestErr netRequestErr = DeviceList.myParam.AT_QueryState(1, symbol, ref text, ref array, a);
+            Param.netRequestErr netRequestErr = DeviceList.myParam.AT_QueryState(1, symbol, ref text, ref array, cmdHead);
             this.textBox3.AppendText(">" + symbol);
             this.textBox3.AppendText("<" + text);
             if (0 == netRequestErr)
@@ -799,12 +789,11 @@ namespace netConfig
         /// </summary>
         public void queryRegisterContentAndFormat_socketB()
         {
-            TCmdHead a = new TCmdHead();
-            a = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, a.GetType());
+                        TCmdHead cmdHead = (TCmdHead)funs.ByteToStruct(SubmenuTUdpServer3.newBuff.Data, typeof(TCmdHead));
             string text = "";
             string[] array = new string[5];
             string symbol = "AT+REGDATB1\r\n";
-            Param.netRequestErr netRequestErr = DeviceList.myParam.AT_QueryState(1, symbol, ref text, ref array, a);
+            Param.netRequestErr netRequestErr = DeviceList.myParam.AT_QueryState(1, symbol, ref text, ref array, cmdHead);
             this.textBox3.AppendText(">" + symbol);
             this.textBox3.AppendText("<" + text);
             if (0 == netRequestErr)
