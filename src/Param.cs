@@ -57,13 +57,13 @@ namespace netConfig
             _deviceData.xdata.IP = new byte[4];
             _deviceData.xdata.xdata.desc = new byte[4];
             _deviceData.xdata.xdata.descB = new byte[4];
-            _deviceData.xdata.xdata.Heartbeat = new byte[40];
+            _deviceData.xdata.xdata.Heartbeat = new byte[socket_A_advanced.heartbeatMaxLength];
             _deviceData.xdata.xdata.dnsServer = new byte[64];
             _deviceData.xdata.xdata.dnsServerBack = new byte[64];
-            _deviceData.xdata.xdata.reg_data = new byte[64];
+            _deviceData.xdata.xdata.reg_data = new byte[socket_A_advanced.registerMaxLength];
             //副服务器
             _deviceData.xdata.xdata.HeartbeatB = new byte[64];
-            _deviceData.xdata.xdata.reg_dataB = new byte[64];
+            _deviceData.xdata.xdata.reg_dataB = new byte[socket_A_advanced.registerMaxLength];
         }
         /// <summary>
         /// Codes past the end of the list fall back to "1" rather than throwing.
