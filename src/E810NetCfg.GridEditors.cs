@@ -578,19 +578,27 @@ namespace netConfig
             }
         }
 
+        /// <summary>
+        /// True while a serial cell of row 1 (data bits, parity, stop bits) other than the edited
+        /// column, or the flow control cell, is empty: nothing is sent then.
+        /// </summary>
+        private bool serialCellEmpty(int editedColumn)
+        {
+            for (int col = 1; col < 4; col++)
+            {
+                if (col != editedColumn && null == dataGridView1.Rows[1].Cells[col].Value)
+                {
+                    return true;
+                }
+            }
+            return null == this.serialAdvanced.dataGridView3.Rows[1].Cells[0].Value;
+        }
+
         private void cbo_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             combox = sender as System.Windows.Forms.ComboBox;
             string[] strings = new string[5];
-            // Nothing is sent while another serial cell or the flow control cell is empty.
-            for (int col = 1; col < 4; col++)
-            {
-                if (col != dataGridView1.CurrentCell.ColumnIndex && null == dataGridView1.Rows[1].Cells[col].Value)
-                {
-                    return;
-                }
-            }
-            if (null == this.serialAdvanced.dataGridView3.Rows[1].Cells[0].Value)
+            if (serialCellEmpty(dataGridView1.CurrentCell.ColumnIndex))
             {
                 return;
             }

@@ -247,9 +247,7 @@ namespace netConfig
             if (1 == e.RowIndex && e.ColumnIndex == 0) //串口参数设置
             {
                 string[] value = new string[5];
-                // Nothing is sent while a serial cell or the flow control cell is empty.
-                if (null == dataGridView1.Rows[1].Cells[1].Value || null == dataGridView1.Rows[1].Cells[2].Value || null == dataGridView1.Rows[1].Cells[3].Value
-                    || null == serialAdvanced.dataGridView3.Rows[1].Cells[0].Value)
+                if (serialCellEmpty(e.ColumnIndex))
                     return;
                 value[1] = dataGridView1.Rows[1].Cells[1].Value.ToString();
                 value[2] = dataGridView1.Rows[1].Cells[3].Value.ToString();
